@@ -1,0 +1,1145 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using static Dragons5Proto;
+
+namespace Game17
+{
+    sealed partial class UIGame17Root : MonoBehaviour
+    {
+        bool _bOpenGamble = true;
+
+        int _iLineCount = 30;
+        float _roomType = 1;
+
+        jl _curGameStatus = jl.enGameState_Init;
+        jm _curPlayerStatus = jm.enPlayerState_Init;
+        float _fLocalResendOrRecetStartTime = -1;
+
+        int lineNume = 1;
+
+        public UIGame17Root()
+        {
+        }
+
+        /// <summary>
+        /// Refreshes the jackpot and button state of whichever layout just became active, then runs
+        /// iyz for both cases.
+        /// </summary>
+        private void ProcessWhirlModeChanged(UIWhirlScp.a mode)
+        {
+            if (mode == UIWhirlScp.a.Fix)
+            {
+                if (m_JackpotScp != null)
+                {
+                    m_JackpotScp.ixh();
+                }
+
+                if (m_GameButtonScp != null)
+                {
+                    m_GameButtonScp.ish(!SoundManager.GetInstance().cbk());
+                }
+            }
+            else if (mode == UIWhirlScp.a.Vertical)
+            {
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.ixh();
+                }
+
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ish(!SoundManager.GetInstance().cbk());
+                }
+            }
+
+            iyz();
+        }
+
+        private void ProcessFromPlayEventId(UIWhirlScp.a mode)
+        {
+            if (mode == UIWhirlScp.a.Fix)
+            {
+                if (m_JackpotScp != null)
+                {
+                    m_JackpotScp.ixh();
+                }
+
+                if (m_GameButtonScp != null)
+                {
+                    m_GameButtonScp.ish(!SoundManager.GetInstance().cbk());
+                }
+
+            }
+            else if (mode == UIWhirlScp.a.Vertical)
+            {
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.ixh();
+                }
+
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ish(!SoundManager.GetInstance().cbk());
+                }
+            }
+
+            iyz();
+        }
+
+        private void ProcessFromAutoState(bool bAuto)
+        {
+            _bIsAutoPasume = false;
+            ProcessFromAutoState1(bAuto);
+        }
+
+        /// <summary>
+        /// Reapplies the stored auto count to both layouts; a positive count or a held spin button
+        /// also re-enters the auto state.
+        /// </summary>
+        internal void RestoreAutoButtons()
+        {
+            m_GameButtonScp.isf(true);
+            m_GameButtonScp.ise(_bIsAuto, _iAutoTimes, false);
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.isf(true);
+                m_GameButtonScpV.ise(_bIsAuto, _iAutoTimes, false);
+            }
+
+            if (_iAutoTimes > 0)
+            {
+                ProcessFromAutoState(false);
+            }
+
+            if (m_SpinButton != null && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+            {
+                ProcessFromAutoState1(false);
+            }
+        }
+
+        /// <summary>
+        /// Spectators never send; a sent request advances the sequence.
+        /// </summary>
+        internal void SendSetAutoTimes()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+
+            CS_SUBS_SET_AUTO_TIMES cS_Balance_AUTO = new CS_SUBS_SET_AUTO_TIMES();
+
+            var yy = UnityEngine.JsonUtility.ToJson(cS_Balance_AUTO);
+            int cmd = 12;
+            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+
+            IncreaseSequence();
+        }
+
+        /// <summary>
+        /// Applies the player state reported by the server and moves the screen into the matching
+        /// game phase. Nothing happens until the player info panel exists.
+        /// </summary>
+        void ProcessGameInfo(jm bPlayerState, string szGameInfo)
+        {
+            if (!m_PlayerInfoScp)
+            {
+                return;
+            }
+
+            // The status is recorded even for values the switch ignores, which then leave the game
+            // phase unchanged.
+            _curPlayerStatus = bPlayerState;
+            switch (bPlayerState)
+            {
+                // A zero-valued state is handled like Init.
+                case default(jm):
+                case jm.enPlayerState_Init:
+                    {
+                        m_PlayerInfoScp.ixk();
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jm.enPlayerState_Sit:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jm.enPlayerState_Playing_CommonGame_Show:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        ProcessScCommonGameShow(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_Playing_Small_Game_Show:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_SmallGame);
+                        ProcessSmallGameShow(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_TurnOver_Dragon:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_TURNOVER_DRAGON);
+                        ProcessPlayer_TurnOverDragonSceneFromGameInfo(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_Gamble:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_GAMBLE);
+                        ProcessSC_GambleSceneFromGameInfo(szGameInfo);
+                        break;
+                    }
+                // An offline player only gets the panel reset; the game phase is kept.
+                case jm.enPlayerState_OffLine:
+                    {
+                        m_PlayerInfoScp.ixk();
+                        break;
+                    }
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Stops every running sequence before a phase change, so an animation from the old phase
+        /// cannot act on the new one.
+        /// </summary>
+        void StopAllActionsWhenSwitch()
+        {
+            if (_freeGameTriggerCor != null)
+            {
+                StopCoroutine(_freeGameTriggerCor);
+            }
+            // Clearing the handle stops a later restart from trying to stop a finished coroutine.
+            _freeGameTriggerCor = null;
+
+            if (_freeGameShowLianhuaCor != null)
+            {
+                StopCoroutine(_freeGameShowLianhuaCor);
+            }
+            _freeGameShowLianhuaCor = null;
+
+            if (_freeGameWinCor != null)
+            {
+                StopCoroutine(_freeGameWinCor);
+            }
+            _freeGameWinCor = null;
+
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = null;
+            if (m_GameTextScp != null)
+            {
+                m_GameTextScp.jgf();
+            }
+
+            if (m_GambleScp != null)
+            {
+                m_GambleScp.ivh();
+            }
+
+            if (_jackpotTriggerCor != null)
+            {
+                StopCoroutine(_jackpotTriggerCor);
+            }
+
+
+            if (_jackpotWinCor != null)
+            {
+                StopCoroutine(_jackpotWinCor);
+            }
+
+            if (m_JackpotScp != null)
+            {
+                m_JackpotScp.iws();
+            }
+
+            if (m_JackpotScpV != null)
+            {
+                m_JackpotScpV.iws();
+            }
+
+
+            // The fixed and vertical layouts are always reset together so they stay in step.
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.jdw();
+            }
+
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.jdw();
+            }
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.itb();
+            }
+
+
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.iuq();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.iuq();
+            }
+
+
+        }
+
+        internal void StopFrameAnimations()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.iuq();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.iuq();
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal string GetSessionName()
+        {
+            return atj;
+        }
+
+        /// <summary>
+        /// Zero or a negative count turns auto play off and clears the count.
+        /// </summary>
+        void ProcessAutoInfo(int autoTimes)
+        {
+
+            if (autoTimes <= 0)
+            {
+                _bIsAuto = false;
+                _iAutoTimes = 0;
+            }
+            else
+            {
+                _bIsAuto = true;
+                _iAutoTimes = autoTimes;
+                Debug.Log(mx.beb(4, "change auto bool to true" + _iAutoTimes));
+            }
+        }
+
+        /// <summary>
+        /// Ignored outside the common game, so the spin button cannot start a spin during free,
+        /// gamble or jackpot phases.
+        /// </summary>
+        internal void SetSpinButtonStatus(UIGame17SpinButton.b status)
+        {
+            if (_curGameStatus == jl.enGameState_In_CommonGame)
+            {
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.jfl(status);
+                }
+
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.jfl(status);
+                }
+
+
+                if (status == UIGame17SpinButton.b.LongStatus)
+                {
+                    ProcessButtonClickLongStatus();
+                }
+            }
+        }
+
+        void ProcessDanTanScene(SC_SUBS_REFRESH_BALANCE balance)
+        {
+            m_PlayerInfoScp.ixn(balance.allPacketJetton);
+            m_PlayerInfoScp.ixo(false);
+        }
+
+        /// <summary>
+        /// The current reel state picks the step: stop while scrolling, finish after the scroll
+        /// ends, or clear the win animations and settle.
+        /// </summary>
+        internal void ProcessWhirlButton()
+        {
+            if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Scrolling)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdx();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdx();
+                }
+            }
+            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdy();
+
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdy();
+                }
+            }
+            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.iuq();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.iuq();
+                }
+
+
+                // Frame animations are stopped before settlement so they do not play over the next
+                // state.
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdz();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdz();
+                }
+            }
+        }
+
+        void ProcessJackpotPool(SC_SUBS_UPDATE_JACKPOT_POOL pool)
+        {
+            ProcessJackpotPoolChange(pool.GrandScore, pool.MajorScore, pool.MinorScore, pool.MiniScore, true);
+        }
+
+        /// <summary>
+        /// Spectators never send; this request does not advance the sequence.
+        /// </summary>
+        internal void SendGambleSelect()
+        {
+            if (_bIsMyPlayNow)
+            {
+                CS_SUBS_GAMBLE_SELECT cS_GAMBLE_CARD = new CS_SUBS_GAMBLE_SELECT();
+                var yy = UnityEngine.JsonUtility.ToJson(cS_GAMBLE_CARD);
+                int mainCmd = 14;
+                mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
+            }
+        }
+
+        /// <summary>
+        /// Any running trigger sequence is stopped first, so only one runs at a time.
+        /// </summary>
+        private void StartFreeGameTrigger(bool bTrigger)
+        {
+            if (_freeGameTriggerCor != null)
+            {
+                StopCoroutine(_freeGameTriggerCor);
+            }
+            _freeGameTriggerCor = StartCoroutine(jaq(bTrigger));
+        }
+
+        /// <summary>
+        /// Returns false for a spectator, with nothing sent. The row is always sent as 0.
+        /// </summary>
+        internal bool SendTurnOverDragon(int dragonSeqIndex, int posX)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return false;
+            }
+
+            CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON cS_TURNOVER_DRAGON = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON()
+            {
+                dragonSeqIndex = dragonSeqIndex,
+                posX = posX,
+                posY = 0
+            };
+            var yy = UnityEngine.JsonUtility.ToJson(cS_TURNOVER_DRAGON);
+            int cmd = 5;
+            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            IncreaseSequence();
+            return true;
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal double GetRoomType()
+        {
+            return _roomType;
+        }
+
+        /// <summary>
+        /// Every request that expects a reply advances the local sequence, and ProcessSequenceCheck
+        /// compares the server's echo against it.
+        /// </summary>
+        private void IncreaseSequence()
+        {
+            iyi(iyj() + 1);
+        }
+
+        internal void ProcessOpenHintPage(string message)
+        {
+            GameObject gHintBox = mt.bav(mt.zv(), false);
+
+            if (gHintBox != null)
+            {
+                UITipsPage uitipspage = gHintBox.GetComponent<UITipsPage>();
+                if (uitipspage != null)
+                {
+                    uitipspage.cfb(message, 1f);
+                }
+
+            }
+        }
+
+        /// <summary>
+        /// Resolves the reels through the same steps as the spin button when the room closes for
+        /// maintenance.
+        /// </summary>
+        internal void ProcessMaintenanceClosed()
+        {
+            if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Scrolling)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdx();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdx();
+                }
+            }
+            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdy();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdy();
+                }
+            }
+            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.iuq();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.iuq();
+                }
+
+
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jdz();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jdz();
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Same handling as ProcessGameInfo, so a change to one state mapping belongs in both.
+        /// </summary>
+        private void ProcessPlayerGameInfo(jm bPlayerState, string szGameInfo)
+        {
+            if (!m_PlayerInfoScp)
+            {
+                return;
+            }
+            _curPlayerStatus = bPlayerState;
+            switch (bPlayerState)
+            {
+                case default(jm):
+                case jm.enPlayerState_Init:
+                    {
+                        m_PlayerInfoScp.ixk();
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jm.enPlayerState_Sit:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jm.enPlayerState_Playing_CommonGame_Show:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        ProcessScCommonGameShow(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_Playing_Small_Game_Show:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_SmallGame);
+                        ProcessSmallGameShow(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_TurnOver_Dragon:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_TURNOVER_DRAGON);
+                        ProcessPlayer_TurnOverDragonSceneFromGameInfo(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_Gamble:
+                    {
+                        m_PlayerInfoScp.ixp(false);
+                        ProcessGameState(jl.enGameState_In_GAMBLE);
+                        ProcessSC_GambleSceneFromGameInfo(szGameInfo);
+                        break;
+                    }
+                case jm.enPlayerState_OffLine:
+                    {
+                        m_PlayerInfoScp.ixk();
+                        break;
+                    }
+                default:
+                    break;
+            }
+        }
+
+        void Update()
+        {
+            // Auto or held spins fire only once the scheduled time has passed, the cooldown has
+            // ended and no request is awaiting its reply window.
+            if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !IsCDTims() && _fLocalResendOrRecetStartTime == -1)
+            {
+                if (_curGameStatus == jl.enGameState_In_CommonGame || _curGameStatus == jl.enGameState_Init)
+                {
+                    if (_bIsAuto)
+                    {
+                        _fAutoNextTime = -1;
+                        ProcessAutoButtonTimes(_iAutoTimes);
+                        ProcessButtonClickLongStatus();
+                    }
+                    else
+                    {
+                        if (m_SpinButton != null)
+                        {
+                            if (m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+                            {
+                                _fAutoNextTime = -1;
+                                ProcessButtonClickLongStatus();
+                            }
+                        }
+
+                    }
+                }
+                else if (_curGameStatus == jl.enGameState_In_SmallGame)
+                {
+                    // In the free game a spin is scheduled only while free spins remain.
+                    if (_iFreeTimes > 0)
+                    {
+                        _fAutoNextTime = -1;
+                        ProcessButtonClickFree();
+                    }
+                }
+            }
+
+            // The jackpot pool check runs at most once per on.caa seconds of scaled game time.
+            if (_fUpdateJackpotPoolTime < Time.time)
+            {
+                ProcessSpinForCheckJackpotResetPool();
+                _fUpdateJackpotPoolTime = Time.time + on.caa;
+            }
+
+            // While the reply window is open and has expired, the pending auto trigger is
+            // cancelled rather than fired.
+            if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
+            {
+                if (_curGameStatus == jl.enGameState_In_CommonGame || _curGameStatus == jl.enGameState_Init)
+                {
+                    _fAutoNextTime = -1;
+                }
+                else if (_curGameStatus == jl.enGameState_In_SmallGame)
+                {
+                    if (_iFreeTimes > 0)
+                    {
+                        _fAutoNextTime = -1;
+                    }
+                }
+            }
+
+            // Escape follows the same path as the back action.
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                jbx();
+            }
+
+        }
+
+        void ProcessSC_GambleSceneFromGameInfo(string szGameInfo)
+        {
+            var gamble_scene = UnityEngine.JsonUtility.FromJson<Gamble_Scene>(szGameInfo);
+
+            if (m_GambleScp != null)
+            {
+                m_GambleScp.ivi(gamble_scene.cardColorHistory);
+                m_GambleScp.ivk(gamble_scene.haveShowCard);
+                // The gamble amount is scaled down by iyv() before display; an amount of 5000 with
+                // iyv() at 100 gives 50, then 200 and 100 for the two derived fields below.
+                var l_Count = on.itn(gamble_scene.GambleAmount / iyv());
+                m_GambleScp.ivo(l_Count);
+                m_GambleScp.ivq(l_Count * 4);
+                m_GambleScp.ivs(l_Count * 2);
+            }
+            m_PlayerInfoScp.ixt(gamble_scene.GambleAmount);
+            _lGambleAmount = gamble_scene.GambleAmount;
+
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal string GetSessionKey()
+        {
+            return ati;
+        }
+
+        /// <summary>
+        /// Sends a spin request and returns whether it was sent. It is refused for spectators,
+        /// during cooldown, and while a free game or jackpot is pending.
+        /// </summary>
+        internal bool ProcessButtonClickLongStatus()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return false;
+            }
+
+            Debug.Log("send game start + " + IsCDTims());
+            if (IsCDTims())
+            {
+                return false;
+            }
+
+            if (_bIsFreeGameWill)
+            {
+                return false;
+            }
+
+            if (_bIsJackpotWIll)
+            {
+                return false;
+            }
+
+            // Cost is bet × lines × iyv(); a bet of 2.5 on 30 lines with iyv() at 100 needs 7500.
+            if (!m_PlayerInfoScp.ixu(Convert.ToInt64(_iBetCount * _iLineCount * iyv())))
+            {
+                // A shortfall during auto play goes through jbu; a manual spin shows the coin
+                // shortage tip instead.
+                if (_bIsAuto)
+                {
+                    jbu();
+                }
+                else
+                {
+                    jby(LocManager.GetInstance().buq(m.KEY_GAME17_TIPS_COIN_SHORTAGE));
+                }
+                return false;
+            }
+
+            CS_SUBS_GAME_START cS_GAME_START = new CS_SUBS_GAME_START()
+            {
+                LineCount = _iLineCount,
+                iBet = Convert.ToInt32(_iBetCount * 10f),
+                bIsAuto = _bIsAuto
+            };
+            var yy = UnityEngine.JsonUtility.ToJson(cS_GAME_START);
+            int cmd = 1;
+            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            IncreaseSequence();
+
+            if (!_bIsAuto)
+            {
+                m_GameButtonScp.isj();
+
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.isj();
+                }
+            }
+
+            // Opens the reply window that Update uses to hold further auto spins.
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + on.caa;
+            return true;
+        }
+
+        private void ProcessFreeGameWin()
+        {
+            Debug.Log("Free game win now");
+            _bIsFreeGameWill = false;
+
+            if (_freeGameWinCor != null)
+            {
+                StopCoroutine(_freeGameWinCor);
+            }
+            _freeGameWinCor = StartCoroutine(jar());
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal static UIGame17Root GetInstance()
+        {
+            return _instance;
+        }
+
+        /// <summary>
+        /// The z value is range/size rounded up, and y is the negated round-up of (random/size) ×
+        /// (1 − size). With range 10, random 3 and size 0.5 this gives z 20 and y −3.
+        /// </summary>
+        Vector3 GetRandomPosition(float range, float random, float size)
+        {
+            Vector3 pos = Vector3.zero;
+            pos.z = Mathf.CeilToInt(range / size);
+            pos.y = -Mathf.CeilToInt((random / size) * (1 - size));
+            return pos;
+        }
+
+        /// <summary>
+        /// Leaves only on OK; otherwise the confirm box is closed and its handle cleared so the
+        /// next request opens a new one.
+        /// </summary>
+        private void PerformTuichu(nn bResult)
+        {
+            if (bResult == nn.OK)
+            {
+                ProcessTuichu();
+            }
+            else
+            {
+                mt.baq(mt.zr());
+                _gTuichuBox = null;
+            }
+        }
+
+        /// <summary>
+        /// Leaving is refused while a free game is still running. A second request while the box is
+        /// open closes it.
+        /// </summary>
+        internal void ProcessExitRequest()
+        {
+            if (CantMove() && iyo() == jl.enGameState_In_SmallGame)
+            {
+                jby(LocManager.GetInstance().buq(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                return;
+            }
+            if (_gTuichuBox != null)
+            {
+                mt.baq(mt.zr());
+                _gTuichuBox = null;
+            }
+            else
+            {
+                _gTuichuBox = mt.bav(mt.zr(), false);
+                UIMessageBoxPage UI_MessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
+                if (UI_MessageBoxPage != null)
+                {
+                    UI_MessageBoxPage.cdc(nm.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().buf(global::a.KEY_NOTICE_TITLE),
+                        LocManager.GetInstance().buf(global::a.KEY_BACKPAGE_BACK_MAKESURE), PerformTuichu);
+
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        private void SetSequence(int value)
+        {
+            ath = value;
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        private void iyi(int value)
+        {
+            ath = value;
+        }
+
+        /// <summary>
+        /// Accepts a server sequence equal to the local one or up to two ahead; anything else,
+        /// including one behind, counts as out of step. With local 7, server values 7, 8 and 9 pass
+        /// and 6 or 10 do not.
+        /// </summary>
+        private bool ProcessSequenceCheck(int sequence)
+        {
+            Debug.LogError("ISEQ:" + sequence + ":" + iyj());
+            // The three comparisons are the window check; widening it means allowing more requests
+            // in flight before the round is treated as out of sync.
+            if (iyj() != sequence && iyj() != sequence - 1 && iyj() != sequence - 2)
+            {
+                Debug.LogError("ProcessNeedRevertGame:" + sequence + ":" + iyj());
+                // Marks the local sequence as invalid so no later reply can match it until a fresh
+                // value is set.
+                iyi(-1);
+
+                ng.bzd(Time.realtimeSinceStartup + 2f);
+                ng.bzu();
+
+                // True means the caller should abandon handling of this message.
+                return true;
+            }
+            // On success the local counter adopts the server value, so a reply two ahead moves the
+            // counter forward by two.
+            iyi(sequence);
+            return false;
+        }
+
+        /// <summary>
+        /// Updates both jackpot layouts and the balance, then either plays the jackpot win or
+        /// restores the balance display.
+        /// </summary>
+        void ProcessJackpotThreeChange(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
+        {
+            m_JackpotScp.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//fix
+            if (m_JackpotScpV != null)
+            {
+                m_JackpotScpV.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//vertical
+            }
+
+
+            m_PlayerInfoScp.ixn(turnOver.curJetton);
+
+            if (turnOver.bAward)
+            {
+                m_JackpotScp.ixe(turnOver.JackPotDragon);
+
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.ixe(turnOver.JackPotDragon);
+                }
+                ProcessJackpotWin(turnOver.totalWin, turnOver.jackPotScore);
+                
+            }
+            else
+            {
+                m_PlayerInfoScp.ixo(false);
+            }
+
+            // Gamble availability is refreshed from every turnover reply.
+            _bOpenGamble = turnOver.bOpenGamble;
+        }
+
+        /// <summary>
+        /// Switches the screen between player and spectator: player controls show only for the
+        /// player, and view roots only for the spectator.
+        /// </summary>
+        internal void SetMyPlayNow(bool bIsMyPlayNow)
+        {
+            _bIsMyPlayNow = bIsMyPlayNow;
+            if (m_PlayerInfoScp != null)
+            {
+                m_PlayerInfoScp.ixj(_bIsMyPlayNow);
+            }
+
+            if (m_PlayerHaveMainGameBetRoot != null)
+            {
+                m_PlayerHaveMainGameBetRoot.SetActive(_bIsMyPlayNow);
+            }
+
+            if (m_PlayerHaveMainGameBetRootV != null)
+            {
+                m_PlayerHaveMainGameBetRootV.SetActive(_bIsMyPlayNow);
+            }
+
+            if (m_PlayerHaveFreeGameRoot != null)
+            {
+                m_PlayerHaveFreeGameRoot.SetActive(_bIsMyPlayNow);
+            }
+
+            if (m_PlayerHaveFreeGameRootV != null)
+            {
+                m_PlayerHaveFreeGameRootV.SetActive(_bIsMyPlayNow);
+            }
+
+            if (m_ViewRootGo != null)
+            {
+                m_ViewRootGo.SetActive(!_bIsMyPlayNow);
+            }
+
+            if (m_ViewRootGoV != null)
+            {
+                m_ViewRootGoV.SetActive(!_bIsMyPlayNow);
+            }
+
+
+            if (m_GambleScp != null)
+            {
+                m_GambleScp.ivn(_bIsMyPlayNow);
+            }
+
+            if (m_GameButtonScp != null)
+            {
+                if (_bIsMyPlayNow)
+                {
+                    m_GameButtonScp.irk();
+
+                    if (m_GameButtonScpV != null)
+                    {
+                        m_GameButtonScpV.irk();
+                    }
+                }
+                else
+                {
+                    m_GameButtonScp.irl();
+
+                    if (m_GameButtonScpV != null)
+                    {
+                        m_GameButtonScpV.irl();
+                    }
+                }
+
+                m_GameButtonScp.irm(_bIsMyPlayNow);
+            }
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.irm(_bIsMyPlayNow);
+            }
+        }
+
+        private void ProcessChangeBet(SC_SUBS_BROAD_CHANGE_BET changeBet)
+        {
+            SoundManager.GetInstance().cbo(LocManager.GetInstance().bvi(bg.FIVEDRAGON_CREDIT_CHANGE));
+            // Inverse of the ×10 sent in a spin request: a broadcast bet of 25 becomes 2.5.
+            _iBetCount = changeBet.bet / 10f;
+            m_GameTextScp.jgz(_iBetCount, _iLineCount);
+            m_GameTextScp.jgn(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.isg();
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.isg();
+            }
+        }
+
+        /// <summary>
+        /// Leaving only happens from the game state; in any other state it does nothing.
+        /// </summary>
+        void ExitTheGame()
+        {
+            if (ms.yu() == "CStateGame")
+            {
+                ms.yl("CStateHome", false);
+                LobbyManager.GetInstance().bkm(GameManager.bfx(_sKnickReason));//向HOME Lobby发送离开
+            }
+        }
+
+        /// <summary>
+        /// Restores the remaining auto count from the server scene, then reapplies the auto state.
+        /// </summary>
+        void ProcessScCommonGameShow(string szGameInfo)
+        {
+            var common_Scene = UnityEngine.JsonUtility.FromJson<CommonGame_Show_Scene>(szGameInfo);
+
+            ProcessAutoButtonTimes(common_Scene.remaindAutoTimes);
+
+            ProcessFromAutoState(false);
+            m_GameButtonScp.ise(_bIsAuto, common_Scene.remaindAutoTimes, false);
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ise(_bIsAuto, common_Scene.remaindAutoTimes, false);
+            }
+
+        }
+
+        /// <summary>
+        /// The server-confirmed auto count drives both layouts before the auto state is entered.
+        /// </summary>
+        private void ProcessButtonAutoGame(SC_SUBS_SET_AUTO_TIMES autoTimes)
+        {
+            ProcessAutoButtonTimes(autoTimes.autoTimes);
+
+            m_GameButtonScp.ise(_bIsAuto, autoTimes.autoTimes, false);
+            m_GameButtonScp.isf(true);
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ise(_bIsAuto, autoTimes.autoTimes, false);
+                m_GameButtonScpV.isf(true);
+            }
+
+            ProcessFromAutoState(true);
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal static UIGame17Root GetCurrent()
+        {
+            return _instance;
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal float GetBetCount()
+        {
+            return _iBetCount;
+        }
+
+        /// <summary>
+        /// Running sequences are stopped before the phase switch so the dragon choice starts clean.
+        /// </summary>
+        void ProcessSmallGameSelectDragon(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON qpr)
+        {
+            StopAllActionsWhenSwitch();
+            ProcessGameState(jl.enGameState_In_Select_Dragons);
+
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.itc(qpr.SelectWildName, ProcessFreeGameSelectDragon);
+            }
+
+            m_GameTextScp.jgm(qpr.PayLineNum);
+            m_GameTextScp.jgw(qpr.rmaindSelectDragonTimes);
+            m_GameTextScp.jgz(qpr.iBet / 10f, _iLineCount);
+            ProcessJackpotPoolChange(qpr.GrandScore, qpr.MajorScore, qpr.MinorScore, qpr.MiniScore, false);
+            m_GameTextScp.jgv(qpr.curFreeTimes, qpr.curTotalFreeTimes);
+            // The total win is scaled by iyv() for display, as with the gamble amount.
+            m_GameTextScp.jgp(on.itn(_lFreeGameTotalWin / iyv()));
+            iym(qpr.SelectWildName);
+            _iFreeGameAllowTimes = qpr.rmaindSelectDragonTimes;
+            _bOpenGamble = qpr.bOpenGamble;
+        }
+
+        /// <summary>
+        /// Stops the current phase's sequences before returning to the common game.
+        /// </summary>
+        internal void ProcessBackToDragon()
+        {
+            StopAllActionsWhenSwitch();
+            ProcessGameState(jl.enGameState_In_CommonGame);
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        internal bool GetSessionFlag()
+        {
+            return atk;
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+using mod_gameconsts;
+
+namespace Game42
+{
+    /// <summary>
+    /// Empty component with no fields or methods of its own.
+    /// </summary>
+    public class UIGame42Timer : MonoBehaviour
+    {
+    }
+}
