@@ -228,7 +228,7 @@ public partial class Boot : LMMonoSingleton<Boot>
     {
         if (ms.curState == "CStateLogin")
         {
-            UIManager.HideWindow(UIManager.UI_Net_Closed);
+            mt.baq(mt.UI_Net_Closed);
         }
         if (success)
         {
@@ -253,9 +253,9 @@ public partial class Boot : LMMonoSingleton<Boot>
 
         if (!ng.isInActive)
         {
-            if (UIManager.CurWindowState() != UIManager.UI_Net_Closed)
+            if (mt.CurWindowState() != mt.UI_Net_Closed)
             {
-                UIManager.ShowWindow(UIManager.UI_Net_Closed);
+                mt.bav(mt.UI_Net_Closed, false);
             }
             ng.SetCannotConnect(true);
         }
@@ -314,7 +314,7 @@ public partial class Boot : LMMonoSingleton<Boot>
         Debug.LogError("Token:" + e.Message.From);
         if (e.Message.Notification != null && e.Message.Notification.Body != null && e.Message.Notification.Body != string.Empty)
         {
-            GameObject go = UIManager.ShowWindow(UIManager.UI_NotificationTopTips);
+            GameObject go = mt.bav(mt.UI_NotificationTopTips, false);
             if (go != null)
             {
                 NotificationTopTipsPage topTipsPage = go.GetComponent<NotificationTopTipsPage>();
@@ -332,7 +332,7 @@ public partial class Boot : LMMonoSingleton<Boot>
 	}
     private void OnAnnounceShow(string data)
     {
-        GameObject go = UIManager.ShowWindow(UIManager.UI_Announce);
+        GameObject go = mt.bav(mt.UI_Announce, false);
         if (go != null)
         {
             UIAnnouncementPage page = go.GetComponent<UIAnnouncementPage>();

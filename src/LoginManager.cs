@@ -1,0 +1,42 @@
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// Logs in once the connection stands and keeps the own account from the login reply.
+/// </summary>
+public class LoginManager : LMMonoSingleton<LoginManager>
+{
+    public static readonly string[] NORMAL_APP_ID = { "com.standin.gameclient" };
+    public static readonly string NORMAL_APP_LIVE_ID = "com.standin.gameclient.live";
+
+    /// <summary>While the advertisement address is being fetched the login waits.</summary>
+    public static bool isGetAdUrl;
+
+    private AccountBaseInfo _account;
+
+    public void OnBegionLogin()
+    {
+        ng.SetHandler(@in.CMD_LOGIN, OnLoginReply);
+        CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body();
+        body.account = SystemInfo.deviceUniqueIdentifier;
+        ng.Send(@in.CMD_LOGIN, body);
+    }
+
+    private void OnLoginReply(string json)
+    {
+        SC_CMD_LOGIN_body reply = JsonUtility.FromJson<SC_CMD_LOGIN_body>(json);
+        if (reply.result != 0 || reply.account == null)
+        {
+            Debug.LogError("Login refused: " + reply.result);
+            return;
+        }
+        _account = reply.account;
+        Debug.Log("Logged in as " + _account.name);
+        ms.yl("CStateHome", false);
+    }
+
+    public AccountBaseInfo GetOwnerAccount()
+    {
+        return _account;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Command ids of the client's requests and the server's replies.
+/// </summary>
+public static class @in
+{
+    public const int CMD_LOGIN = 1;
+}

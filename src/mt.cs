@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Result of a message box.
+/// </summary>
+public enum nn
+{
+    OK,
+    Cancel,
+}
+
+/// <summary>
+/// The window manager. A window is the prefab of its id under Resources; it is opened once, kept
+/// by its id until it is closed, and the last one opened is the current window.
+/// </summary>
+public static class mt
+{
+    public const string UI_Net_Closed = "UINetClosedPage";
+    public const string UI_NotificationTopTips = "NotificationTopTipsPage";
+    public const string UI_Announce = "UIAnnouncementPage";
+
+    private static readonly List<KeyValuePair<string, GameObject>> _windows = new List<KeyValuePair<string, GameObject>>();
+
+    /// <summary>Shows the window of that id, opening it first if it is not open. Windows load at
+    /// once, whether or not the caller asks for loading in the background.</summary>
+    public static GameObject bav(string id, bool async)
+    {
+        _windows.RemoveAll(w => w.Value == null);
+        KeyValuePair<string, GameObject> open = _windows.Find(w => w.Key == id);
+        if (open.Value != null)
+        {
+            open.Value.SetActive(true);
+            return open.Value;
+        }
+        GameObject window = Object.Instantiate(Resources.Load<GameObject>(id));
+        window.name = id;
+        _windows.Add(new KeyValuePair<string, GameObject>(id, window));
+        return window;
+    }
+
+    public static void baq(string id)
+    {
+        foreach (KeyValuePair<string, GameObject> w in _windows.FindAll(w => w.Key == id))
+        {
+            ClosePage(w.Value);
+        }
+    }
+
+    public static void ClosePage(GameObject window)
+    {
+        _windows.RemoveAll(w => w.Value == window);
+        if (window != null)
+        {
+            Object.Destroy(window);
+        }
+    }
+
+    public static string CurWindowState()
+    {
+        _windows.RemoveAll(w => w.Value == null);
+        return _windows.Count == 0 ? null : _windows[_windows.Count - 1].Key;
+    }
+}

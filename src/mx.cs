@@ -1,0 +1,10 @@
+/// <summary>
+/// Game ids.
+/// </summary>
+public static class mx
+{
+    public enum a
+    {
+        Gaple,
+    }
+}

@@ -1,0 +1,199 @@
+// Stand-in for the game server, on 127.0.0.1 only (port 0 = any free port). It serves the server
+// list over HTTP and the client's socket protocol (int32 length, int32 command id, JSON body), and
+// answers each request the client sends with the reply the client handles, filled from what it holds
+// (accounts, rooms, lists) or from the request. It keeps no game rules.
+using System;
+using System.Buffers.Binary;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using ClientProto;
+using UnityEngine;
+
+namespace GameServerStandIn
+{
+    public sealed partial class GameServer : IDisposable
+    {
+        readonly TcpListener game = new TcpListener(IPAddress.Loopback, 0);
+        readonly TcpListener http = new TcpListener(IPAddress.Loopback, 0);
+        readonly List<TcpClient> clients = new List<TcpClient>();
+        readonly List<(int cmd, string json)> received = new List<(int, string)>();
+        readonly Dictionary<string, AccountBaseInfo> accounts = new Dictionary<string, AccountBaseInfo>();
+
+        /// <summary>Announcement text the server list points at; none when null.</summary>
+        public string Announcement;
+
+        /// <summary>Coins of a new account.</summary>
+        public long StartCoin = 100000;
+
+        public GameServer()
+        {
+            game.Start();
+            http.Start();
+            new Thread(AcceptGame) { IsBackground = true }.Start();
+            new Thread(AcceptHttp) { IsBackground = true }.Start();
+        }
+
+        public int Port { get { return ((IPEndPoint)game.LocalEndpoint).Port; } }
+
+        public string ServerListUrl { get { return "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port + "/server.dat"; } }
+
+        /// <summary>The requests received so far, as (command id, JSON body).</summary>
+        public List<(int cmd, string json)> Received
+        {
+            get { lock (received) return new List<(int, string)>(received); }
+        }
+
+        public void Dispose()
+        {
+            game.Stop();
+            http.Stop();
+            CloseClients();
+        }
+
+        /// <summary>Drops every client connection.</summary>
+        public void CloseClients()
+        {
+            lock (clients)
+            {
+                foreach (TcpClient c in clients)
+                    c.Close();
+                clients.Clear();
+            }
+        }
+
+        /// <summary>Pushes a message to every connected client.</summary>
+        public void Push(int cmd, object body)
+        {
+            lock (clients)
+                foreach (TcpClient c in clients)
+                    Send(c, cmd, body);
+        }
+
+        static void Send(TcpClient client, int cmd, object body)
+        {
+            byte[] json = Encoding.UTF8.GetBytes(body as string ?? JsonUtility.ToJson(body));
+            byte[] frame = new byte[8 + json.Length];
+            BinaryPrimitives.WriteInt32BigEndian(frame, 4 + json.Length);
+            BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(4), cmd);
+            json.CopyTo(frame, 8);
+            try
+            {
+                lock (client)
+                    client.GetStream().Write(frame, 0, frame.Length);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        void AcceptGame()
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = game.AcceptTcpClient();
+                    lock (clients)
+                        clients.Add(client);
+                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (SocketException)
+            {
+            }
+        }
+
+        void Serve(TcpClient client)
+        {
+            try
+            {
+                Stream stream = client.GetStream();
+                byte[] head = new byte[4];
+                while (true)
+                {
+                    stream.ReadExactly(head, 0, 4);
+                    byte[] frame = new byte[BinaryPrimitives.ReadInt32BigEndian(head)];
+                    stream.ReadExactly(frame, 0, frame.Length);
+                    int cmd = BinaryPrimitives.ReadInt32BigEndian(frame);
+                    string json = Encoding.UTF8.GetString(frame, 4, frame.Length - 4);
+                    lock (received)
+                        received.Add((cmd, json));
+                    object reply = Answer(cmd, json, out int replyCmd);
+                    if (reply != null)
+                        Send(client, replyCmd, reply);
+                }
+            }
+            catch (Exception)
+            {
+                client.Close();
+            }
+        }
+
+        /// <summary>The reply to one request, or null when the request has none.</summary>
+        object Answer(int cmd, string json, out int replyCmd)
+        {
+            replyCmd = cmd;
+            switch (cmd)
+            {
+                case @in.CMD_LOGIN:
+                    return Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
+            }
+            return null;
+        }
+
+        SC_CMD_LOGIN_body Login(CS_CMD_LOGIN_body request)
+        {
+            lock (accounts)
+            {
+                if (!accounts.TryGetValue(request.account, out AccountBaseInfo account))
+                {
+                    account = new AccountBaseInfo { id = (1000 + accounts.Count).ToString(), icon = "1", coin = StartCoin };
+                    account.name = "Guest" + account.id;
+                    accounts[request.account] = account;
+                }
+                return new SC_CMD_LOGIN_body { result = 0, account = account };
+            }
+        }
+
+        void AcceptHttp()
+        {
+            try
+            {
+                while (true)
+                {
+                    using (TcpClient client = http.AcceptTcpClient())
+                        ServeHttp(client.GetStream());
+                }
+            }
+            catch (SocketException)
+            {
+            }
+        }
+
+        void ServeHttp(NetworkStream stream)
+        {
+            var reader = new StreamReader(stream, Encoding.ASCII);
+            string[] request = (reader.ReadLine() ?? string.Empty).Split(' ');
+            while (!string.IsNullOrEmpty(reader.ReadLine()))
+            {
+            }
+            string path = request.Length > 1 ? request[1] : string.Empty;
+            string announceUrl = ServerListUrl.Replace("server.dat", "announce.txt");
+            string body = null;
+            if (path == "/server.dat")
+                body = "127.0.0.1:" + Port + "\n" + (Announcement != null ? announceUrl + "\n" : string.Empty);
+            else if (path == "/announce.txt" && Announcement != null)
+                body = Announcement;
+            byte[] content = Encoding.UTF8.GetBytes(body ?? "not found");
+            string head = "HTTP/1.1 " + (body != null ? "200 OK" : "404 Not Found") + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: "
+                + content.Length + "\r\nConnection: close\r\n\r\n";
+            byte[] headBytes = Encoding.ASCII.GetBytes(head);
+            stream.Write(headBytes, 0, headBytes.Length);
+            stream.Write(content, 0, content.Length);
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// Stand-in for Unity's Resources and assets. Load<GameObject>(path) gives a blank prefab: an object
+// named after the path's last part carrying the MonoBehaviour of that name, whose serialized engine
+// fields are filled with blank placeholders (children named after the fields). Load<TextAsset>
+// reads the client's Resources folder beside the program. Art is a blank placeholder with a name.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+        internal Sprite(string name) { this.name = name; }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; }
+        public byte[] bytes { get; }
+
+        internal TextAsset(string name, byte[] bytes)
+        {
+            this.name = name;
+            this.bytes = bytes;
+            text = System.Text.Encoding.UTF8.GetString(bytes);
+        }
+    }
+
+    public static class Resources
+    {
+        /// <summary>Placeholders for arrays and lists of engine objects in a blank prefab.</summary>
+        public const int PlaceholderCount = 8;
+        internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Type> behaviours = new Dictionary<string, Type>();
+
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+        public static Object Load(string path, Type type)
+        {
+            string key = type.Name + ":" + path;
+            if (cache.TryGetValue(key, out Object found) && found != null)
+                return found;
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            Object asset;
+            if (type == typeof(GameObject))
+                asset = Blank(name, FindBehaviour(name), 0);
+            else if (type == typeof(TextAsset))
+            {
+                string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+                string file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
+                asset = file == null ? null : new TextAsset(name, File.ReadAllBytes(file));
+            }
+            else
+                asset = Placeholder(type, name, null, 0);
+            cache[key] = asset;
+            return asset;
+        }
+
+        static Type FindBehaviour(string name)
+        {
+            if (!behaviours.TryGetValue(name, out Type t))
+            {
+                t = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                    .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } })
+                    .FirstOrDefault(x => x.Name == name && typeof(MonoBehaviour).IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericTypeDefinition);
+                behaviours[name] = t;
+            }
+            return t;
+        }
+
+        static GameObject Blank(string name, Type behaviour, int depth)
+        {
+            var go = new GameObject(name) { isPrefab = depth == 0 };
+            if (behaviour != null)
+                Fill(go.AddComponentRaw(behaviour), go, depth);
+            return go;
+        }
+
+        static bool IsPlaceholderType(Type t)
+        {
+            return typeof(Object).IsAssignableFrom(t) && t != typeof(Object) && !t.IsAbstract
+                && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component);
+        }
+
+        static void Fill(Component c, GameObject go, int depth)
+        {
+            for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!Cloner.IsSerialized(f))
+                        continue;
+                    Type ft = f.FieldType;
+                    object value = f.GetValue(c);
+                    if (IsPlaceholderType(ft) && value == null)
+                        f.SetValue(c, Placeholder(ft, f.Name, go, depth));
+                    else if (ft.IsArray && IsPlaceholderType(ft.GetElementType()))
+                    {
+                        var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), PlaceholderCount);
+                        for (int i = 0; i < arr.Length; i++)
+                            if (arr.GetValue(i) == null)
+                                arr.SetValue(Placeholder(ft.GetElementType(), f.Name + i, go, depth), i);
+                        f.SetValue(c, arr);
+                    }
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsPlaceholderType(ft.GetGenericArguments()[0]))
+                    {
+                        var list = (IList)(value ?? Activator.CreateInstance(ft));
+                        if (list.Count == 0)
+                            for (int i = 0; i < PlaceholderCount; i++)
+                                list.Add(Placeholder(ft.GetGenericArguments()[0], f.Name + i, go, depth));
+                        f.SetValue(c, list);
+                    }
+                }
+            }
+        }
+
+        static Object Placeholder(Type type, string name, GameObject parent, int depth)
+        {
+            if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+            {
+                var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+                return ctor == null ? null : (Object)ctor.Invoke(new object[] { name });
+            }
+            if (parent == null || depth >= 3)
+                return null;
+            var child = new GameObject(name);
+            child.transform.SetParentRaw(parent.transform);
+            if (type == typeof(GameObject))
+                return child;
+            if (typeof(Transform).IsAssignableFrom(type))
+                return child.transform;
+            Component c = child.AddComponentRaw(type);
+            if (c is MonoBehaviour)
+                Fill(c, child, depth + 1);
+            return c;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Builds what a scene would hold, on a cleared scene.</summary>
+static class Scene
+{
+    public static void Clear(int width = 1920, int height = 1080)
+    {
+        EngineHost.ClearScene();
+        EngineHost.SetScreen(width, height);
+    }
+
+    public static T Build<T>(string name = null) where T : Component
+    {
+        return Object.Instantiate(Resources.Load<GameObject>(name ?? typeof(T).Name)).GetComponent<T>();
+    }
+
+    /// <summary>A stand-in server the client's server list points at, and a client started and logged in.</summary>
+    public static GameServer StartLoggedIn()
+    {
+        Clear();
+        var server = new GameServer();
+        Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
+        Build<Boot>();
+        Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
+        return server;
+    }
+}
