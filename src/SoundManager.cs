@@ -1,7 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the client's sounds through one AudioSource; clips are under Resources/Sound.
+/// Sounds of the shared pages.
+/// </summary>
+public enum SoundId
+{
+    sound_profile_open,
+}
+
+/// <summary>
+/// Sounds of the lobby pages.
+/// </summary>
+public enum mz
+{
+    xz,
+}
+
+/// <summary>
+/// Plays the client's sounds through one AudioSource; a clip is Resources/Sound/ and its name.
 /// </summary>
 public class SoundManager : LMMonoSingleton<SoundManager>
 {
@@ -13,5 +29,21 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         {
             _audio = gameObject.AddComponent<AudioSource>();
         }
+    }
+
+    public void PlayAudioSource(string name)
+    {
+        Init();
+        _audio.PlayOneShot(Resources.Load<AudioClip>("Sound/" + name));
+    }
+
+    public void PlayAudioSource(SoundId id)
+    {
+        PlayAudioSource(id.ToString());
+    }
+
+    public void cbo(mz id)
+    {
+        PlayAudioSource(id.ToString());
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PokerSocketProtocol;
 using ProtoBuf;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -19,7 +19,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time - startTime > 3)
         {
             Debug.LogError("abc");
-            UICManager.GetInstance().ClosePage(UIFormId.UINetworkPage);
+            mt.baq(mt.UINetworkPage);
         }
     }
 

@@ -48,7 +48,7 @@ public class UIPlayerInfo : MonoBehaviour {
 			}
         }
 
-        Sprite playerHeadSprite = Utils.GetPlayerSprite(headIndex);
+        Sprite playerHeadSprite = mt.bax(headIndex);
 
         if (playerHeadSprite != null && mHeadImage != null)
         {
@@ -67,8 +67,8 @@ public class UIPlayerInfo : MonoBehaviour {
 	{
         // Listeners are added in OnEnable and removed in OnDisable so that a disabled banner
         // receives no updates and nothing is registered twice.
-        GlobalEventNotify.GetInstance().Add((int)EGlobalEventNotifyType.updateHeadIcon, OnUpdateIconRes);
-        GlobalEventNotify.GetInstance().Add((int)EGlobalEventNotifyType.ChipsChange, OnChipsChange);
+        GlobalEventNotify.GetInstance().AddEventLis((int)EGlobalEventNotifyType.updateHeadIcon, OnUpdateIconRes);
+        GlobalEventNotify.GetInstance().AddEventLis((int)EGlobalEventNotifyType.ChipsChange, OnChipsChange);
 
         mHeadButton.onClick.AddListener(OpenUserInfoPanel);
 	}
@@ -88,7 +88,7 @@ public class UIPlayerInfo : MonoBehaviour {
             // 12345 is shown as 123.
             if (CurId == 6)
                 chips /= 100;
-            mChipsText.text = NumberUtil.FormatChips(chips);
+            mChipsText.text = mv.bdq(chips);
 
 			int  headIndex = 0;
 
@@ -103,7 +103,7 @@ public class UIPlayerInfo : MonoBehaviour {
 				headIndex = int.Parse (iconIndex);
 			}
 
-			Sprite playerHeadSprite = Utils.GetPlayerSprite (headIndex);
+			Sprite playerHeadSprite = mt.bax(headIndex);
 			if (playerHeadSprite != null) 
 			{
 				mHeadImage.sprite = playerHeadSprite;
@@ -120,7 +120,7 @@ public class UIPlayerInfo : MonoBehaviour {
             long chips = accountBaseInfo.coin;
             if (CurId == 6)
                 chips /= 100;
-            mChipsText.text = NumberUtil.FormatChips(chips);
+            mChipsText.text = mv.bdq(chips);
         }
     }
 	void OnDisable()
@@ -129,8 +129,8 @@ public class UIPlayerInfo : MonoBehaviour {
         // already be gone.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent((int)EGlobalEventNotifyType.updateHeadIcon, OnUpdateIconRes);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent((int)EGlobalEventNotifyType.ChipsChange, OnChipsChange);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventLis((int)EGlobalEventNotifyType.updateHeadIcon, OnUpdateIconRes);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventLis((int)EGlobalEventNotifyType.ChipsChange, OnChipsChange);
         }
 
         mHeadButton.onClick.RemoveListener(OpenUserInfoPanel);
@@ -149,7 +149,7 @@ public class UIPlayerInfo : MonoBehaviour {
 		Debug.Log ("弹出用户详情");
         SoundManager.GetInstance().PlayAudioSource(SoundId.sound_profile_open);
 		// ShowInit is called only when the page object and its component exist.
-		GameObject go = UICManager.GetInstance ().OpenUI (UIFormId.UIProfilePage, false);
+		GameObject go = mt.bav(mt.UIProfilePage, false);
 		if (go != null) 
 		{
             UIProfilePage uIProfilePage = go.GetComponent<UIProfilePage>();

@@ -27,7 +27,7 @@ public class UITipsPage : MonoBehaviour
         // created.
         if (Time.time - mStartPlayTime > mCloseCD)
         {
-            CMonoPorxy.GetInstance().ClosePage(transform.gameObject);
+            mt.ClosePage(transform.gameObject);
         }
     }
 

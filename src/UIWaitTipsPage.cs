@@ -21,7 +21,7 @@ public class UIWaitTipsPage : MonoBehaviour
         // Counts from Start. Re-enabling the page does not reset the timer.
         if (Time.time - startTime > 8)
         {
-            CMonoPorxy.GetInstance().ClosePage(this.gameObject);
+            mt.ClosePage(this.gameObject);
         }
     }
 

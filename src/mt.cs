@@ -19,6 +19,8 @@ public static class mt
     public const string UI_Net_Closed = "UINetClosedPage";
     public const string UI_NotificationTopTips = "NotificationTopTipsPage";
     public const string UI_Announce = "UIAnnouncementPage";
+    public const string UINetworkPage = "UINetworkPage";
+    public const string UIProfilePage = "UIProfilePage";
 
     private static readonly List<KeyValuePair<string, GameObject>> _windows = new List<KeyValuePair<string, GameObject>>();
 
@@ -54,6 +56,24 @@ public static class mt
         {
             Object.Destroy(window);
         }
+    }
+
+    /// <summary>The bank page in its vertical layout.</summary>
+    public static string bad()
+    {
+        return "UIBankPageForVertical";
+    }
+
+    /// <summary>The bank page of the live build.</summary>
+    public static string bac()
+    {
+        return "UIBankGartaroPage";
+    }
+
+    /// <summary>The avatar of that index.</summary>
+    public static Sprite bax(int index)
+    {
+        return Resources.Load<Sprite>("HeadIcon/head_" + index);
     }
 
     public static string CurWindowState()

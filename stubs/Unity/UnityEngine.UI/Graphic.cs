@@ -1,5 +1,9 @@
-// Stand-in for uGUI's graphics (Graphic, Text): they hold their state; nothing is drawn.
-using UnityEngine;
+// Stand-in for uGUI's graphics and controls (Graphic, Text, Image, Selectable, Button): they hold
+// their state and raise their events; nothing is drawn. Text's preferred size follows one rule:
+// each character is half the font size wide, each line 1.2 font sizes high.
+using System;
+using System.Linq;
+using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
@@ -12,7 +16,44 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = string.Empty;
+        string _text = string.Empty;
         public int fontSize = 14;
+        public TextAnchor alignment;
+
+        public string text { get { return _text; } set { _text = value ?? string.Empty; } }
+
+        public float preferredWidth
+        {
+            get { return _text.Split('\n').Max(line => line.Length) * fontSize * 0.5f; }
+        }
+
+        public float preferredHeight
+        {
+            get { return _text.Split('\n').Length * fontSize * 1.2f; }
+        }
     }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+
+        public void SetNativeSize() { }
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+}
+
+namespace UnityEngine
+{
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 }

@@ -12,5 +12,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public readonly List<string> Played = new List<string>();
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            Played.Add(clip.name);
+        }
     }
 }

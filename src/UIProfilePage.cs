@@ -1,0 +1,27 @@
+using ClientProto;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The own profile: avatar, name and chips of the logged-in account.
+/// </summary>
+public class UIProfilePage : MonoBehaviour
+{
+    [SerializeField] Image mHeadImage;
+    [SerializeField] Text mNameText;
+    [SerializeField] Text mChipsText;
+
+    public void ShowInit()
+    {
+        AccountBaseInfo account = LoginManager.GetInstance().GetOwnerAccount();
+        if (account == null)
+        {
+            return;
+        }
+        int icon;
+        int.TryParse(account.icon, out icon);
+        mHeadImage.sprite = mt.bax(icon);
+        mNameText.text = account.name;
+        mChipsText.text = mv.bdq(account.coin);
+    }
+}

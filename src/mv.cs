@@ -1,0 +1,25 @@
+using System.Globalization;
+
+/// <summary>
+/// Number texts.
+/// </summary>
+public static class mv
+{
+    /// <summary>An amount with thousands separators, e.g. 1234567 gives "1,234,567".</summary>
+    public static string bdq(long value)
+    {
+        return value.ToString("N0", CultureInfo.InvariantCulture);
+    }
+}
+
+/// <summary>
+/// Room tiers.
+/// </summary>
+public enum @is
+{
+    enRoomType_Smallest,
+    enRoomType_Small,
+    enRoomType_Medium,
+    enRoomType_Large,
+    enRoomType_VIP,
+}
