@@ -30,6 +30,8 @@ public static class ng
     public static void Init()
     {
         Close();
+        Connected = null;
+        ConnectedFailed = null;
         _handlers.Clear();
         while (_mainThread.TryDequeue(out _))
         {

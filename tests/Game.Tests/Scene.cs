@@ -27,6 +27,7 @@ static class Scene
         var server = new GameServer();
         Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
         Build<Boot>();
+        EngineHost.RunFrames(1);
         Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
         return server;
     }

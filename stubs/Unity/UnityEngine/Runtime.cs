@@ -37,6 +37,11 @@ namespace UnityEngine
         public static int width { get; internal set; } = 1920;
         public static int height { get; internal set; } = 1080;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.AutoRotation;
+        public static bool autorotateToPortrait { get; set; } = true;
+        public static bool autorotateToPortraitUpsideDown { get; set; } = true;
+        public static bool autorotateToLandscapeLeft { get; set; } = true;
+        public static bool autorotateToLandscapeRight { get; set; } = true;
     }
 
     public static class Application
@@ -87,4 +92,20 @@ namespace UnityEngine
     {
         public static string deviceUniqueIdentifier { get { return "standin-" + System.Environment.MachineName; } }
     }
+}
+
+namespace UnityEngine
+{
+    /// <summary>Player settings, kept for the run.</summary>
+    public static class PlayerPrefs
+    {
+        static readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        public static void SetInt(string key, int value) { values[key] = value; }
+    }
+
+    public class Camera : Behaviour { }
+
+    public class Canvas : Behaviour { }
 }
