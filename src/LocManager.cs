@@ -26,6 +26,30 @@ public enum a
 }
 
 /// <summary>
+/// Texas texts: the title and the hand names.
+/// </summary>
+public enum KEY_GAME4_CARDTYPE
+{
+    KEY_TITLE = 101,
+    KEY_GAME4_CARDTYPE_ROYAL_FLUSH = 102,
+    KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH = 103,
+    KEY_GAME4_CARDTYPE_4KIND = 104,
+    KEY_GAME4_CARDTYPE_FULL_HOUSE = 105,
+}
+
+/// <summary>
+/// Domino texts: the title and the win types.
+/// </summary>
+public enum KEY_GAME5
+{
+    KEY_TITLE = 201,
+    KEY_GAME5_WIN_TYPE_SIX_GOD = 202,
+    KEY_GAME5_WIN_TYPE_TWIN_SERIES = 203,
+    KEY_GAME5_WIN_TYPE_BIG_SERIES = 204,
+    KEY_GAME5_WIN_TYPE_SMALL_SERIES = 205,
+}
+
+/// <summary>
 /// Text keys of the Game10 labels; the value is the row's id in the same table.
 /// </summary>
 public enum LocType
@@ -74,6 +98,16 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     public string GetText(LocType key)
+    {
+        return Find((int)key);
+    }
+
+    public string GetString(KEY_GAME4_CARDTYPE key)
+    {
+        return Find((int)key);
+    }
+
+    public string GetString(KEY_GAME5 key)
     {
         return Find((int)key);
     }

@@ -14,6 +14,8 @@ public enum SoundId
 public enum mz
 {
     xz,
+    Btn_Common_Click,
+    ClosePanel,
 }
 
 /// <summary>

@@ -1,5 +1,3 @@
-using LMCore.Extension;
-using LMCore.Ulits;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -53,7 +51,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
                     break;
                 case UIBankRecordPageWlClick.RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LobbyManager.GetInstance().bpo(88, text, 1);
+                    LobbyManager.GetInstance().bpn(88, text, 1);
                     break;
             }
         }
@@ -86,7 +84,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
                     break;
                 case UIBankRecordPageWlClick.RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LobbyManager.GetInstance().bpo(88, text, 1);
+                    LobbyManager.GetInstance().bpn(88, text, 1);
                     break;
             }
         }

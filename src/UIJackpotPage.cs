@@ -108,7 +108,7 @@ public class UIJackpotPage : MonoBehaviour {
 
     private void TexasItemButtonClk(GameObject gameObject)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(mz.Btn_Common_Click);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.Btn_Common_Click);
         OnTexasItemButtonClk(gameObject);
         mWaitCircle.gameObject.SetActive(true);
 
@@ -120,7 +120,7 @@ public class UIJackpotPage : MonoBehaviour {
 
     private void DuominoButtonClk(GameObject gameObject)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(mz.Btn_Common_Click);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.Btn_Common_Click);
         // The helper name is misleading. Passing the domino button's object moves the mark onto
         // the domino button.
         OnTexasItemButtonClk(gameObject);
@@ -310,7 +310,7 @@ public class UIJackpotPage : MonoBehaviour {
     void OnBackBnClk()
     {
         Debug.Log("关闭 Jackpot");
-        LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(mz.ClosePanel);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.ClosePanel);
         mt.goBackMenu(mt.LEAVE_PANEL_UIJACKPOT);
     }
 

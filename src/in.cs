@@ -4,4 +4,5 @@
 public static class @in
 {
     public const int CMD_LOGIN = 1;
+    public const int CMD_QUERY_JACKPOT_WINLIST = 2;
 }

@@ -21,6 +21,7 @@ public static class mt
     public const string UI_Announce = "UIAnnouncementPage";
     public const string UINetworkPage = "UINetworkPage";
     public const string UIProfilePage = "UIProfilePage";
+    public const string LEAVE_PANEL_UIJACKPOT = "UIJackpotPage";
 
     private static readonly List<KeyValuePair<string, GameObject>> _windows = new List<KeyValuePair<string, GameObject>>();
 
@@ -74,6 +75,12 @@ public static class mt
     public static Sprite bax(int index)
     {
         return Resources.Load<Sprite>("HeadIcon/head_" + index);
+    }
+
+    /// <summary>Leaves a lobby panel: closes it and returns to the lobby menu beneath.</summary>
+    public static void goBackMenu(string panel)
+    {
+        baq(panel);
     }
 
     public static string CurWindowState()

@@ -26,6 +26,16 @@ namespace GameServerStandIn
         /// <summary>Announcement text the server list points at; none when null.</summary>
         public string Announcement;
 
+        /// <summary>Jackpot winner groups by game id ("4" Texas, "5" Domino).</summary>
+        public readonly Dictionary<string, JackPotGroup[]> Jackpots = new Dictionary<string, JackPotGroup[]>
+        {
+            ["4"] = new[] { new JackPotGroup { jackPotType = 1, nextSaveIndex = 1, itemList = new[] {
+                new JackPotItem { date = "2026-12-10", name = "Ayu", win = 500000, roomId = 101 },
+                new JackPotItem { date = "2026-12-08", name = "Budi", win = 420000, roomId = 102 } } } },
+            ["5"] = new[] { new JackPotGroup { jackPotType = 2, nextSaveIndex = 0, itemList = new[] {
+                new JackPotItem { date = "2026-12-09", name = "Citra", win = 90000, roomId = 201 } } } },
+        };
+
         /// <summary>Coins of a new account.</summary>
         public long StartCoin = 100000;
 
@@ -141,6 +151,13 @@ namespace GameServerStandIn
             {
                 case @in.CMD_LOGIN:
                     return Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
+                case @in.CMD_QUERY_JACKPOT_WINLIST:
+                    string gameId = JsonUtility.FromJson<CS_CMD_QUERY_JACKPOT_WINLIST>(json).gameId;
+                    lock (Jackpots)
+                    {
+                        Jackpots.TryGetValue(gameId, out JackPotGroup[] groups);
+                        return new SC_CMD_QUERY_JACKPOT_WINLIST { body = new SC_CMD_QUERY_JACKPOT_WINLIST_body { gameId = gameId, jackpotGroupList = groups } };
+                    }
             }
             return null;
         }

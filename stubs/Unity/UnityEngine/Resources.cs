@@ -1,7 +1,10 @@
 // Stand-in for Unity's Resources and assets. Load<GameObject>(path) gives a blank prefab: an object
 // named after the path's last part carrying the MonoBehaviour of that name, whose serialized engine
-// fields are filled with blank placeholders (children named after the fields). Load<TextAsset>
-// reads the client's Resources folder beside the program. Art is a blank placeholder with a name.
+// fields are filled with blank placeholders (children named after the fields; arrays and lists get
+// PlaceholderCount). The prefab's layout, Resources/Layout/<name>.txt when the client ships one,
+// sets array sizes ("field = 4") and adds the named children a page looks up, with their components
+// ("mTapBar*/Text : Text", * standing for an element's index). Load<TextAsset> reads the client's
+// Resources folder beside the program. Art is a blank placeholder with a name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,9 +77,48 @@ namespace UnityEngine
         static GameObject Blank(string name, Type behaviour, int depth)
         {
             var go = new GameObject(name) { isPrefab = depth == 0 };
+            string[] layout = (Load<TextAsset>("Layout/" + name)?.text ?? string.Empty)
+                .Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
+            var counts = layout.Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0].Trim(), l => int.Parse(l.Split('=')[1]));
             if (behaviour != null)
-                Fill(go.AddComponentRaw(behaviour), go, depth);
+                Fill(go.AddComponentRaw(behaviour), go, depth, counts);
+            foreach (string line in layout.Where(l => !l.Contains('=')))
+            {
+                string[] parts = line.Split(':');
+                foreach (Transform t in Expand(go.transform, parts[0].Trim().Split('/'), 0))
+                    foreach (string typeName in parts.Length > 1 ? parts[1].Split(',') : new string[0])
+                    {
+                        Type type = FindType(typeName.Trim());
+                        if (t.gameObject.GetComponent(type) == null)
+                            t.gameObject.AddComponentRaw(type);
+                    }
+            }
             return go;
+        }
+
+        static IEnumerable<Transform> Expand(Transform at, string[] path, int index)
+        {
+            if (index == path.Length)
+                return new[] { at };
+            string part = path[index];
+            var children = part.Contains('*')
+                ? at.children.Where(c => System.Text.RegularExpressions.Regex.IsMatch(c.name, "^" + part.Replace("*", "\\d+") + "$")).ToList()
+                : new List<Transform> { at.Find(part) ?? NewChild(at, part) };
+            return children.SelectMany(c => Expand(c, path, index + 1)).ToList();
+        }
+
+        static Transform NewChild(Transform parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParentRaw(parent);
+            return child.transform;
+        }
+
+        static Type FindType(string name)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } })
+                .First(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
         }
 
         static bool IsPlaceholderType(Type t)
@@ -85,7 +127,7 @@ namespace UnityEngine
                 && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component);
         }
 
-        static void Fill(Component c, GameObject go, int depth)
+        static void Fill(Component c, GameObject go, int depth, Dictionary<string, int> counts)
         {
             for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
@@ -99,7 +141,7 @@ namespace UnityEngine
                         f.SetValue(c, Placeholder(ft, f.Name, go, depth));
                     else if (ft.IsArray && IsPlaceholderType(ft.GetElementType()))
                     {
-                        var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), PlaceholderCount);
+                        var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), counts.TryGetValue(f.Name, out int n) ? n : PlaceholderCount);
                         for (int i = 0; i < arr.Length; i++)
                             if (arr.GetValue(i) == null)
                                 arr.SetValue(Placeholder(ft.GetElementType(), f.Name + i, go, depth), i);
@@ -109,7 +151,7 @@ namespace UnityEngine
                     {
                         var list = (IList)(value ?? Activator.CreateInstance(ft));
                         if (list.Count == 0)
-                            for (int i = 0; i < PlaceholderCount; i++)
+                            for (int i = 0; i < (counts.TryGetValue(f.Name, out int n) ? n : PlaceholderCount); i++)
                                 list.Add(Placeholder(ft.GetGenericArguments()[0], f.Name + i, go, depth));
                         f.SetValue(c, list);
                     }
@@ -134,7 +176,7 @@ namespace UnityEngine
                 return child.transform;
             Component c = child.AddComponentRaw(type);
             if (c is MonoBehaviour)
-                Fill(c, child, depth + 1);
+                Fill(c, child, depth + 1, new Dictionary<string, int>());
             return c;
         }
     }
