@@ -50,6 +50,17 @@ public enum KEY_GAME5
 }
 
 /// <summary>
+/// Texts of the shared pages.
+/// </summary>
+public enum LocalConstKey
+{
+    KEY_SEAT_HAVE_PLAYER = 301,
+    KEY_TAKEMONEY_MIN_MAX_NOTICE = 302,
+    KEY_TAKECOIN_BTN_BUY = 303,
+    KEY_TAKECOIN_BTN_ADD = 304,
+}
+
+/// <summary>
 /// Text keys of the Game10 labels; the value is the row's id in the same table.
 /// </summary>
 public enum LocType
@@ -108,6 +119,11 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     public string GetString(KEY_GAME5 key)
+    {
+        return Find((int)key);
+    }
+
+    public string GetString(LocalConstKey key)
     {
         return Find((int)key);
     }

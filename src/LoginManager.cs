@@ -12,14 +12,17 @@ public class LoginManager : LMMonoSingleton<LoginManager>
     /// <summary>While the advertisement address is being fetched the login waits.</summary>
     public static bool isGetAdUrl;
 
+    /// <summary>The bank page to open asks for the bank rule (from the login reply).</summary>
+    public static bool IsBankRequireRule;
+
     private AccountBaseInfo _account;
 
     public void OnBegionLogin()
     {
-        ng.SetHandler(@in.CMD_LOGIN, OnLoginReply);
+        ng.SetHandler((int)Cmd.CMD_Sent.CMD_LOGIN, OnLoginReply);
         CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body();
         body.account = SystemInfo.deviceUniqueIdentifier;
-        ng.Send(@in.CMD_LOGIN, body);
+        ng.Send((int)Cmd.CMD_Sent.CMD_LOGIN, body);
     }
 
     private void OnLoginReply(string json)
@@ -31,6 +34,7 @@ public class LoginManager : LMMonoSingleton<LoginManager>
             return;
         }
         _account = reply.account;
+        IsBankRequireRule = reply.bankRequireRule;
         Debug.Log("Logged in as " + _account.name);
         ms.yl("CStateHome", false);
     }
@@ -38,5 +42,16 @@ public class LoginManager : LMMonoSingleton<LoginManager>
     public AccountBaseInfo GetOwnerAccount()
     {
         return _account;
+    }
+
+    public bool IsLoggedIn()
+    {
+        return _account != null;
+    }
+
+    /// <summary>True while the bank rule keeps the account from buying chips.</summary>
+    public bool CheckBankRule()
+    {
+        return _account == null || _account.bankRule;
     }
 }

@@ -109,7 +109,7 @@ public class UITakeCoinPage : MonoBehaviour
 
     private void OnBuyBtnClicked()
     {
-        SoundManager.GetInstance().PlayAudio(100);
+        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
 
         // Buy mode means the amount exceeds the player's funds, so the bank page opens instead of
         // sending a request.
@@ -119,7 +119,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
                 if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
-                    GameObject obj = CMonoPorxy.GetInstance().Load(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, false);
+                    GameObject obj = mt.bav(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, false);
                     if (obj != null)
                     {
                         if (LoginManager.IsBankRequireRule)
@@ -153,7 +153,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
 
                 UIGame4Root.GetInstance().OpenTipPage(LocManager.GetInstance().GetString(global::LocalConstKey.KEY_SEAT_HAVE_PLAYER));
-                CMonoPorxy.GetInstance().ClosePage(gameObject);
+                mt.ClosePage(gameObject);
 
                 return;
             }
@@ -162,7 +162,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
 
                 UIGame5Root.GetInstance().OpenTipPage(LocManager.GetInstance().GetString(global::LocalConstKey.KEY_SEAT_HAVE_PLAYER));
-                CMonoPorxy.GetInstance().ClosePage(gameObject);
+                mt.ClosePage(gameObject);
 
                 return;
             }
@@ -184,7 +184,7 @@ public class UITakeCoinPage : MonoBehaviour
                 mSendData.body.roomid = mRoomId;
                 mSendData.body.takeInJetton = mTakeMoney;
                 string msg = JsonUtility.ToJson(mSendData);
-                NetworkManager.GetInstance().SendPackage(msg);
+                ng.Send(mSendData.cmd, msg);
             }
             else if (mOpenType == OPENTYPE_ENTER_ROOM)
             {
@@ -196,20 +196,20 @@ public class UITakeCoinPage : MonoBehaviour
                 LobbyManager.GetInstance().SendAddChipsAsk(mGameId, mTakeMoney);
             }
 
-            CMonoPorxy.GetInstance().ClosePage(gameObject);
+            mt.ClosePage(gameObject);
         }
     }
 
     private void OnCloseBtnClicked()
     {
-        SoundManager.GetInstance().PlayAudio(201);
+        SoundManager.GetInstance().cbo(mz.ClosePanel);
 
-        CMonoPorxy.GetInstance().ClosePage(gameObject);
+        mt.ClosePage(gameObject);
     }
 
     private void OnShowInputNumBtnClick()
     {
-        SoundManager.GetInstance().PlayAudio(100);
+        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
 
         mInputNumPage.ClearNowNum();
 
@@ -308,14 +308,14 @@ public class UITakeCoinPage : MonoBehaviour
         #region 装饰，添加筹码需要显示，扣掉
 
         // 添加筹码需要先显示总带入，然后显示扣掉的，这样就是实际带入了
-        mAllMoneyText.text = CTools.GetThousandth(allMoney - jettonMoney);
+        mAllMoneyText.text = mv.bdq(allMoney - jettonMoney);
 
         mAddSubFrameCount = Time.frameCount;
         // With no usable range there is nothing to choose, so the dialog closes. This also keeps
         // the scroll ratio from dividing by zero.
         if (mMaxMoney <= mMinMoney)   //小于
         {
-            CMonoPorxy.GetInstance().ClosePage(gameObject);
+            mt.ClosePage(gameObject);
             return;
         }
 
@@ -338,7 +338,7 @@ public class UITakeCoinPage : MonoBehaviour
             };
 
             string msg = JsonUtility.ToJson(mCD);
-            NetworkManager.GetInstance().SendPackage(msg);
+            ng.Send(mCD.cmd, msg);
         }
 
     }
@@ -398,7 +398,7 @@ public class UITakeCoinPage : MonoBehaviour
 
     private void ChangeTakeMoneyText()
     {
-        mTakeMoneyText.text = CTools.GetThousandth(mTakeMoney);
+        mTakeMoneyText.text = mv.bdq(mTakeMoney);
     }
     #region monobehavior
 

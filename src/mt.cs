@@ -23,6 +23,12 @@ public static class mt
     public const string UIProfilePage = "UIProfilePage";
     public const string LEAVE_PANEL_UIJACKPOT = "UIJackpotPage";
 
+    /// <summary>The tips page.</summary>
+    public static string zv()
+    {
+        return "UITipsPage";
+    }
+
     private static readonly List<KeyValuePair<string, GameObject>> _windows = new List<KeyValuePair<string, GameObject>>();
 
     /// <summary>Shows the window of that id, opening it first if it is not open. Windows load at
@@ -88,4 +94,12 @@ public static class mt
         _windows.RemoveAll(w => w.Value == null);
         return _windows.Count == 0 ? null : _windows[_windows.Count - 1].Key;
     }
+}
+
+/// <summary>
+/// Prefab paths of the pages the game pages open.
+/// </summary>
+public static class COpenPage
+{
+    public const string NORMAL_PAGE_BANKPAGE_PREFAB_PATH = "UIBankPageForVertical";
 }

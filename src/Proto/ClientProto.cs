@@ -10,6 +10,7 @@ namespace ClientProto
         public string name;
         public string icon;
         public long coin;
+        public bool bankRule;
     }
 
     [Serializable]
@@ -18,11 +19,105 @@ namespace ClientProto
         public string account;
     }
 
+    /// <summary>
+    /// bankRequireRule picks the bank page that asks for the bank rule.
+    /// </summary>
     [Serializable]
     public class SC_CMD_LOGIN_body
     {
         public int result;
         public AccountBaseInfo account;
+        public bool bankRequireRule;
+    }
+
+    [Serializable]
+    public class RoomMember
+    {
+        public string id;
+        public string name;
+        public int chair;
+        public long jetton;
+    }
+
+    /// <summary>
+    /// fixRoomPrivate holds the room's limits as JSON (FixRoomTexasInfo).
+    /// </summary>
+    [Serializable]
+    public class RoomInfo
+    {
+        public string roomid;
+        public string fixRoomPrivate;
+    }
+
+    [Serializable]
+    public class FixRoomTexasInfo
+    {
+        public long minGold;
+        public long maxGold;
+    }
+
+    [Serializable]
+    public class CS_CMD_ROOM_ENTER
+    {
+        public string gameid;
+        public string roomid;
+        public long takeInJetton;
+    }
+
+    [Serializable]
+    public class SC_CMD_ROOM_ENTER_body
+    {
+        public int result;
+        public string gameid;
+        public RoomInfo roomInfo;
+        public RoomMember[] members;
+    }
+
+    [Serializable]
+    public class CS_CMD_ROOM_SITDOWN_body
+    {
+        public int chair;
+        public string roomid;
+        public long takeInJetton;
+    }
+
+    [Serializable]
+    public class CS_CMD_ROOM_SITDOWN
+    {
+        public short cmd;
+        public CS_CMD_ROOM_SITDOWN_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_ROOM_SITDOWN
+    {
+        public int result;
+        public int chair;
+    }
+
+    [Serializable]
+    public class CS_OPEN_INPUT_MONEY
+    {
+        public short cmd;
+        public string gameid;
+        public int sitNum;
+    }
+
+    [Serializable]
+    public class CS_CMD_ADD_CHIPS
+    {
+        public string gameid;
+        public long takeInJetton;
+    }
+
+    /// <summary>
+    /// The account's coins after chips were added to the table.
+    /// </summary>
+    [Serializable]
+    public class SC_CMD_ADD_CHIPS
+    {
+        public int result;
+        public long coin;
     }
 
     [Serializable]

@@ -39,6 +39,25 @@ namespace GameServerStandIn
         /// <summary>Coins of a new account.</summary>
         public long StartCoin = 100000;
 
+        /// <summary>Whether the bank rule keeps a new account from buying chips (the purchase
+        /// path stays closed unless a test opens it).</summary>
+        public bool BankRule = true;
+
+        /// <summary>A room: its game, limits and members.</summary>
+        public sealed class Room
+        {
+            public string gameid;
+            public long minGold, maxGold;
+            public List<RoomMember> members = new List<RoomMember>();
+        }
+
+        /// <summary>Rooms by id.</summary>
+        public readonly Dictionary<string, Room> Rooms = new Dictionary<string, Room>
+        {
+            ["room1"] = new Room { gameid = "4", minGold = 100, maxGold = 5000 },
+            ["gaple1"] = new Room { gameid = "42", minGold = 1000, maxGold = 20000 },
+        };
+
         public GameServer()
         {
             game.Start();
@@ -123,6 +142,7 @@ namespace GameServerStandIn
             {
                 Stream stream = client.GetStream();
                 byte[] head = new byte[4];
+                AccountBaseInfo account = null;
                 while (true)
                 {
                     stream.ReadExactly(head, 0, 4);
@@ -132,7 +152,7 @@ namespace GameServerStandIn
                     string json = Encoding.UTF8.GetString(frame, 4, frame.Length - 4);
                     lock (received)
                         received.Add((cmd, json));
-                    object reply = Answer(cmd, json, out int replyCmd);
+                    object reply = Answer(cmd, json, ref account, out int replyCmd);
                     if (reply != null)
                         Send(client, replyCmd, reply);
                 }
@@ -144,14 +164,29 @@ namespace GameServerStandIn
         }
 
         /// <summary>The reply to one request, or null when the request has none.</summary>
-        object Answer(int cmd, string json, out int replyCmd)
+        object Answer(int cmd, string json, ref AccountBaseInfo account, out int replyCmd)
         {
             replyCmd = cmd;
             switch (cmd)
             {
-                case @in.CMD_LOGIN:
-                    return Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
-                case @in.CMD_QUERY_JACKPOT_WINLIST:
+                case (int)Cmd.CMD_Sent.CMD_LOGIN:
+                    SC_CMD_LOGIN_body login = Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
+                    account = login.account;
+                    return login;
+                case (int)Cmd.CMD_Sent.CMD_ROOM_ENTER:
+                    return EnterRoom(JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json), account);
+                case (int)Cmd.CMD_Sent.CMD_ROOM_SITDOWN:
+                    return SitDown(JsonUtility.FromJson<CS_CMD_ROOM_SITDOWN>(json).body, account);
+                case (int)Cmd.CMD_Sent.CMD_ADD_CHIPS:
+                    long take = JsonUtility.FromJson<CS_CMD_ADD_CHIPS>(json).takeInJetton;
+                    lock (accounts)
+                    {
+                        bool enough = account != null && account.coin >= take;
+                        if (enough)
+                            account.coin -= take;
+                        return new SC_CMD_ADD_CHIPS { result = enough ? 0 : 1, coin = account?.coin ?? 0 };
+                    }
+                case (int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST:
                     string gameId = JsonUtility.FromJson<CS_CMD_QUERY_JACKPOT_WINLIST>(json).gameId;
                     lock (Jackpots)
                     {
@@ -162,13 +197,35 @@ namespace GameServerStandIn
             return null;
         }
 
+        SC_CMD_ROOM_ENTER_body EnterRoom(CS_CMD_ROOM_ENTER request, AccountBaseInfo account)
+        {
+            lock (Rooms)
+            {
+                if (!Rooms.TryGetValue(request.roomid, out Room room) || account == null)
+                    return new SC_CMD_ROOM_ENTER_body { result = 1, gameid = request.gameid };
+                var info = new RoomInfo { roomid = request.roomid, fixRoomPrivate = JsonUtility.ToJson(new FixRoomTexasInfo { minGold = room.minGold, maxGold = room.maxGold }) };
+                return new SC_CMD_ROOM_ENTER_body { gameid = room.gameid, roomInfo = info, members = room.members.ToArray() };
+            }
+        }
+
+        SC_CMD_ROOM_SITDOWN SitDown(CS_CMD_ROOM_SITDOWN_body request, AccountBaseInfo account)
+        {
+            lock (Rooms)
+            {
+                if (!Rooms.TryGetValue(request.roomid, out Room room) || account == null || room.members.Exists(m => m.chair == request.chair))
+                    return new SC_CMD_ROOM_SITDOWN { result = 1, chair = request.chair };
+                room.members.Add(new RoomMember { id = account.id, name = account.name, chair = request.chair, jetton = request.takeInJetton });
+                return new SC_CMD_ROOM_SITDOWN { chair = request.chair };
+            }
+        }
+
         SC_CMD_LOGIN_body Login(CS_CMD_LOGIN_body request)
         {
             lock (accounts)
             {
                 if (!accounts.TryGetValue(request.account, out AccountBaseInfo account))
                 {
-                    account = new AccountBaseInfo { id = (1000 + accounts.Count).ToString(), icon = "1", coin = StartCoin };
+                    account = new AccountBaseInfo { id = (1000 + accounts.Count).ToString(), icon = "1", coin = StartCoin, bankRule = BankRule };
                     account.name = "Guest" + account.id;
                     accounts[request.account] = account;
                 }

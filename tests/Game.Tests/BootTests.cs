@@ -13,7 +13,7 @@ public class BootTests
         using (var server = Scene.StartLoggedIn())
         {
             Assert.Equal("Guest1000", LoginManager.GetInstance().GetOwnerAccount().name);
-            Assert.Single(server.Received.FindAll(r => r.cmd == @in.CMD_LOGIN));
+            Assert.Single(server.Received.FindAll(r => r.cmd == (int)Cmd.CMD_Sent.CMD_LOGIN));
         }
     }
 

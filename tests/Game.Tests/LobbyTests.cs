@@ -49,7 +49,7 @@ public class LobbyTests
             Assert.True(EngineHost.RunUntil(() => Cell(page, 0, "name") == "F", 5f));
             Assert.Equal("Six God", Cell(page, 0, "prize"));
             Assert.True(page.transform.Find("mDuominoButton/Mark").gameObject.activeSelf);
-            Assert.Contains(server.Received, r => r.cmd == @in.CMD_QUERY_JACKPOT_WINLIST && r.json.Contains("\"5\""));
+            Assert.Contains(server.Received, r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST && r.json.Contains("\"5\""));
 
             page.transform.Find("mBackButton").GetComponent<Button>().onClick.Invoke();
             EngineHost.RunFrames(1);

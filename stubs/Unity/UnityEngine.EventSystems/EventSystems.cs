@@ -7,6 +7,10 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public GameObject pointerEnter;
+        public Vector2 position;
+        public Vector2 pressPosition;
+        public Vector2 delta;
+        public Vector2 scrollDelta;
     }
 
     public interface IEventSystemHandler { }
@@ -14,5 +18,15 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler
     {
         void OnPointerClick(PointerEventData eventData);
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
     }
 }

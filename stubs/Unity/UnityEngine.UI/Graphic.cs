@@ -45,6 +45,35 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
+    /// <summary>A horizontal scrollbar: a drag sets value from the pointer's place along the bar.</summary>
+    public class Scrollbar : Selectable, EventSystems.IDragHandler
+    {
+        public class ScrollEvent : UnityEvent<float> { }
+
+        float _value;
+        public ScrollEvent onValueChanged = new ScrollEvent();
+
+        public float value
+        {
+            get { return _value; }
+            set
+            {
+                float v = Mathf.Clamp01(value);
+                if (v == _value)
+                    return;
+                _value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public void OnDrag(EventSystems.PointerEventData eventData)
+        {
+            RectTransform rt = (RectTransform)transform;
+            float left = rt.position.x - rt.sizeDelta.x * rt.pivot.x;
+            value = (eventData.position.x - left) / rt.sizeDelta.x;
+        }
+    }
+
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }

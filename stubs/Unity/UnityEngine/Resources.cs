@@ -77,11 +77,19 @@ namespace UnityEngine
         static GameObject Blank(string name, Type behaviour, int depth)
         {
             var go = new GameObject(name) { isPrefab = depth == 0 };
-            string[] layout = (Load<TextAsset>("Layout/" + name)?.text ?? string.Empty)
+            Build(go, behaviour, name, depth);
+            return go;
+        }
+
+        /// <summary>Adds the behaviour with its placeholders, then the layout's children.</summary>
+        static Component Build(GameObject go, Type behaviour, string layoutName, int depth)
+        {
+            string[] layout = (Load<TextAsset>("Layout/" + layoutName)?.text ?? string.Empty)
                 .Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
-            var counts = layout.Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0].Trim(), l => int.Parse(l.Split('=')[1]));
-            if (behaviour != null)
-                Fill(go.AddComponentRaw(behaviour), go, depth, counts);
+            var counts = layout.Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0].Trim(), l => l.Split('=')[1].Trim());
+            Component c = behaviour == null ? null : go.AddComponentRaw(behaviour);
+            if (c != null)
+                Fill(c, go, depth, counts);
             foreach (string line in layout.Where(l => !l.Contains('=')))
             {
                 string[] parts = line.Split(':');
@@ -93,7 +101,17 @@ namespace UnityEngine
                             t.gameObject.AddComponentRaw(type);
                     }
             }
-            return go;
+            return c;
+        }
+
+        /// <summary>Names of a field's placeholders: "field = 4" gives field0..field3, "field = a b"
+        /// gives a and b.</summary>
+        static string[] ElementNames(FieldInfo f, Dictionary<string, string> counts)
+        {
+            if (!counts.TryGetValue(f.Name, out string spec))
+                spec = PlaceholderCount.ToString();
+            return int.TryParse(spec, out int n) ? Enumerable.Range(0, n).Select(i => f.Name + i).ToArray()
+                : spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         }
 
         static IEnumerable<Transform> Expand(Transform at, string[] path, int index)
@@ -127,7 +145,7 @@ namespace UnityEngine
                 && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component);
         }
 
-        static void Fill(Component c, GameObject go, int depth, Dictionary<string, int> counts)
+        static void Fill(Component c, GameObject go, int depth, Dictionary<string, string> counts)
         {
             for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
@@ -141,18 +159,19 @@ namespace UnityEngine
                         f.SetValue(c, Placeholder(ft, f.Name, go, depth));
                     else if (ft.IsArray && IsPlaceholderType(ft.GetElementType()))
                     {
-                        var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), counts.TryGetValue(f.Name, out int n) ? n : PlaceholderCount);
+                        string[] names = ElementNames(f, counts);
+                        var arr = value as Array ?? Array.CreateInstance(ft.GetElementType(), names.Length);
                         for (int i = 0; i < arr.Length; i++)
                             if (arr.GetValue(i) == null)
-                                arr.SetValue(Placeholder(ft.GetElementType(), f.Name + i, go, depth), i);
+                                arr.SetValue(Placeholder(ft.GetElementType(), i < names.Length ? names[i] : f.Name + i, go, depth), i);
                         f.SetValue(c, arr);
                     }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsPlaceholderType(ft.GetGenericArguments()[0]))
                     {
                         var list = (IList)(value ?? Activator.CreateInstance(ft));
                         if (list.Count == 0)
-                            for (int i = 0; i < (counts.TryGetValue(f.Name, out int n) ? n : PlaceholderCount); i++)
-                                list.Add(Placeholder(ft.GetGenericArguments()[0], f.Name + i, go, depth));
+                            foreach (string element in ElementNames(f, counts))
+                                list.Add(Placeholder(ft.GetGenericArguments()[0], element, go, depth));
                         f.SetValue(c, list);
                     }
                 }
@@ -174,10 +193,7 @@ namespace UnityEngine
                 return child;
             if (typeof(Transform).IsAssignableFrom(type))
                 return child.transform;
-            Component c = child.AddComponentRaw(type);
-            if (c is MonoBehaviour)
-                Fill(c, child, depth + 1, new Dictionary<string, int>());
-            return c;
+            return typeof(MonoBehaviour).IsAssignableFrom(type) ? Build(child, type, type.Name, depth + 1) : child.AddComponentRaw(type);
         }
     }
 }

@@ -1,0 +1,15 @@
+/// <summary>
+/// Command ids of the client's requests; a reply comes under the id of its request.
+/// </summary>
+public class Cmd
+{
+    public enum CMD_Sent
+    {
+        CMD_LOGIN = 1,
+        CMD_QUERY_JACKPOT_WINLIST = 2,
+        CMD_ROOM_ENTER = 3,
+        CMD_ADD_CHIPS = 4,
+        CMD_ROOM_SITDOWN = 29,
+        OPEN_INPUT_MONEY = 87,
+    }
+}
