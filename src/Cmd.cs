@@ -9,6 +9,8 @@ public class Cmd
         CMD_QUERY_JACKPOT_WINLIST = 2,
         CMD_ROOM_ENTER = 3,
         CMD_ADD_CHIPS = 4,
+        CMD_QUICKSEAT_INFO = 5,
+        CMD_QUICKSEAT_SEARCH = 6,
         CMD_ROOM_SITDOWN = 29,
         OPEN_INPUT_MONEY = 87,
     }

@@ -19,6 +19,17 @@ public class JosnConfigData
 
 public class GameManager : LMMonoSingleton<GameManager>
 {
+    public enum enType_MessageType
+    {
+        enType_Tip,
+    }
+
+    /// <summary>Shows a message; a tip shows in the tips page.</summary>
+    public static void ShowMessage(string text, enType_MessageType type, string title)
+    {
+        mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+    }
+
     private JosnConfigData _config;
 
     public void Init()

@@ -16,6 +16,10 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 {
     private SC_CMD_ROOM_ENTER_body _enterRoom;
 
+    private string _quickSeatGameId;
+
+    private SC_CMD_QUICKSEAT_INFO_body _quickSeat;
+
     public void QueryJackpotWinList(string gameId)
     {
         ng.SetHandler((int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST, OnJackpotWinList);
@@ -81,6 +85,57 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
             account.coin = reply.coin;
             GlobalEventNotify.GetInstance().Notify((int)EGlobalEventNotifyType.ChipsChange, null);
         }
+    }
+
+    /// <summary>The quick-seat info of the game set by bps; null until its reply arrives.</summary>
+    public SC_CMD_QUICKSEAT_INFO_body bkf()
+    {
+        return _quickSeat;
+    }
+
+    public string bkh()
+    {
+        return _quickSeatGameId;
+    }
+
+    /// <summary>Sets the game the quick-seat info is for; the info of another game is dropped.</summary>
+    public void bps(string gameId)
+    {
+        if (_quickSeatGameId != gameId)
+        {
+            _quickSeat = null;
+        }
+        _quickSeatGameId = gameId;
+    }
+
+    /// <summary>Asks for a game's quick-seat info; its reply raises event 19.</summary>
+    public void bki(string gameId)
+    {
+        ng.SetHandler((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, OnQuickSeatInfo);
+        CS_CMD_QUICKSEAT_INFO body = new CS_CMD_QUICKSEAT_INFO();
+        body.gameid = gameId;
+        ng.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, body);
+    }
+
+    private void OnQuickSeatInfo(string json)
+    {
+        SC_CMD_QUICKSEAT_INFO_body reply = JsonUtility.FromJson<SC_CMD_QUICKSEAT_INFO_body>(json);
+        if (reply.gameid == _quickSeatGameId)
+        {
+            _quickSeat = reply;
+            GlobalEventNotify.GetInstance().Notify(19, reply);
+        }
+    }
+
+    /// <summary>Searches a table with the chosen limit, players and speed.</summary>
+    public void bpw(string gameId, int roomType, int maxPlayer, int speed)
+    {
+        CS_CMD_QUICKSEAT_SEARCH body = new CS_CMD_QUICKSEAT_SEARCH();
+        body.gameid = gameId;
+        body.roomType = roomType;
+        body.maxPlayer = maxPlayer;
+        body.speed = speed;
+        ng.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH, body);
     }
 
     /// <summary>Asks for the bank records of one day; cmd is the command of the records' source

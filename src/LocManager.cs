@@ -61,6 +61,20 @@ public enum LocalConstKey
 }
 
 /// <summary>
+/// Seven Poker sounds; a clip is named after its key.
+/// </summary>
+public enum bi
+{
+    SevenPoker_CLICK,
+    SevenPoker_JIPPY_LOOP,
+    SevenPoker_JIPPY_WIN,
+    SevenPoker_CHIPS_MOVETO_TABLE,
+    SevenPoker_GAME_BET,
+    SevenPoker_GAME_FOLD,
+    SevenPoker_CHIPS_REDEEM,
+}
+
+/// <summary>
 /// Text keys of the Game10 labels; the value is the row's id in the same table.
 /// </summary>
 public enum LocType
@@ -126,6 +140,12 @@ public class LocManager : LMMonoSingleton<LocManager>
     public string GetString(LocalConstKey key)
     {
         return Find((int)key);
+    }
+
+    /// <summary>The sound clip of a Seven Poker key.</summary>
+    public string buz(bi key)
+    {
+        return key.ToString();
     }
 
     private string Find(int id)

@@ -16,6 +16,7 @@ public enum mz
     xz,
     Btn_Common_Click,
     ClosePanel,
+    yb,
 }
 
 /// <summary>

@@ -22,6 +22,14 @@ public static class mt
     public const string UINetworkPage = "UINetworkPage";
     public const string UIProfilePage = "UIProfilePage";
     public const string LEAVE_PANEL_UIJACKPOT = "UIJackpotPage";
+    public const string PageUI42TakeCoinPage = "UIGame42TakeCoinPage";
+    public const string UIGame42RulePage = "UIGame42RulePage";
+
+    /// <summary>The Gaple profile page.</summary>
+    public static string wl = "UIGame42ProfilePage";
+
+    /// <summary>The Gaple quick-seat page.</summary>
+    public static string wh = "UIGame42QuickSeatPage";
 
     /// <summary>The tips page.</summary>
     public static string zv()
@@ -35,6 +43,11 @@ public static class mt
     /// once, whether or not the caller asks for loading in the background.</summary>
     public static GameObject bav(string id, bool async)
     {
+        return Open(id, id);
+    }
+
+    private static GameObject Open(string id, string path)
+    {
         _windows.RemoveAll(w => w.Value == null);
         KeyValuePair<string, GameObject> open = _windows.Find(w => w.Key == id);
         if (open.Value != null)
@@ -42,10 +55,16 @@ public static class mt
             open.Value.SetActive(true);
             return open.Value;
         }
-        GameObject window = Object.Instantiate(Resources.Load<GameObject>(id));
+        GameObject window = Object.Instantiate(Resources.Load<GameObject>(path));
         window.name = id;
         _windows.Add(new KeyValuePair<string, GameObject>(id, window));
         return window;
+    }
+
+    /// <summary>Shows the window of that id from a game's folder of Resources.</summary>
+    public static GameObject bau(string id, string gameFolder)
+    {
+        return Open(id, gameFolder + "/" + id);
     }
 
     public static void baq(string id)

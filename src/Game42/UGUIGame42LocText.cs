@@ -79,7 +79,7 @@ namespace Game42
                 // Removal uses a new delegate over the same method, which matches the instance
                 // added in Awake. The check without creating avoids building the notifier during
                 // shutdown.
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(5, new gq(this.OnLanguageChanged));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new gq(this.OnLanguageChanged));
             }
         }
 
@@ -107,7 +107,7 @@ namespace Game42
                 LMMonoSingleton<Game42LocManager>.GetInstance().Init();
             }
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(5, new gq(this.OnLanguageChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new gq(this.OnLanguageChanged));
         }
 
         public void RefreshText()
@@ -158,7 +158,7 @@ namespace Game42
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(5, new gq(this.OnLanguageChanged));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new gq(this.OnLanguageChanged));
             }
         }
 
@@ -179,7 +179,7 @@ namespace Game42
                 LMMonoSingleton<Game42LocManager>.GetInstance().Init();
             }
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(5, new gq(this.OnLanguageChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new gq(this.OnLanguageChanged));
         }
     }
 }

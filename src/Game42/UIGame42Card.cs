@@ -70,7 +70,7 @@ namespace Game42
 			this.value = cardValue;
 			if (this.GetFirstHalfImage() != null)
 			{
-				this.GetFirstHalfImage().sprite = UIGame42ResHelper.gxq().gxr(this.firstHalf);
+				this.GetFirstHalfImage().sprite = UIGame42ResHelper.Instance.GetCardPoint(this.firstHalf);
 				// The image is turned off when no sprite comes back for a digit, so an unmatched
 				// digit shows an empty half instead of a blank white box.
 				this.GetFirstHalfImage().enabled = (this.GetFirstHalfImage().sprite != null);
@@ -80,7 +80,7 @@ namespace Game42
 			}
 			if (this.GetSecondHalfImage() != null)
 			{
-				this.GetSecondHalfImage().sprite = UIGame42ResHelper.gxq().gxr(this.secondHalf);
+				this.GetSecondHalfImage().sprite = UIGame42ResHelper.Instance.GetCardPoint(this.secondHalf);
 				this.GetSecondHalfImage().enabled = (this.GetSecondHalfImage().sprite != null);
 				this.GetSecondHalfImage().SetNativeSize();
 			}
@@ -263,13 +263,13 @@ namespace Game42
 			this.value = cardValue;
 			if (this.GetFirstHalfImage() != null)
 			{
-				this.GetFirstHalfImage().sprite = UIGame42ResHelper.gxq().gxr(this.firstHalf);
+				this.GetFirstHalfImage().sprite = UIGame42ResHelper.Instance.GetCardPoint(this.firstHalf);
 				this.GetFirstHalfImage().enabled = (this.GetFirstHalfImage().sprite != null);
 				this.GetFirstHalfImage().SetNativeSize();
 			}
 			if (this.GetSecondHalfImage() != null)
 			{
-				this.GetSecondHalfImage().sprite = UIGame42ResHelper.gxq().gxr(this.secondHalf);
+				this.GetSecondHalfImage().sprite = UIGame42ResHelper.Instance.GetCardPoint(this.secondHalf);
 				this.GetSecondHalfImage().enabled = (this.GetSecondHalfImage().sprite != null);
 				this.GetSecondHalfImage().SetNativeSize();
 			}

@@ -167,7 +167,7 @@ namespace Game42
     /// </summary>
     private void OnClickBack()
     {
-      LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<Game42LocManager>.GetInstance().GetBgmKey(Bgm42StageCommon.eSeName.CLICK));
+      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
       UIGame42BackPage.PageOpen();
     }
 
@@ -180,7 +180,7 @@ namespace Game42
     /// </summary>
     private void OnClickChat()
     {
-      LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<Game42LocManager>.GetInstance().GetBgmKey(Bgm42StageCommon.eSeName.CLICK));
+      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
       UIGame42ChatPage.PageOpen();
     }
 
@@ -194,8 +194,8 @@ namespace Game42
     {
       // For example, 5 shows "P : 5".
       var str = "P : " + nextNum;
-      Game42Common.SetTextImpl(m_PeriodeTxtH, str, 22);
-      Game42Common.SetTextImpl(m_PeriodeTxtV, str, 22);
+      UIHelper.SetText(m_PeriodeTxtH, str, 22);
+      UIHelper.SetText(m_PeriodeTxtV, str, 22);
     }
 
     /// <summary>
@@ -242,8 +242,8 @@ namespace Game42
     {
       // PadLeft only widens short keys, so "7" becomes "007" and "1234" stays as is.
       var roomNumStr = Game42Common.GetGameMode3WStr((eGameMode42)mode) + " " + key3wRnd.PadLeft(3, '0');
-      Game42Common.SetTextImpl(m_RoomIdTxtH, roomNumStr, 22);
-      Game42Common.SetTextImpl(m_RoomIdTxtV, roomNumStr, 22);
+      UIHelper.SetText(m_RoomIdTxtH, roomNumStr, 22);
+      UIHelper.SetText(m_RoomIdTxtV, roomNumStr, 22);
     }
 
     /// <summary>
@@ -251,9 +251,9 @@ namespace Game42
     /// </summary>
     internal void SetBetPointNum(int num)
     {
-      var str = "<color=#ECABFFFF>Bind: </color>" + Game42ChipBind.GetPointStr(num);
-      Game42Common.SetTextImpl(m_BindTxtH, str, 22);
-      Game42Common.SetTextImpl(m_BindTxtV, str, 22);
+      var str = "<color=#ECABFFFF>Bind: </color>" + mv.bdq(num);
+      UIHelper.SetText(m_BindTxtH, str, 22);
+      UIHelper.SetText(m_BindTxtV, str, 22);
     }
 
     internal void SetActiveWaitCountdownNum(bool checkFlag)
@@ -263,7 +263,7 @@ namespace Game42
     internal void SetDoubleClickCountdownNum(int num)
     {
       // The cast drops any fraction, so 2.9 seconds counts from 2.
-      var countdownNum = (int)Game42Common.CalcTime2Sec(num);
+      var countdownNum = (int)UIHelper.ToSeconds(num);
       if (_countdownTwSeq != null)
       {
         // A new countdown replaces the running one, so two sequences never write to the same text.
@@ -290,15 +290,15 @@ namespace Game42
         {
           // Insert puts each pulse at countdownNum - i seconds, so 3 gives pulses at 0, 1 and 2
           // showing 3, 2 and 1. Each pulse grows and shrinks back in 0.3 seconds.
-          _countdownTwSeq.Insert(countdownNum - i, m_WaitCountdownTxtH.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() => Game42Common.SetTextImpl(m_WaitCountdownTxtH, tempNum, false, 44)));
+          _countdownTwSeq.Insert(countdownNum - i, m_WaitCountdownTxtH.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() => UIHelper.SetNumberText(m_WaitCountdownTxtH, tempNum, false, 44)));
         }
         if (m_WaitCountdownTxtV != null)
         {
-          _countdownTwSeq.Insert(countdownNum - i, m_WaitCountdownTxtV.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() => Game42Common.SetTextImpl(m_WaitCountdownTxtV, tempNum, false, 44)));
+          _countdownTwSeq.Insert(countdownNum - i, m_WaitCountdownTxtV.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() => UIHelper.SetNumberText(m_WaitCountdownTxtV, tempNum, false, 44)));
         }
         // Appended steps go after the sequence's current end, so each tick's sound and 0.8 second
         // gap extend the total length.
-        _countdownTwSeq.AppendCallback(() => LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<Game42LocManager>.GetInstance().GetBgmKey(Bgm42StageCommon.eSeName.START_COUNTDOWN)));
+        _countdownTwSeq.AppendCallback(() => LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.START_COUNTDOWN)));
         _countdownTwSeq.AppendInterval(0.8f);
       }
       // The panels hide only when the sequence runs to its end, not when it is killed.

@@ -57,22 +57,22 @@ namespace Game42
                 m_HeadImgV.sprite = avatar;
 
             if (m_PlayerNameTxtH != null)
-                oi.hel(m_PlayerNameTxtH, playerName, 32);
+                UIHelper.SetText(m_PlayerNameTxtH, playerName, 32);
 
             if (m_PlayerNameTxtV != null)
-                oi.hel(m_PlayerNameTxtV, playerName, 32);
+                UIHelper.SetText(m_PlayerNameTxtV, playerName, 32);
 
             if (m_CurChipsTxtH != null)
-                oi.hek(m_CurChipsTxtH, curChips, true, 18);
+                UIHelper.SetNumberText(m_CurChipsTxtH, curChips, true, 18);
 
             if (m_CurChipsTxtV != null)
-                oi.hek(m_CurChipsTxtV, curChips, true, 18);
+                UIHelper.SetNumberText(m_CurChipsTxtV, curChips, true, 18);
 
             if (m_TotalChipsTxtH != null)
-                oi.hek(m_TotalChipsTxtH, totalChips, true, 18);
+                UIHelper.SetNumberText(m_TotalChipsTxtH, totalChips, true, 18);
 
             if (m_TotalChipsTxtV != null)
-                oi.hek(m_TotalChipsTxtV, totalChips, true, 18);
+                UIHelper.SetNumberText(m_TotalChipsTxtV, totalChips, true, 18);
 
             if (m_TotalChipsRootH != null)
                 m_TotalChipsRootH.gameObject.SetActive(showTotal);
@@ -146,7 +146,7 @@ namespace Game42
         private void PlayCloseAnim()
         {
 
-            SoundManager.GetInstance().cbo(Game42LocManager.GetInstance().hec(br.UICLOSE));
+            SoundManager.GetInstance().PlayAudioSource(Game42LocManager.GetInstance().GetSoundName(br.UICLOSE));
 
 
             m_RootH.DOAnchorPosX(555, 0.4f)

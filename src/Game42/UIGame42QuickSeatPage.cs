@@ -87,7 +87,7 @@ namespace Game42
             _gameId = gameId;
             // Subscribing on each Open while unsubscribing only in OnDestroy means a reopened page
             // can hold the handler more than once.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(19,
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(19,
                 OnQuickSeatInfoUpdated);
             for (int i = 0; i < m_TableLimitTapBarH.Length; i++)
             {
@@ -238,7 +238,7 @@ namespace Game42
         void OnCloseClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.yb);
-            mt.baq(mt.sv);
+            mt.baq(mt.wh);
         }
         void OnSearchClick()
         {
@@ -257,7 +257,7 @@ namespace Game42
             // GetInstanceWithoutCreate avoids creating the notifier during teardown just to
             // unsubscribe.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().tb(19,
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventLis(19,
                     OnQuickSeatInfoUpdated);
         }
         void OnQuickSeatInfoUpdated(int eventId, object data)

@@ -59,7 +59,7 @@ namespace Game42
 
         void OnCloseRule()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetClip(E_LifeMount.UICLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
             GoToClose();
         }
 
@@ -93,7 +93,7 @@ namespace Game42
                                                 // ExtendHeight result is then taken off every entry,
                                                 // so all the texts keep one shared size.
                                                 list_array[i].fontSize -= value;
-                extendHeight = UIHelper.ExtendHeight(list_array[i], list_array[i].fontSize);
+                extendHeight = UIHelper.FitFontSize(list_array[i], list_array[i].fontSize);
                 if (extendHeight > 0)
                 {
                     for (int a = 0; a < list_array.Length; a++)
@@ -116,7 +116,7 @@ namespace Game42
 		/// </summary>
 		internal static void PUSH()
 		{
-            GameObject go = myUpdater._clientRoot.GetSubPanel(myUpdater.SubPanel.Gaple.ToString());
+            GameObject go = mt.bau(mt.UIGame42RulePage, mx.a.Gaple.ToString());
             if (go == null)
                 return;
             UIGame42RulePage myClass = go.GetComponent<UIGame42RulePage>();
@@ -194,7 +194,7 @@ namespace Game42
 			_moveSeq.OnComplete(delegate {
 				Debug.Log("pop");
 				_myPointer = null;
-				myUpdater.ClosingSubPanel(myUpdater._clientRoot);
+				mt.baq(mt.UIGame42RulePage);
 			});
 		}
 	}

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using mod_gameconsts;
-using GlobalProto;
 using ClientProto;
 
 namespace Game42
@@ -199,16 +197,16 @@ namespace Game42
         /// </summary>
         void HandleRegulation()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayClickSound(LMMonoSingleton<SoundManager>.GetInstance().BtnClick);
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
             if (mIsBuyNow)
             {
-				if ( LMMonoSingleton<LoginManager>.GetInstance ().is_ios_payment_show() && !LMMonoSingleton<LoginManager>.GetInstance().IsBin())
+				if ( LMMonoSingleton<LoginManager>.GetInstance ().IsLoggedIn() && !LMMonoSingleton<LoginManager>.GetInstance().CheckBankRule())
                 {
                     // On the live app id, the bank page is not opened from here unless running as
                     // a Windows player.
                     if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                     {
-                        GameObject bankpage = GameUIManager.GetOrCreateUIWindow(GameUIManager.GetBankPageName(), false);
+                        GameObject bankpage = mt.bav(mt.bad(), false);
                         if (bankpage != null)
                         {
                             // IsBankRequireRule selects between the two bank page components,
@@ -237,11 +235,11 @@ namespace Game42
             {
                 // If the seat was taken while the dialog was open, show a tip and close without
                 // sending anything.
-                if (UIGame42Root.GetInstance().IsChairHavePlayer(mChairId))
+                if (UIGame42Root.Instance != null && UIGame42Root.Instance.IsChairHavePlayer(mChairId))
                 {
-                    string tip = LMMonoSingleton<LocManager>.GetInstance().ReadText(KEY.KEY_SEAT_HAVE_PLAYER);
+                    string tip = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_SEAT_HAVE_PLAYER);
                     GameManager.ShowMessage(tip, GameManager.enType_MessageType.enType_Tip, string.Empty);
-                    GameUIManager.CloseUI(GameUIManager.PageUI42TakeCoinPage);
+                    mt.baq(mt.PageUI42TakeCoinPage);
                     return;
                 }
                 if(mOpenType == OPENTYPE_SITDOWN)
@@ -253,26 +251,26 @@ namespace Game42
                     sendData.body.roomid = mRoomId;
                     sendData.body.takeInJetton = mTakeMoney;
                     string str = JsonUtility.ToJson(sendData);
-                    SocketManager.SendMessage(str, false);
+                    ng.Send(sendData.cmd, str);
                 }
                 else if(mOpenType == OPENTYPE_ENTER_ROOM)
                 {//进入房间
                     Debug.LogError("SendRoomEnter:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
-                    LMMonoSingleton<LobbyManager>.GetInstance().EnterGameRoom(mGameId, mRoomId, mTakeMoney);
+                    LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(mGameId, mRoomId, mTakeMoney);
                 }else if(mOpenType == OPENTYPE_ADDCHIPS)
                 {
-                    LMMonoSingleton<LobbyManager>.GetInstance().AddChipsFromGame(mGameId, mTakeMoney);
+                    LMMonoSingleton<LobbyManager>.GetInstance().SendAddChipsAsk(mGameId, mTakeMoney);
                 }
                 // Closes after sending for every open type. An unknown open type still closes
                 // without sending.
-                GameUIManager.CloseUI(GameUIManager.PageUI42TakeCoinPage);
+                mt.baq(mt.PageUI42TakeCoinPage);
             }
         }
 
         void HandleClose()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayClickSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetClickSoundName(ClickSound.UICLOSE));
-            GameUIManager.CloseUI(GameUIManager.PageUI42TakeCoinPage);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
+            mt.baq(mt.PageUI42TakeCoinPage);
         }
 
         void OnDrage()
@@ -287,7 +285,7 @@ namespace Game42
         {
             if (_ptr == null)
             {
-                GameObject takeCoinPage = GameUIManager.GetOrCreateUIWindow(GameUIManager.PageUI42TakeCoinPage, mx.a.Gaple.ToString());
+                GameObject takeCoinPage = mt.bau(mt.PageUI42TakeCoinPage, mx.a.Gaple.ToString());
                 if (takeCoinPage != null)
                 {
                     _ptr = takeCoinPage.GetComponent<UIGame42TakeCoinPage>();
@@ -306,8 +304,8 @@ namespace Game42
             // Does nothing when no page is cached, so repeated calls play no extra sound.
             if (_ptr != null)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayClickSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetClickSoundName(ClickSound.UICLOSE));
-                GameUIManager.CloseUI(GameUIManager.PageUI42TakeCoinPage);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
+                mt.baq(mt.PageUI42TakeCoinPage);
                 _ptr = null;
             }
         }
@@ -323,8 +321,8 @@ namespace Game42
 
         void HandleShowInputBtn()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayClickSound(LMMonoSingleton<SoundManager>.GetInstance().BtnClick);
-            mInputNumPage.ResetInput();
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            mInputNumPage.ClearNowNum();
             mInputNumPage.gameObject.SetActive(true);
         }
 
@@ -344,7 +342,7 @@ namespace Game42
             // With payment shown and IsBin false, the maximum may exceed the balance, allowing an
             // amount that triggers the buy flow. The live app id and chip top-ups are still capped
             // by the balance.
-            if (!LMMonoSingleton<LoginManager>.GetInstance().IsBin() && LMMonoSingleton<LoginManager>.GetInstance().is_ios_payment_show())
+            if (!LMMonoSingleton<LoginManager>.GetInstance().CheckBankRule() && LMMonoSingleton<LoginManager>.GetInstance().IsLoggedIn())
             {
                 mMaxMoney = maxMoney;
                 if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID || openType == OPENTYPE_ADDCHIPS)
@@ -360,7 +358,7 @@ namespace Game42
             // 20000/200=100.
             mStepMinMoney = maxMoney / 200;
             // The notice shows the passed-in limits, not the adjusted mMinMoney and mMaxMoney.
-            mMinMaxText.text = LMMonoSingleton<LocManager>.GetInstance().ReadText(KEY.KEY_TAKEMONEY_MIN_MAX_NOTICE) + StringHelper.ConvertCountToStringFormat(minMoney, 2) + "/" + StringHelper.ConvertCountToStringFormat(maxMoney, 2);
+            mMinMaxText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + CTools.GetCellMoneyString(minMoney, 2) + "/" + CTools.GetCellMoneyString(maxMoney, 2);
             // The starting amount is the balance capped at the passed-in maximum, and raised to
             // the passed-in minimum if below it.
             mTakeMoney = allMoney > maxMoney ? maxMoney : allMoney;
@@ -369,13 +367,13 @@ namespace Game42
                 mTakeMoney = minMoney;
             }
             // The balance is shown net of chips already bought in.
-            mAllMoneyText.text = StringHelper.ConvertFloatFormat(allMoney - buyInMoney);
+            mAllMoneyText.text = mv.bdq(allMoney - buyInMoney);
             mAddSubFrameCount = Time.frameCount;
             // With no room between the limits, the slider fraction would divide by zero or be
             // negative, so the page closes instead.
             if (mMaxMoney <= mMinMoney)
             {
-                GameUIManager.CloseUI(GameUIManager.PageUI42TakeCoinPage);
+                mt.baq(mt.PageUI42TakeCoinPage);
             }
             else
             {
@@ -391,13 +389,13 @@ namespace Game42
                     sendData.gameid = gameId;
                     sendData.sitNum = chairId;
                     string str = JsonUtility.ToJson(sendData);
-                    SocketManager.SendMessage(str, false);
+                    ng.Send(sendData.cmd, str);
                 }
             }
         }
         void UpdateTakeMoneyNum()
         {
-            mTakeMoneyText.text = StringHelper.ConvertFloatFormat(mTakeMoney);
+            mTakeMoneyText.text = mv.bdq(mTakeMoney);
         }
         void UpdateByOrAddBtn()
         {
@@ -414,21 +412,21 @@ namespace Game42
             {
                 // The buy sprite and label appear only when payment is shown and IsBin is false.
                 // Otherwise the button is greyed with the add label.
-                if ( LMMonoSingleton<LoginManager>.GetInstance ().is_ios_payment_show() && !LMMonoSingleton<LoginManager>.GetInstance().IsBin())
+                if ( LMMonoSingleton<LoginManager>.GetInstance ().IsLoggedIn() && !LMMonoSingleton<LoginManager>.GetInstance().CheckBankRule())
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mBuySprite;
-                    mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().ReadText(KEY.KEY_TAKECOIN_BTN_BUY);
+                    mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_TAKECOIN_BTN_BUY);
                 }
                 else
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mGraySprite;
-                    mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().ReadText(KEY.KEY_TAKECOIN_BTN_ADD);
+                    mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_TAKECOIN_BTN_ADD);
                 }
             }
             else
             {
                 mBuyBtn.GetComponent<Image>().sprite = mAddSprite;
-                mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().ReadText(KEY.KEY_TAKECOIN_BTN_ADD);
+                mBuyBtnText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_TAKECOIN_BTN_ADD);
             }
         }
     }

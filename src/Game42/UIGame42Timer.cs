@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using mod_gameconsts;
 
 namespace Game42
 {

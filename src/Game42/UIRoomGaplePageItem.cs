@@ -62,7 +62,7 @@ namespace Game42
         /// </summary>
         protected virtual void HandlePlayClick()
         {
-            SoundManager.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
             if (this.onRoomEnterClick != null)
             {
                 this.onRoomEnterClick(this._roomId);
@@ -76,7 +76,7 @@ namespace Game42
 
         protected virtual void OnPlayClicked()
         {
-            SoundManager.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
             if (this.onRoomEnterClick != null)
             {
                 this.onRoomEnterClick(this._roomId);

@@ -160,9 +160,59 @@ namespace ClientProto
     }
 
     [Serializable]
+    public class QuickSeatOpenThing
+    {
+        public int roomType;
+        public int maxPlayer;
+        public bool isFast;
+    }
+
+    /// <summary>
+    /// The tables a game offers for quick seat: table limit (roomType), players and speed.
+    /// </summary>
+    [Serializable]
+    public class SC_CMD_QUICKSEAT_INFO_body
+    {
+        public string gameid;
+        public QuickSeatOpenThing[] openThings;
+    }
+
+    [Serializable]
+    public class CS_CMD_QUICKSEAT_INFO
+    {
+        public string gameid;
+    }
+
+    [Serializable]
+    public class CS_CMD_QUICKSEAT_SEARCH
+    {
+        public string gameid;
+        public int roomType;
+        public int maxPlayer;
+        public int speed;
+    }
+
+    [Serializable]
     public class CS_CMD_BANK_RECORD_body
     {
         public string date;
         public int page;
+    }
+}
+
+namespace GAPLEProto
+{
+    /// <summary>
+    /// One Gaple room of the lobby list.
+    /// </summary>
+    [Serializable]
+    public class oneRoom
+    {
+        public int roomId;
+        public long blind;
+        public bool fast;
+        public int playerCount;
+        public int[] playerIcon;
+        public string[] playerName;
     }
 }

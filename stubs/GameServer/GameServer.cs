@@ -36,6 +36,17 @@ namespace GameServerStandIn
                 new JackPotItem { date = "2026-12-09", name = "Citra", win = 90000, roomId = 201 } } } },
         };
 
+        /// <summary>Quick-seat offers by game id.</summary>
+        public readonly Dictionary<string, QuickSeatOpenThing[]> QuickSeats = new Dictionary<string, QuickSeatOpenThing[]>
+        {
+            ["42"] = new[]
+            {
+                new QuickSeatOpenThing { roomType = 2, maxPlayer = 4, isFast = false },
+                new QuickSeatOpenThing { roomType = 2, maxPlayer = 4, isFast = true },
+                new QuickSeatOpenThing { roomType = 3, maxPlayer = 2, isFast = false },
+            },
+        };
+
         /// <summary>Coins of a new account.</summary>
         public long StartCoin = 100000;
 
@@ -173,6 +184,13 @@ namespace GameServerStandIn
                     SC_CMD_LOGIN_body login = Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
                     account = login.account;
                     return login;
+                case (int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO:
+                    string game = JsonUtility.FromJson<CS_CMD_QUICKSEAT_INFO>(json).gameid;
+                    lock (QuickSeats)
+                    {
+                        QuickSeats.TryGetValue(game, out QuickSeatOpenThing[] offers);
+                        return new SC_CMD_QUICKSEAT_INFO_body { gameid = game, openThings = offers ?? new QuickSeatOpenThing[0] };
+                    }
                 case (int)Cmd.CMD_Sent.CMD_ROOM_ENTER:
                     return EnterRoom(JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json), account);
                 case (int)Cmd.CMD_Sent.CMD_ROOM_SITDOWN:

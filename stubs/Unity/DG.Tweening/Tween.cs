@@ -20,6 +20,8 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
+    public enum RotateMode { Fast, FastBeyond360 }
+
     public abstract class Tween
     {
         internal object id;
@@ -266,6 +268,46 @@ namespace DG.Tweening
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale.y, y => target.localScale = new Vector3(target.localScale.x, y, target.localScale.z), endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        {
+            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+        }
+
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.position, v => target.position = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            return DOTween.To(() => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => (Vector3)target.anchoredPosition, v => target.anchoredPosition = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.anchoredPosition.x, x => target.anchoredPosition = new Vector2(x, target.anchoredPosition.y), endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.anchoredPosition.y, y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOColor(this UnityEngine.UI.Graphic target, Color endValue, float duration)
+        {
+            return DOTween.To(() => target.color, c => target.color = c, endValue, duration).SetTarget(target);
         }
     }
 }

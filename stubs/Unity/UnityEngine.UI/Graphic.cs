@@ -36,6 +36,7 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
+        public float fillAmount = 1f;
 
         public void SetNativeSize() { }
     }
@@ -43,6 +44,8 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable = true;
+
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     /// <summary>A horizontal scrollbar: a drag sets value from the pointer's place along the bar.</summary>

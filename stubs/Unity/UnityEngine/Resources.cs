@@ -105,7 +105,8 @@ namespace UnityEngine
         }
 
         /// <summary>Names of a field's placeholders: "field = 4" gives field0..field3, "field = a b"
-        /// gives a and b.</summary>
+        /// gives a and b; "Seat0/Head" places the element (or a single field's placeholder) under a
+        /// child Seat0.</summary>
         static string[] ElementNames(FieldInfo f, Dictionary<string, string> counts)
         {
             if (!counts.TryGetValue(f.Name, out string spec))
@@ -156,7 +157,7 @@ namespace UnityEngine
                     Type ft = f.FieldType;
                     object value = f.GetValue(c);
                     if (IsPlaceholderType(ft) && value == null)
-                        f.SetValue(c, Placeholder(ft, f.Name, go, depth));
+                        f.SetValue(c, Placeholder(ft, counts.TryGetValue(f.Name, out string path) ? path : f.Name, go, depth));
                     else if (ft.IsArray && IsPlaceholderType(ft.GetElementType()))
                     {
                         string[] names = ElementNames(f, counts);
@@ -187,8 +188,11 @@ namespace UnityEngine
             }
             if (parent == null || depth >= 3)
                 return null;
-            var child = new GameObject(name);
-            child.transform.SetParentRaw(parent.transform);
+            Transform under = parent.transform;
+            foreach (string dir in name.Split('/').SkipLast(1))
+                under = under.Find(dir) ?? NewChild(under, dir);
+            var child = new GameObject(name.Substring(name.LastIndexOf('/') + 1));
+            child.transform.SetParentRaw(under);
             if (type == typeof(GameObject))
                 return child;
             if (typeof(Transform).IsAssignableFrom(type))

@@ -91,6 +91,9 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get { return "standin-" + System.Environment.MachineName; } }
+
+        /// <summary>The device's battery, 0..1; the host may set it.</summary>
+        public static float batteryLevel { get; set; } = 1f;
     }
 }
 
@@ -107,5 +110,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour { }
 
-    public class Canvas : Behaviour { }
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+    }
 }
