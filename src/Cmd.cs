@@ -11,6 +11,8 @@ public class Cmd
         CMD_ADD_CHIPS = 4,
         CMD_QUICKSEAT_INFO = 5,
         CMD_QUICKSEAT_SEARCH = 6,
+        CMD_GAPLE_GLA = 7,
+        CMD_GAPLE_PLAY = 8,
         CMD_ROOM_SITDOWN = 29,
         OPEN_INPUT_MONEY = 87,
     }

@@ -40,6 +40,13 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         _audio.PlayOneShot(Resources.Load<AudioClip>("Sound/" + name));
     }
 
+    /// <summary>Cuts the sounds that are playing.</summary>
+    public void StopSound(string name)
+    {
+        Init();
+        _audio.Stop();
+    }
+
     public void PlayAudioSource(SoundId id)
     {
         PlayAudioSource(id.ToString());

@@ -8,19 +8,28 @@ using UnityEngine.UI;
 /// </summary>
 public class UIWhirlScp : MonoBehaviour
 {
-    public enum VM
+    public enum Direction
     {
         Horizontal,
         Vertical,
     }
 
+    /// <summary>
+    /// The way a hand faces the table: For180 in the landscape layout, For90 in the portrait one.
+    /// </summary>
+    public enum t_EnForward
+    {
+        For180,
+        For90,
+    }
+
     [SerializeField] Button m_PicsBtn;
 
-    private VM _view = VM.Horizontal;
+    private Direction _view = Direction.Horizontal;
 
-    private Action<VM> _onPicsClick;
+    private Action<Direction> _onPicsClick;
 
-    public void AddPicsClickEvent(Action<VM> handler)
+    public void AddPicsClickEvent(Action<Direction> handler)
     {
         _onPicsClick += handler;
     }
@@ -32,7 +41,7 @@ public class UIWhirlScp : MonoBehaviour
 
     void OnPicsClick()
     {
-        _view = _view == VM.Horizontal ? VM.Vertical : VM.Horizontal;
+        _view = _view == Direction.Horizontal ? Direction.Vertical : Direction.Horizontal;
         if (_onPicsClick != null)
         {
             _onPicsClick(_view);

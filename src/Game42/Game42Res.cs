@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace LMGame
 {
@@ -99,11 +101,19 @@ namespace Game42
     }
 
     /// <summary>
-    /// The Gaple table's root, with the members the table's pages call. It exists while the table
-    /// is open, and loads the Gaple tables.
+    /// The Gaple table's root, with the members the table's pages and seats call. It exists while
+    /// the table is open and loads the Gaple tables. The table has three places to put a tile
+    /// (middle, left end, right end), each in the landscape and the portrait layout.
     /// </summary>
     public class UIGame42Root : MonoBehaviour
     {
+        internal const int GLA_SITDOWN = 1;
+        internal const int GLA_CANCEL_ROBOT = 2;
+
+        [SerializeField] Image[] m_PutPointH;
+        [SerializeField] Image[] m_PutPointV;
+        [SerializeField] UIGame42Card m_TableCard;
+
         internal static UIGame42Root Instance { get; private set; }
 
         void Awake()
@@ -116,6 +126,74 @@ namespace Game42
         internal bool IsChairHavePlayer(int chair)
         {
             return LobbyManager.GetInstance().IsChairTaken(chair);
+        }
+
+        /// <summary>Sends a seat command (GLA_SITDOWN, GLA_CANCEL_ROBOT) for a chair.</summary>
+        internal void OnReqGLACMD(int cmd, int chairId)
+        {
+            GAPLEProto.CS_GAPLE_GLA body = new GAPLEProto.CS_GAPLE_GLA();
+            body.cmd = cmd;
+            body.chair = chairId;
+            ng.Send((int)Cmd.CMD_Sent.CMD_GAPLE_GLA, body);
+        }
+
+        /// <summary>Ends the auto-play of the own seat.</summary>
+        internal void UnLoadAnOrder()
+        {
+            OnReqGLACMD(GLA_CANCEL_ROBOT, -1);
+        }
+
+        /// <summary>Lights the place a dragged tile would go to; None lights none.</summary>
+        internal void ChangeCardTableColor(UIGame42CardTable.t_EnTableCardForwardType type)
+        {
+            for (int i = 0; i < m_PutPointH.Length; i++)
+            {
+                Color color = i == (int)type - 1 ? Color.white : Color.gray;
+                m_PutPointH[i].color = color;
+                m_PutPointV[i].color = color;
+            }
+        }
+
+        /// <summary>For each place a tile may go (middle, left, right) its landscape and portrait
+        /// points; null where it may not go.</summary>
+        internal Vector3[][] GetCanPutTableWorldPoint(GAPLEProto.cardPutInTable mid, GAPLEProto.cardPutInTable left, GAPLEProto.cardPutInTable right)
+        {
+            GAPLEProto.cardPutInTable[] puts = { mid, left, right };
+            Vector3[][] points = new Vector3[3][];
+            for (int i = 0; i < puts.Length; i++)
+            {
+                if (puts[i] != null)
+                {
+                    points[i] = new Vector3[] { m_PutPointH[i].transform.position, m_PutPointV[i].transform.position };
+                }
+            }
+            return points;
+        }
+
+        /// <summary>Flies the played tile from where it was dropped to its place on the table.</summary>
+        internal IEnumerator CardFlyToTable(UIGame42CardTable.t_EnTableCardForwardType type, int cardValue, Vector3 from, UIWhirlScp.t_EnForward forward)
+        {
+            Image[] points = forward == UIWhirlScp.t_EnForward.For180 ? m_PutPointH : m_PutPointV;
+            m_TableCard.SetValue(cardValue);
+            m_TableCard.Activate();
+            m_TableCard.ShowFront();
+            m_TableCard.SetWorldPosition(from);
+            yield return m_TableCard.MoveTo(points[(int)type - 1].transform.position, 0.3f).WaitForCompletion();
+        }
+
+        /// <summary>Sends the play of a tile to a place on the table.</summary>
+        internal void OnCardPutToTable(UIGame42CardTable.t_EnTableCardForwardType type, int cardValue, Vector3 pos)
+        {
+            ChangeCardTableColor(UIGame42CardTable.t_EnTableCardForwardType.None);
+            GAPLEProto.CS_GAPLE_PLAY body = new GAPLEProto.CS_GAPLE_PLAY();
+            body.card = cardValue;
+            body.side = (int)type;
+            ng.Send((int)Cmd.CMD_Sent.CMD_GAPLE_PLAY, body);
+        }
+
+        internal void OnCardDragCancel()
+        {
+            ChangeCardTableColor(UIGame42CardTable.t_EnTableCardForwardType.None);
         }
     }
 }

@@ -16,6 +16,14 @@ namespace Game42
 		{
 		}
 
+		/// <summary>
+		/// Lifts the tile above the others while it is dragged.
+		/// </summary>
+		internal void StartDrag()
+		{
+			base.transform.SetAsLastSibling();
+		}
+
 		internal void Init()
 		{
 		}

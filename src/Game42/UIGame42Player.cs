@@ -138,9 +138,9 @@ namespace Game42
             _isMySeat = false;
             _isD = false;
             if (m_UIScpH != null)
-                m_UIScpH.ShowSpPlayerDataNode(false);
+                m_UIScpH.SetSitdownRootShowOrHide(false);
             if (m_UIScpV != null)
-                m_UIScpV.ShowSpPlayerDataNode(false);
+                m_UIScpV.SetSitdownRootShowOrHide(false);
         }
 
         /// <summary>
@@ -181,11 +181,11 @@ namespace Game42
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.StopPlayerCountdown();
+                m_UIScpH.SetWaitTime(0, 0);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.StopPlayerCountdown();
+                m_UIScpV.SetWaitTime(0, 0);
             }
         }
 
@@ -213,9 +213,9 @@ namespace Game42
         {
             _isRobot = isBot;
             if (m_UIScpH != null)
-                m_UIScpH.ShowBot(isBot, _isMySeat);
+                m_UIScpH.ShowRobot(isBot, _isMySeat);
             if (m_UIScpV != null)
-                m_UIScpV.ShowBot(isBot, _isMySeat);
+                m_UIScpV.ShowRobot(isBot, _isMySeat);
         }
 
         //取得玩家卡片終點，橫向於0，直向於1
@@ -226,7 +226,7 @@ namespace Game42
             var result = new Transform[2];
             if (m_UIScpH != null)
             {
-                result[0] = m_UIScpH.GetCardEndPos();
+                result[0] = m_UIScpH.GetPlayerTansRtf();
             }
             else
             {
@@ -235,7 +235,7 @@ namespace Game42
 
             if (m_UIScpV != null)
             {
-                result[1] = m_UIScpV.GetCardEndPos();
+                result[1] = m_UIScpV.GetPlayerTansRtf();
             }
             else
             {
@@ -267,9 +267,9 @@ namespace Game42
             _isMySeat = false;
             ShowBot(false);
             if (m_UIScpH != null)
-                m_UIScpH.ShowSpPlayerDataNode(false);
+                m_UIScpH.SetSitdownRootShowOrHide(false);
             if (m_UIScpV != null)
-                m_UIScpV.ShowSpPlayerDataNode(false);
+                m_UIScpV.SetSitdownRootShowOrHide(false);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace Game42
                 };
                 m_UIScpH.onNoSeatBtnClick += () =>
                 {
-                    UIGame42Root.GetInstance().OnReqGLACMD(1, ChairID);
+                    UIGame42Root.Instance.OnReqGLACMD(1, ChairID);
                 };
             }
 
@@ -299,7 +299,7 @@ namespace Game42
                 };
                 m_UIScpV.onNoSeatBtnClick += () =>
                 {
-                    UIGame42Root.GetInstance().OnReqGLACMD(1, ChairID);
+                    UIGame42Root.Instance.OnReqGLACMD(1, ChairID);
                 };
             }
 
@@ -316,9 +316,9 @@ namespace Game42
                     UpdatePlayerCardData(sendCardUp);
                     RefreshCard();
                     if (m_CardScpH != null)
-                        m_CardScpH.RefreshCardShowIdx();
+                        m_CardScpH.ProtectedResetAllCardStandLookPos();
                     if (m_CardScpV != null)
-                        m_CardScpV.RefreshCardShowIdx();
+                        m_CardScpV.ProtectedResetAllCardStandLookPos();
                 };
             }
 
@@ -331,9 +331,9 @@ namespace Game42
                     UpdatePlayerCardData(sendCardUp);
                     RefreshCard();
                     if (m_CardScpH != null)
-                        m_CardScpH.RefreshCardShowIdx();
+                        m_CardScpH.ProtectedResetAllCardStandLookPos();
                     if (m_CardScpV != null)
-                        m_CardScpV.RefreshCardShowIdx();
+                        m_CardScpV.ProtectedResetAllCardStandLookPos();
                 };
             }
         }
@@ -373,26 +373,26 @@ namespace Game42
         {
             _data.willLobby = willLobby;
             if (m_UIScpH != null)
-                m_UIScpH.ShowIconLackOfDice(willLobby);
+                m_UIScpH.SetWillLobby(willLobby);
             if (m_UIScpV != null)
-                m_UIScpV.ShowIconLackOfDice(willLobby);
+                m_UIScpV.SetWillLobby(willLobby);
         }
 
         internal void SetWillStandUp(bool willStandUp)
         {
             _data.willStandUp = willStandUp;
             if (m_UIScpH != null)
-                m_UIScpH.ShowWillStandUp(willStandUp);
+                m_UIScpH.WillStandup(willStandUp);
             if (m_UIScpV != null)
-                m_UIScpV.ShowWillStandUp(willStandUp);
+                m_UIScpV.WillStandup(willStandUp);
         }
 
         internal void ShowSeatNumber(int seatNo)
         {
             if (m_UIScpH != null)
-                m_UIScpH.ShowSeatNumber(seatNo);
+                m_UIScpH.UpdateSeatNum(seatNo);
             if (m_UIScpV != null)
-                m_UIScpV.ShowSeatNumber(seatNo);
+                m_UIScpV.UpdateSeatNum(seatNo);
         }
 
         internal void EnableButton()
@@ -406,17 +406,17 @@ namespace Game42
         internal void ShowWinJetton(long jetton)
         {
             if (m_UIScpH != null)
-                m_UIScpH.ShowWinJetton(jetton);
+                m_UIScpH.SetWinChips(jetton);
             if (m_UIScpV != null)
-                m_UIScpV.ShowWinJetton(jetton);
+                m_UIScpV.SetWinChips(jetton);
         }
 
         internal void UpdatePlayerJetton(long totalJetton, bool isAnim)
         {
             if (m_UIScpH != null)
-                m_UIScpH.RefreshJetton(totalJetton, isAnim);
+                m_UIScpH.SetChipsTxt(totalJetton, isAnim);
             if (m_UIScpV != null)
-                m_UIScpV.RefreshJetton(totalJetton, isAnim);
+                m_UIScpV.SetChipsTxt(totalJetton, isAnim);
             _data.totalJetton = totalJetton;
         }
 
@@ -424,26 +424,26 @@ namespace Game42
         {
             _isD = isD;
             if (m_UIScpH != null)
-                m_UIScpH.ShowIsD(isD);
+                m_UIScpH.ShowDRoot(isD);
             if (m_UIScpV != null)
-                m_UIScpV.ShowIsD(isD);
+                m_UIScpV.ShowDRoot(isD);
         }
 
         internal void SetCardCount(int cardCount)
         {
             if (m_CardScpH != null)
-                m_CardScpH.RefreshPlayerCardNum(cardCount);
+                m_CardScpH._HandCardCount(cardCount);
             if (m_CardScpV != null)
-                m_CardScpV.RefreshPlayerCardNum(cardCount);
+                m_CardScpV._HandCardCount(cardCount);
             _data.cardCount = cardCount;
         }
 
         internal void ShowTalk(bool isShow, string msg)
         {
             if (m_TalkScpH != null)
-                m_TalkScpH.ShowTalk(isShow, msg, UIGame42ResHelper.GetInstance().GetTalkStyle());
+                m_TalkScpH.ShowTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
             if (m_TalkScpV != null)
-                m_TalkScpV.ShowTalk(isShow, msg, UIGame42ResHelper.GetInstance().GetTalkStyle());
+                m_TalkScpV.ShowTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
         }
 
         internal void ResetCardWhirl(UIWhirlScp.Direction direction)
@@ -451,9 +451,9 @@ namespace Game42
             // Unlike the other methods, this calls the chosen layout without a null check, so that
             // layout's child script must be assigned.
             if (direction == UIWhirlScp.Direction.Horizontal)
-                m_CardScpH.ResetCardWhirl();
+                m_CardScpH.ForwardCardOutLook();
             else
-                m_CardScpV.ResetCardWhirl();
+                m_CardScpV.ForwardCardOutLook();
         }
 
         /// <summary>
@@ -473,9 +473,9 @@ namespace Game42
         {
             var empty = new int[0];
             if (m_CardScpH != null)
-                m_CardScpH.ShowHandCard(empty);
+                m_CardScpH.SetHandCard(empty);
             if (m_CardScpV != null)
-                m_CardScpV.ShowHandCard(empty);
+                m_CardScpV.SetHandCard(empty);
         }
 
         /// <summary>
@@ -616,48 +616,48 @@ namespace Game42
             ResetPlayerMainUI();
             if (m_UIScpH != null)
             {
-                m_UIScpH.ShowSpPlayerDataNode(_data.bIsSet);
-                m_UIScpH.ShowMySeat(_isMySeat);
+                m_UIScpH.SetSitdownRootShowOrHide(_data.bIsSet);
+                m_UIScpH.SetChipsRootRtfOff(_isMySeat);
                 if (_data.bIsSet)
                 {
                     m_UIScpH.SetNickName(_data.playerNickName);
-                    m_UIScpH.SetJetton(_data.totalJetton);
+                    m_UIScpH.SetChipsTxtBuy(_data.totalJetton);
                     // The waiting mark appears only on the own seat while not in play. Seats not
                     // in play also get a gray head icon.
-                    m_UIScpH.ShowWaiting(!_data.isPlaying && _isMySeat);
+                    m_UIScpH.ShowWaitRoot(!_data.isPlaying && _isMySeat);
                     var color = _data.isPlaying ? Color.white : Color.gray;
-                    var icon = HeadIconRes.GetHeadIcon(_headIcon);
-                    m_UIScpH.SetHeadIcon(icon, color);
+                    var icon = mt.bax(_headIcon);
+                    m_UIScpH.SetHeadImg(icon, color);
                 }
-                m_UIScpH.RefreshPlayerCountdown(0f, 0f);
+                m_UIScpH.SetWaitTime(0f, 0f);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.ShowSpPlayerDataNode(_data.bIsSet);
-                m_UIScpV.ShowMySeat(_isMySeat);
+                m_UIScpV.SetSitdownRootShowOrHide(_data.bIsSet);
+                m_UIScpV.SetChipsRootRtfOff(_isMySeat);
                 if (_data.bIsSet)
                 {
                     m_UIScpV.SetNickName(_data.playerNickName);
-                    m_UIScpV.SetJetton(_data.totalJetton);
-                    m_UIScpV.ShowWaiting(!_data.isPlaying && _isMySeat);
+                    m_UIScpV.SetChipsTxtBuy(_data.totalJetton);
+                    m_UIScpV.ShowWaitRoot(!_data.isPlaying && _isMySeat);
                     var color = _data.isPlaying ? Color.white : Color.gray;
-                    var icon = HeadIconRes.GetHeadIcon(_headIcon);
-                    m_UIScpV.SetHeadIcon(icon, color);
+                    var icon = mt.bax(_headIcon);
+                    m_UIScpV.SetHeadImg(icon, color);
                 }
-                m_UIScpV.RefreshPlayerCountdown(0f, 0f);
+                m_UIScpV.SetWaitTime(0f, 0f);
             }
 
             RefreshCard();
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.SetCardOwner(_isMySeat, _data.isPlaying);
-                m_CardScpH.RefreshPlayerCardNum(_data.cardCount);
+                m_CardScpH.OtherForwardCardDisplay(_isMySeat, _data.isPlaying);
+                m_CardScpH._HandCardCount(_data.cardCount);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.SetCardOwner(_isMySeat, _data.isPlaying);
-                m_CardScpV.RefreshPlayerCardNum(_data.cardCount);
+                m_CardScpV.OtherForwardCardDisplay(_isMySeat, _data.isPlaying);
+                m_CardScpV._HandCardCount(_data.cardCount);
             }
             if (m_LackScpH != null)
                 m_LackScpH.RefreshSpOverData(_data.notHaveDice);
@@ -673,24 +673,24 @@ namespace Game42
             PlayerCountdown(0, 0);
             if (m_UIScpH != null)
             {
-                m_UIScpH.ShowIsD(_isD);
-                m_UIScpH.SetHeadIcon(Color.white);
-                m_UIScpH.ShowBot(_isRobot, _isMySeat);
+                m_UIScpH.ShowDRoot(_isD);
+                m_UIScpH.SetHeadImgStatus(Color.white);
+                m_UIScpH.ShowRobot(_isRobot, _isMySeat);
                 m_UIScpH.ShowOpenOtherCard(false);
                 m_UIScpH.EnableButton(false);
-                m_UIScpH.ShowIconLackOfDice(_data.willLobby);
-                m_UIScpH.ShowWillStandUp(_data.willStandUp);
+                m_UIScpH.SetWillLobby(_data.willLobby);
+                m_UIScpH.WillStandup(_data.willStandUp);
                 m_UIScpH.HideFlyChips();
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.ShowIsD(_isD);
-                m_UIScpV.SetHeadIcon(Color.white);
-                m_UIScpV.ShowBot(_isRobot, _isMySeat);
+                m_UIScpV.ShowDRoot(_isD);
+                m_UIScpV.SetHeadImgStatus(Color.white);
+                m_UIScpV.ShowRobot(_isRobot, _isMySeat);
                 m_UIScpV.ShowOpenOtherCard(false);
                 m_UIScpV.EnableButton(false);
-                m_UIScpV.ShowIconLackOfDice(_data.willLobby);
-                m_UIScpV.ShowWillStandUp(_data.willStandUp);
+                m_UIScpV.SetWillLobby(_data.willLobby);
+                m_UIScpV.WillStandup(_data.willStandUp);
                 m_UIScpV.HideFlyChips();
             }
 
@@ -724,17 +724,17 @@ namespace Game42
             SyncCardDisplayList(_data.holeCards);
             if (m_CardScpH != null)
             {
-                m_CardScpH.SetCardOwner(_isMySeat, _data.isPlaying);
-                m_CardScpH.ShowHandCard(_cardDisplayLst.ToArray());
-                m_CardScpH.RefreshCardActive(_data.cardCount);
-                m_CardScpH.SortCards();
+                m_CardScpH.OtherForwardCardDisplay(_isMySeat, _data.isPlaying);
+                m_CardScpH.SetHandCard(_cardDisplayLst.ToArray());
+                m_CardScpH.prepareDisplayCardToPlayer(_data.cardCount);
+                m_CardScpH.ProtectedResetAllCardStandLookPos();
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.SetCardOwner(_isMySeat, _data.isPlaying);
-                m_CardScpV.ShowHandCard(_cardDisplayLst.ToArray());
-                m_CardScpV.RefreshCardActive(_data.cardCount);
-                m_CardScpV.SortCards();
+                m_CardScpV.OtherForwardCardDisplay(_isMySeat, _data.isPlaying);
+                m_CardScpV.SetHandCard(_cardDisplayLst.ToArray());
+                m_CardScpV.prepareDisplayCardToPlayer(_data.cardCount);
+                m_CardScpV.ProtectedResetAllCardStandLookPos();
             }
         }
 
@@ -780,8 +780,8 @@ namespace Game42
             {
                 _cardDisplayLst.Remove(cardId);
                 _data.holeCards = _cardDisplayLst.ToArray();
-                if (m_CardScpH != null) m_CardScpH.RemoveCard(index);
-                if (m_CardScpV != null) m_CardScpV.RemoveCard(index);
+                if (m_CardScpH != null) m_CardScpH.RemoveCardFromHand(index);
+                if (m_CardScpV != null) m_CardScpV.RemoveCardFromHand(index);
             }
         }
 
@@ -814,7 +814,7 @@ namespace Game42
                     //我的座位
                     ? nIndex == -1 ? null : m_CardScpH.GetCard(nIndex)
                     //視角以外的上下家
-                    : m_CardScpH.GetFirstCard();
+                    : m_CardScpH.GetContinueCard();
             else
                 showCards[0] = null;
 
@@ -823,7 +823,7 @@ namespace Game42
                     //我的座位
                     ? nIndex == -1 ? null : m_CardScpV.GetCard(nIndex)
                     //視角以外的上下家
-                    : m_CardScpV.GetFirstCard();
+                    : m_CardScpV.GetContinueCard();
             else
                 showCards[1] = null;
             return showCards;
@@ -849,7 +849,7 @@ namespace Game42
             var _card = card;
             // Only the own seat flies the card into its slot by index. Other seats only show a
             // face-down stack, so their first card is always used.
-            var showCard = _isMySeat ? _card.GetCard(_idx) : _card.GetFirstCard();
+            var showCard = _isMySeat ? _card.GetCard(_idx) : _card.GetContinueCard();
             if (showCard == null)
                 return;
             // The card is briefly parented to cardEndPos to take that point's pose, then returned
@@ -874,8 +874,8 @@ namespace Game42
             _flycardTwLst.Add(showCard.transform.DOScale(Vector3.one, 0.12f).OnComplete(() =>
             {
                 SetCardCount(_idx + 1);
-                _card.RefreshCardTransform();
-                _card.SetCardCountDotActive(_idx + 1);
+                _card.m_ResetHandState();
+                _card.RefreshCardCountDotActive(_idx + 1);
             }));
         }
 
@@ -898,7 +898,7 @@ namespace Game42
             var ease = Ease.InOutQuint;
             if (m_UIScpH != null)
             {
-                m_UIScpH.ShowFlyChips();
+                m_UIScpH.Init();
                 var chips = m_UIScpH.GetFlyChips();
                 for (var i = 0; i < chips.Length; i++)
                 {
@@ -914,7 +914,7 @@ namespace Game42
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.ShowFlyChips();
+                m_UIScpV.Init();
                 var chips = m_UIScpV.GetFlyChips();
                 for (var i = 0; i < chips.Length; i++)
                 {
@@ -991,35 +991,35 @@ namespace Game42
                 {
                     rt = r;
                     if (m_UIScpH != null)
-                        m_UIScpH.RefreshPlayerCountdown(rt, st);
+                        m_UIScpH.SetWaitTime(rt, st);
                     if (m_UIScpV != null)
-                        m_UIScpV.RefreshPlayerCountdown(rt, st);
+                        m_UIScpV.SetWaitTime(rt, st);
                     // The warning sound plays once per countdown, the first time 3 s or less
                     // remain. If the countdown starts already under 3 s, it plays on the first
-                    // update.
-                    if (rt <= 3 && !isPlay)
+                    // update; a countdown of 0 (the reset) plays none.
+                    if (rt > 0 && rt <= 3 && !isPlay)
                     {
                         isPlay = true;
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetAthPath(SndKey.PLAYER_LAST5S));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.PLAYER_LAST5S));
                     }
                 }, 0f, rt)
                 .OnComplete(() =>
                 {
                     if (m_UIScpH != null)
-                        m_UIScpH.RefreshPlayerCountdown(0f, 0f);
+                        m_UIScpH.SetWaitTime(0f, 0f);
                     if (m_UIScpV != null)
-                        m_UIScpV.RefreshPlayerCountdown(0f, 0f);
+                        m_UIScpV.SetWaitTime(0f, 0f);
                     if (m_CardScpH != null)
                     {
                         m_CardScpH.StopCardDotLight();
-                        m_CardScpH.RefreshCardTransformOld();
+                        m_CardScpH.ProtectedResetAllCardStandLookPos();
                     }
                     if (m_CardScpV != null)
                     {
                         m_CardScpV.StopCardDotLight();
-                        m_CardScpV.RefreshCardTransformOld();
+                        m_CardScpV.ProtectedResetAllCardStandLookPos();
                     }
-                    LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetAthPath(SndKey.PLAYER_LAST5S));
+                    LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.PLAYER_LAST5S));
                 })
                 .SetEase(Ease.Linear);
         }
@@ -1046,9 +1046,9 @@ namespace Game42
             else
             {
                 if (m_CardScpH != null)
-                    m_CardScpH.MyCardEffect(diList);
+                    m_CardScpH.SetTableCardDisplay(diList);
                 if (m_CardScpV != null)
-                    m_CardScpV.MyCardEffect(diList);
+                    m_CardScpV.SetTableCardDisplay(diList);
             }
         }
 
@@ -1079,27 +1079,27 @@ namespace Game42
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.RefreshFaceCardDisable();
-                m_CardScpH.RefreshCardTransform();
-                m_CardScpH.RefreshCardTransformOld();
+                m_CardScpH.DisableAllDrag();
+                m_CardScpH.m_ResetHandState();
+                m_CardScpH.ProtectedResetAllCardStandLookPos();
                 // Shows all 7 count dots.
                 m_CardScpH.RefreshCardCountDotActive(7);
                 // Uses the displayed list count rather than _data.cardCount. Cards removed through
                 // RemoveCard are only reflected in the list.
-                m_CardScpH.RefreshPlayerCardNum(_cardDisplayLst.Count);
+                m_CardScpH._HandCardCount(_cardDisplayLst.Count);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.RefreshFaceCardDisable();
-                m_CardScpV.RefreshCardTransform();
-                m_CardScpV.RefreshCardTransformOld();
+                m_CardScpV.DisableAllDrag();
+                m_CardScpV.m_ResetHandState();
+                m_CardScpV.ProtectedResetAllCardStandLookPos();
                 m_CardScpV.RefreshCardCountDotActive(7);
-                m_CardScpV.RefreshPlayerCardNum(_cardDisplayLst.Count);
+                m_CardScpV._HandCardCount(_cardDisplayLst.Count);
             }
             if (m_UIScpH != null)
-                m_UIScpH.EndCountDown();
+                m_UIScpH.SetWaitTime(0, 0);
             if (m_UIScpV != null)
-                m_UIScpV.EndCountDown();
+                m_UIScpV.SetWaitTime(0, 0);
         }
 
         /// <summary>
@@ -1113,7 +1113,7 @@ namespace Game42
             // been laid out.
             yield return null;
 
-            var imgs = UIGame42ResHelper.GetInstance().GetCardFlapImgs();
+            var imgs = UIGame42ResHelper.Instance.GetCardOpenSprites();
             var head = 0;
             // The flip runs as a sliding window over the flap frames: head is the newest card to
             // start flipping and tail trails it by imgs.Length - 1, so each card steps through
@@ -1131,9 +1131,9 @@ namespace Game42
                     if (i >= 0)
                     {
                         if (m_CardScpH != null)
-                            m_CardScpH.FlipCard(i, imgs[head - i]);
+                            m_CardScpH.SetCurrentOneUpLook(i, imgs[head - i]);
                         if (m_CardScpV != null)
-                            m_CardScpV.FlipCard(i, imgs[head - i]);
+                            m_CardScpV.SetCurrentOneUpLook(i, imgs[head - i]);
                     }
                 }
                 if (m_CardScpH != null)

@@ -52,6 +52,16 @@ namespace Game42
         [SerializeField] private UIGame42Card[] m_CardDisplayAry;
 
         [SerializeField] private Image[] m_CardOpenAry;
+
+        /// <summary> 换牌提示 </summary>
+        [SerializeField] private GameObject m_ChgHintRoot;
+
+        [SerializeField] private Text m_ChgHintTxt;
+
+        /// <summary> 手牌数的点 </summary>
+        [SerializeField] private GameObject[] m_CardCountDots;
+
+        [SerializeField] private GameObject m_CardDotLight;
         private int _curCardDragIndex = -1;
         private float _cardHeight = 140f;
         private float _cardPutTableHeight = 50f;
@@ -87,9 +97,9 @@ namespace Game42
         {
             // Used for the opening tile, where there is no end to match; the orientation comes
             // only from comparing the tile's two values.
-            if (card.GetValue() == card.GetFlag())
+            if (card.GetFirstHalf() == card.GetSecondHalf())
                 return ConnectCardType.Both;
-            else if (card.GetValue() < card.GetFlag())
+            else if (card.GetFirstHalf() < card.GetSecondHalf())
                 return ConnectCardType.Left;
             else
                 return ConnectCardType.Right;
@@ -102,7 +112,7 @@ namespace Game42
 
             for (var i = 0; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].m_LightDrag();
+                m_CardDragAry[i].ShowFront();
             }
         }
 
@@ -113,7 +123,7 @@ namespace Game42
 
             foreach (var card in m_CardDragAry)
             {
-                card.m_LightDrag();
+                card.ShowFront();
             }
         }
 
@@ -121,18 +131,18 @@ namespace Game42
         {
             // A tile fits an end when either of its two values equals the end's pip. The out value
             // is Both on failure, so callers must check the return value.
-            if (card.GetValue() != tableCardPoint_1 && card.GetFlag() != tableCardPoint_1)
+            if (card.GetFirstHalf() != tableCardPoint_1 && card.GetSecondHalf() != tableCardPoint_1)
             {
                 connectCardType = ConnectCardType.Both;
                 return false;
             }
             else
             {
-                if (card.GetValue() == card.GetFlag())
+                if (card.GetFirstHalf() == card.GetSecondHalf())
                 {
                     connectCardType = ConnectCardType.Both;
                 }
-                else if (card.GetValue() == tableCardPoint_1)
+                else if (card.GetFirstHalf() == tableCardPoint_1)
                 {
                     // The connect side flips between the left and right ends, so the same tile
                     // reports opposite orientation depending on which end it joins. A double
@@ -195,7 +205,7 @@ namespace Game42
         {
             for (int i = 0; i < m_CardDisplayAry.Length; i++)
             {
-                m_CardDisplayAry[i].Hide();
+                m_CardDisplayAry[i].Deactivate();
             }
         }
 
@@ -203,24 +213,24 @@ namespace Game42
         {
             foreach (var card in m_CardDisplayAry)
             {
-                card.Hide();
+                card.Deactivate();
             }
         }
 
         private bool CanHitCard(UIGame42Card card, int tableCardPoint_1, bool isLeft, out ConnectCardType connectCardType)
         {
-            if (card.GetValue() != tableCardPoint_1 && card.GetFlag() != tableCardPoint_1)
+            if (card.GetFirstHalf() != tableCardPoint_1 && card.GetSecondHalf() != tableCardPoint_1)
             {
                 connectCardType = ConnectCardType.Both;
                 return false;
             }
             else
             {
-                if (card.GetValue() == card.GetFlag())
+                if (card.GetFirstHalf() == card.GetSecondHalf())
                 {
                     connectCardType = ConnectCardType.Both;
                 }
-                else if (card.GetValue() == tableCardPoint_1)
+                else if (card.GetFirstHalf() == tableCardPoint_1)
                 {
                     connectCardType = isLeft ? ConnectCardType.Right : ConnectCardType.Left;
                 }
@@ -254,11 +264,11 @@ namespace Game42
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(first + second * i);
-                    m_CardDragAry[i].SetPosition(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldCenterPosition() + hand);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetPosition() + hand);
                 }
 
-                _cardHeight = m_CardDragAry[0].GetSize().y * 2 * transform.lossyScale.y;
+                _cardHeight = (m_CardDragAry[0].GetHalfSize() * 2).y * 2 * transform.lossyScale.y;
             }
         }
 
@@ -293,8 +303,8 @@ namespace Game42
                 return;
             for (int i = 0; i < cardCnt; i++)
             {
-                m_CardDragAry[i].Show();
-                m_CardDragAry[i].m_LightDrag();
+                m_CardDragAry[i].Activate();
+                m_CardDragAry[i].ShowFront();
             }
         }
 
@@ -305,8 +315,8 @@ namespace Game42
             for (int n = 0; n < cardCnt; n++)
             {
                 var card = m_CardDragAry[n];
-                card.Show();
-                card.m_LightDrag();
+                card.Activate();
+                card.ShowFront();
             }
         }
 
@@ -338,15 +348,15 @@ namespace Game42
             var temp = pai == null ? 0 : Mathf.Min(m_CardDisplayAry.Length, pai.Length);
             for (int i = 0; i < temp; i++)
             {
-                m_CardDisplayAry[i].SetCardValue(pai[i]);
-                m_CardDisplayAry[i].Show();
-                m_CardDisplayAry[i].m_GrayDrag();
+                m_CardDisplayAry[i].SetValue(pai[i]);
+                m_CardDisplayAry[i].Activate();
+                m_CardDisplayAry[i].ShowFrontMask();
             }
 
 
             for (int i = temp; i < m_CardDisplayAry.Length; i++)
             {
-                m_CardDisplayAry[i].Hide();
+                m_CardDisplayAry[i].Deactivate();
             }
         }
 
@@ -365,13 +375,13 @@ namespace Game42
                 var card = m_CardDisplayAry[n];
                 if (n < showCnt)
                 {
-                    card.SetCardValue(pai[n]);
-                    card.Show();
-                    card.m_GrayDrag();
+                    card.SetValue(pai[n]);
+                    card.Activate();
+                    card.ShowFrontMask();
                 }
                 else
                 {
-                    card.Hide();
+                    card.Deactivate();
                 }
             }
         }
@@ -382,13 +392,13 @@ namespace Game42
                 return;
             for (int i = 0; i < cardCnt; i++)
             {
-                m_CardDragAry[i].Show();
+                m_CardDragAry[i].Activate();
                 m_CardDragAry[i].ShowBack();
             }
 
             for (int i = cardCnt; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].Hide();
+                m_CardDragAry[i].Deactivate();
             }
         }
 
@@ -427,14 +437,14 @@ namespace Game42
             var len = Mathf.Min(m_CardDragAry.Length, cards.Length);
             for (var i = 0; i < len; i++)
             {
-                m_CardDragAry[i].Show();
-                m_CardDragAry[i].m_LightDrag();
-                m_CardDragAry[i].SetCardValue(cards[i]);
+                m_CardDragAry[i].Activate();
+                m_CardDragAry[i].ShowFront();
+                m_CardDragAry[i].SetValue(cards[i]);
             }
 
             for (var i = len; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].Hide();
+                m_CardDragAry[i].Deactivate();
             }
         }
 
@@ -449,7 +459,7 @@ namespace Game42
             {
                 // List position i maps to slot i. _cardsDragDisLst must not hold more cards than
                 // there are slots in _cardPstLst.
-                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].SetPositionHandIn(_cardPstLst[i], 0.2f));
+                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].MoveAnchorTo(_cardPstLst[i], 0.2f));
             }
 
             _cardMoveSeq.SetDelay(delayD);
@@ -465,7 +475,7 @@ namespace Game42
             _cardsDragDisLst.Clear();
             for (var i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].CardIsVisible())
+                if (m_CardDragAry[i].IsActive())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -477,7 +487,7 @@ namespace Game42
                 if (_isFirstTurn)
                 {
                     cardPutInTable midCard = new cardPutInTable();
-                    midCard.card = m_CardDragAry[index].GetCardValue();
+                    midCard.card = m_CardDragAry[index].GetValue();
                     midCard.connectType = _GetCardConnectType(m_CardDragAry[index]);
 
                     var arys = UIGame42Root.Instance.GetCanPutTableWorldPoint(midCard, null, null);
@@ -498,14 +508,14 @@ namespace Game42
                     if (CanHitCard(m_CardDragAry[index], _tableLeftPutPoint, true, out connectCardType))
                     {
                         left = new cardPutInTable();
-                        left.card = m_CardDragAry[index].GetCardValue();
+                        left.card = m_CardDragAry[index].GetValue();
                         left.connectType = connectCardType;
                     }
 
                     if (CanHitCard(m_CardDragAry[index], _tableRightPutPoint, false, out connectCardType))
                     {
                         right = new cardPutInTable();
-                        right.card = m_CardDragAry[index].GetCardValue();
+                        right.card = m_CardDragAry[index].GetValue();
                         right.connectType = connectCardType;
                     }
 
@@ -584,7 +594,7 @@ namespace Game42
             _cardMoveSeq = DOTween.Sequence();
             for (int i = 0; i < _cardsDragDisLst.Count; i++)
             {
-                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].SetPositionHandIn(_cardPstLst[i], 0.2f));
+                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].MoveAnchorTo(_cardPstLst[i], 0.2f));
             }
 
             _cardMoveSeq.SetDelay(delayD);
@@ -596,11 +606,11 @@ namespace Game42
             if (index < 0 || m_CardDragAry.Length <= index)
                 return;
 
-            m_CardDragAry[index].Hide();
+            m_CardDragAry[index].Deactivate();
             _cardsDragDisLst.Clear();
             for (var i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].CardIsVisible())
+                if (m_CardDragAry[i].IsActive())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -619,10 +629,9 @@ namespace Game42
 
             // The fly card is re-parented next to the count badge and copies its transform, so it
             // starts its flight from the badge.
-            m_FlyCard.Show();
+            m_FlyCard.Activate();
             m_FlyCard.ShowBack();
-            m_FlyCard.SetPosition(Vector2.zero);
-            m_FlyCard.SetPosition(Vector3.zero);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
             m_FlyCard.transform.parent.SetParent(m_HandCardCntTxt.transform.parent.parent);
             m_FlyCard.transform.parent.position = m_HandCardCntTxt.transform.parent.position;
             m_FlyCard.transform.parent.rotation = m_HandCardCntTxt.transform.parent.rotation;
@@ -653,13 +662,13 @@ namespace Game42
             {
                 // On the first turn every tile is lit. Otherwise a tile is lit when either of its
                 // values matches either table end.
-                if (m_CardDragAry[i].GetValue() == tableCardPoint_1 || m_CardDragAry[i].GetValue() == tableCardPoint_2 || m_CardDragAry[i].GetFlag() == tableCardPoint_1 || m_CardDragAry[i].GetFlag() == tableCardPoint_2 || _isFirstTurn)
+                if (m_CardDragAry[i].GetFirstHalf() == tableCardPoint_1 || m_CardDragAry[i].GetFirstHalf() == tableCardPoint_2 || m_CardDragAry[i].GetSecondHalf() == tableCardPoint_1 || m_CardDragAry[i].GetSecondHalf() == tableCardPoint_2 || _isFirstTurn)
                 {
-                    m_CardDragAry[i].m_LightDrag();
+                    m_CardDragAry[i].ShowFront();
                 }
                 else
                 {
-                    m_CardDragAry[i].m_GrayDrag();
+                    m_CardDragAry[i].ShowFrontMask();
                 }
             }
         }
@@ -671,10 +680,9 @@ namespace Game42
             if (m_HandCardCntTxt == null)
                 return null;
 
-            m_FlyCard.Show();
+            m_FlyCard.Activate();
             m_FlyCard.ShowBack();
-            m_FlyCard.SetPosition(Vector2.zero);
-            m_FlyCard.SetPosition(Vector3.zero);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
             m_FlyCard.transform.parent.SetParent(m_HandCardCntTxt.transform.parent.parent);
             m_FlyCard.transform.parent.position = m_HandCardCntTxt.transform.parent.position;
             m_FlyCard.transform.parent.rotation = m_HandCardCntTxt.transform.parent.rotation;
@@ -746,11 +754,11 @@ namespace Game42
         {
             if (curDrag < 0 || m_CardDragAry.Length <= curDrag)
                 return;
-            m_CardDragAry[curDrag].Hide();
+            m_CardDragAry[curDrag].Deactivate();
             _cardsDragDisLst.Clear();
             for (var i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].CardIsVisible())
+                if (m_CardDragAry[i].IsActive())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -768,12 +776,12 @@ namespace Game42
 
             for (var i = 0; i < cardCnt; i++)
             {
-                m_CardDragAry[i].Show();
+                m_CardDragAry[i].Activate();
             }
 
             for (var i = cardCnt; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].Hide();
+                m_CardDragAry[i].Deactivate();
             }
         }
 
@@ -785,9 +793,9 @@ namespace Game42
             for (var n = 0; n < m_CardDragAry.Length; n++)
             {
                 if (n < cardCnt)
-                    m_CardDragAry[n].Show();
+                    m_CardDragAry[n].Activate();
                 else
-                    m_CardDragAry[n].Hide();
+                    m_CardDragAry[n].Deactivate();
             }
         }
 
@@ -803,11 +811,11 @@ namespace Game42
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(first + second * i);
-                    m_CardDragAry[i].SetPosition(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldCenterPosition() + hand);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetPosition() + hand);
                 }
 
-                _cardHeight = m_CardDragAry[0].GetSize().y * 2 * transform.lossyScale.y;
+                _cardHeight = (m_CardDragAry[0].GetHalfSize() * 2).y * 2 * transform.lossyScale.y;
             }
         }
 
@@ -818,10 +826,9 @@ namespace Game42
             if (dragCardIndex < 0 || m_CardDragAry.Length <= dragCardIndex)
                 return null;
 
-            m_FlyCard.Show();
+            m_FlyCard.Activate();
             m_FlyCard.ShowBack();
-            m_FlyCard.SetPosition(Vector2.zero);
-            m_FlyCard.SetPosition(Vector3.zero);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
             m_FlyCard.SetScale(Vector3.one);
 
             // The fly card takes the dragged card's parent and pose, so an animation can start
@@ -867,11 +874,11 @@ namespace Game42
                 if (_isMyDragTurn)
                 {
                     _isMyDragTurn = false;
-                    m_CardDragAry[index].Hide();
+                    m_CardDragAry[index].Deactivate();
                     _cardsDragDisLst.Remove(m_CardDragAry[index]);
                     isPutTable = true;
-                    putCardValue = m_CardDragAry[index].GetCardValue();
-                    yield return UIGame42Root.Instance.CardFlyToTable(_curChoiceType, m_CardDragAry[index].GetCardValue(), t, _curForwardType);
+                    putCardValue = m_CardDragAry[index].GetValue();
+                    yield return UIGame42Root.Instance.CardFlyToTable(_curChoiceType, m_CardDragAry[index].GetValue(), t, _curForwardType);
                 }
                 else
                 {
@@ -885,13 +892,13 @@ namespace Game42
 
                     // old may be -1 if the card was not in the list, for example after an external
                     // reset; the index would then be out of range.
-                    _cardsDragDisLst[old].m_LightDrag();
+                    _cardsDragDisLst[old].ShowFront();
                     _cardsDragDisLst[old].SetWorldPosition(t);
                 }
             }
             else
             {
-                _cardsDragDisLst[old].m_LightDrag();
+                _cardsDragDisLst[old].ShowFront();
                 _cardsDragDisLst[old].SetWorldPosition(t);
             }
 
@@ -917,7 +924,7 @@ namespace Game42
                 int[] cards = new int[_cardsDragDisLst.Count];
                 for (int i = 0; i < _cardsDragDisLst.Count; i++)
                 {
-                    cards[i] = _cardsDragDisLst[i].GetCardValue();
+                    cards[i] = _cardsDragDisLst[i].GetValue();
                 }
 
                 onDragEndCardSync(cards);
@@ -953,7 +960,7 @@ namespace Game42
             _cardsDragDisLst.Clear();
             for (var i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].CardIsVisible())
+                if (m_CardDragAry[i].IsActive())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -967,7 +974,7 @@ namespace Game42
                 if (_isFirstTurn)
                 {
                     cardPutInTable midCard = new cardPutInTable();
-                    midCard.card = m_CardDragAry[index].GetCardValue();
+                    midCard.card = m_CardDragAry[index].GetValue();
                     midCard.connectType = _GetCardConnectType(m_CardDragAry[index]);
 
                     var arys = UIGame42Root.Instance.GetCanPutTableWorldPoint(midCard, null, null);
@@ -984,14 +991,14 @@ namespace Game42
                     if (CanHitCard(m_CardDragAry[index], _tableLeftPutPoint, true, out connectCardType))
                     {
                         left = new cardPutInTable();
-                        left.card = m_CardDragAry[index].GetCardValue();
+                        left.card = m_CardDragAry[index].GetValue();
                         left.connectType = connectCardType;
                     }
 
                     if (CanHitCard(m_CardDragAry[index], _tableRightPutPoint, false, out connectCardType))
                     {
                         right = new cardPutInTable();
-                        right.card = m_CardDragAry[index].GetCardValue();
+                        right.card = m_CardDragAry[index].GetValue();
                         right.connectType = connectCardType;
                     }
 
@@ -1029,9 +1036,9 @@ namespace Game42
 
         private ConnectCardType _GetCardConnectType_1(UIGame42Card card)
         {
-            if (card.GetValue() == card.GetFlag())
+            if (card.GetFirstHalf() == card.GetSecondHalf())
                 return ConnectCardType.Both;
-            else if (card.GetValue() < card.GetFlag())
+            else if (card.GetFirstHalf() < card.GetSecondHalf())
                 return ConnectCardType.Left;
             else
                 return ConnectCardType.Right;
@@ -1107,13 +1114,13 @@ namespace Game42
                 return;
             for (int i = 0; i < cardCnt; i++)
             {
-                m_CardDragAry[i].Show();
+                m_CardDragAry[i].Activate();
                 m_CardDragAry[i].ShowBack();
             }
 
             for (int i = cardCnt; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].Hide();
+                m_CardDragAry[i].Deactivate();
             }
         }
 
@@ -1153,13 +1160,13 @@ namespace Game42
             _tableRightPutPoint = tableCardPoint_2;
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].GetValue() == tableCardPoint_1 || m_CardDragAry[i].GetValue() == tableCardPoint_2 || m_CardDragAry[i].GetFlag() == tableCardPoint_1 || m_CardDragAry[i].GetFlag() == tableCardPoint_2 || _isFirstTurn)
+                if (m_CardDragAry[i].GetFirstHalf() == tableCardPoint_1 || m_CardDragAry[i].GetFirstHalf() == tableCardPoint_2 || m_CardDragAry[i].GetSecondHalf() == tableCardPoint_1 || m_CardDragAry[i].GetSecondHalf() == tableCardPoint_2 || _isFirstTurn)
                 {
-                    m_CardDragAry[i].m_LightDrag();
+                    m_CardDragAry[i].ShowFront();
                 }
                 else
                 {
-                    m_CardDragAry[i].m_GrayDrag();
+                    m_CardDragAry[i].ShowFrontMask();
                 }
             }
         }
@@ -1170,7 +1177,7 @@ namespace Game42
             {
                 // Requires _cardPstLst to hold one slot per card, which Init or SetOtherForward
                 // builds; before either has run, this indexes an empty list.
-                m_CardDragAry[i].SetPosition(_cardPstLst[i]);
+                m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
             }
         }
 
@@ -1179,7 +1186,7 @@ namespace Game42
             for (int n = 0; n < m_CardDragAry.Length; n++)
             {
                 var card = m_CardDragAry[n];
-                card.SetPosition(_cardPstLst[n]);
+                card.SetAnchoredPosition(_cardPstLst[n]);
             }
         }
 
@@ -1197,7 +1204,7 @@ namespace Game42
                 m_CardOpenAry[openCount].gameObject.SetActive(true);
                 m_CardOpenAry[openCount].sprite = spe;
                 m_CardOpenAry[openCount].SetNativeSize();
-                m_CardDragAry[openCount].Hide();
+                m_CardDragAry[openCount].Deactivate();
             }
         }
 
@@ -1295,8 +1302,8 @@ namespace Game42
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(first + second * i);
-                    m_CardDragAry[i].SetPosition(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldCenterPosition() + hand);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetPosition() + hand);
                 }
             }
 
@@ -1321,7 +1328,7 @@ namespace Game42
             // The drag threshold is twice the card height in world units, so lossyScale.y is
             // applied. For example, a card 100 high at scale 0.7 gives 140. Only the last card
             // that has a drag component is measured, and the threshold is 0 when none has one.
-            _cardHeight = plyDrag == null ? 0 : plyDrag.GetComponent<UIGame42Card>().GetSize().y * 2 * transform.lossyScale.y;
+            _cardHeight = plyDrag == null ? 0 : (plyDrag.GetComponent<UIGame42Card>().GetHalfSize() * 2).y * 2 * transform.lossyScale.y;
 
             for (int i = 0; i < m_CardDisplayAry.Length; i++)
             {
@@ -1329,9 +1336,9 @@ namespace Game42
             }
         }
 
-        internal void Init(UIWhirlScp.t_EnForward forward)
+        internal void Init(UIWhirlScp.Direction forward)
         {
-            _curForwardType = forward;
+            _curForwardType = (UIWhirlScp.t_EnForward)forward;
             if (m_FlyCard != null)
                 m_FlyCard.Init();
 
@@ -1349,8 +1356,8 @@ namespace Game42
                 {
                     Vector2 pst = start + step * n;
                     _cardPstLst.Add(pst);
-                    m_CardDragAry[n].SetPosition(pst);
-                    _cardWorldPst.Add(m_CardDragAry[n].GetWorldCenterPosition() + halfStep);
+                    m_CardDragAry[n].SetAnchoredPosition(pst);
+                    _cardWorldPst.Add(m_CardDragAry[n].GetPosition() + halfStep);
                 }
             }
 
@@ -1374,7 +1381,7 @@ namespace Game42
             if (cardDrag == null)
                 _cardHeight = 0;
             else
-                _cardHeight = cardDrag.GetComponent<UIGame42Card>().GetSize().y * 2 * transform.lossyScale.y;
+                _cardHeight = (cardDrag.GetComponent<UIGame42Card>().GetHalfSize() * 2).y * 2 * transform.lossyScale.y;
 
             foreach (var card in m_CardDisplayAry)
             {
@@ -1429,13 +1436,13 @@ namespace Game42
                 var card = m_CardDragAry[n];
                 if (n < showCnt)
                 {
-                    card.Show();
-                    card.m_LightDrag();
-                    card.SetCardValue(cards[n]);
+                    card.Activate();
+                    card.ShowFront();
+                    card.SetValue(cards[n]);
                 }
                 else
                 {
-                    card.Hide();
+                    card.Deactivate();
                 }
             }
         }
@@ -1447,7 +1454,7 @@ namespace Game42
                 m_CardOpenAry[openCount].gameObject.SetActive(true);
                 m_CardOpenAry[openCount].sprite = spe;
                 m_CardOpenAry[openCount].SetNativeSize();
-                m_CardDragAry[openCount].Hide();
+                m_CardDragAry[openCount].Deactivate();
             }
         }
 
@@ -1458,10 +1465,9 @@ namespace Game42
             if (dragCardIndex < 0 || m_CardDragAry.Length <= dragCardIndex)
                 return null;
 
-            m_FlyCard.Show();
+            m_FlyCard.Activate();
             m_FlyCard.ShowBack();
-            m_FlyCard.SetPosition(Vector2.zero);
-            m_FlyCard.SetPosition(Vector3.zero);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
             m_FlyCard.SetScale(Vector3.one);
 
             m_FlyCard.transform.parent.SetParent(m_CardDragAry[dragCardIndex].transform.parent);
@@ -1476,6 +1482,78 @@ namespace Game42
         {
             if (m_FlyCard != null)
                 m_FlyCard.transform.parent.gameObject.SetActive(false);
+        }
+
+        internal void ShowPlayerCard(bool isShow)
+        {
+            gameObject.SetActive(isShow);
+        }
+
+        /// <summary>
+        /// The exchange hint with the number of tiles to exchange.
+        /// </summary>
+        internal void ShowChgHint(bool isShow, int chgCount, int previewNum)
+        {
+            m_ChgHintRoot.SetActive(isShow);
+            if (isShow)
+            {
+                m_ChgHintTxt.text = chgCount.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Puts every hand tile upright again.
+        /// </summary>
+        internal void StopCardShake()
+        {
+            for (int i = 0; i < m_CardDragAry.Length; i++)
+            {
+                m_CardDragAry[i].SetLocalEulerAngles(Vector3.zero);
+            }
+        }
+
+        internal void StopCardDotLight()
+        {
+            m_CardDotLight.SetActive(false);
+        }
+
+        /// <summary>
+        /// Shows one dot per tile for the first count tiles; a count below zero shows none.
+        /// </summary>
+        internal void RefreshCardCountDotActive(int count)
+        {
+            for (int i = 0; i < m_CardCountDots.Length; i++)
+            {
+                m_CardCountDots[i].SetActive(i < count);
+            }
+        }
+
+        /// <summary>
+        /// Hides the opened faces, so the hand shows its own tiles again.
+        /// </summary>
+        internal void ResetLackOfOrder()
+        {
+            DisplayOpenOne(m_CardOpenAry.Length);
+        }
+
+        internal UIGame42Card GetCard(int index)
+        {
+            if (index < 0 || m_CardDragAry.Length <= index)
+                return null;
+            return m_CardDragAry[index];
+        }
+
+        /// <summary>
+        /// The first flipped tiles have finished turning: their opened faces give way to the tiles.
+        /// </summary>
+        internal void RefreshCardBack(int flipped)
+        {
+            DisplayOpenOne(flipped);
+            for (int i = 0; i < Mathf.Min(flipped, m_CardDragAry.Length); i++)
+            {
+                m_CardDragAry[i].Activate();
+                m_CardDragAry[i].ShowFront();
+            }
         }
 
         internal void WholeForwardCardFly_1()

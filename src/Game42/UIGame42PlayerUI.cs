@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 using DG.Tweening;
 
 namespace Game42
@@ -61,6 +60,9 @@ namespace Game42
 
         [Header("Effect")]
         [SerializeField] ParticleSystem m_HeadExplosion;
+
+        [Header("Open Other Card")]
+        [SerializeField] GameObject m_OpenOtherCardRoot;
         #endregion
 
         #region Data
@@ -116,7 +118,7 @@ namespace Game42
             for (int i = 0; i < m_FlyChips.Length; i++)
             {
                 m_FlyChips[i].gameObject.SetActive(true);
-                m_FlyChips[i].GetComponent<UISpriteAnimation>().Play(true);
+                m_FlyChips[i].GetComponent<UISpriteAnimation>().Play();
             }
         }
 
@@ -185,7 +187,7 @@ namespace Game42
         {
             if (m_NicknameTxt != null)
             {
-                m_NicknameTxt.AdaptiveLab(nickName, 24);
+                m_NicknameTxt.SetText(nickName, 24);
             }
         }
 
@@ -223,7 +225,7 @@ namespace Game42
         {
             if (m_NicknameTxt != null)
             {
-                m_NicknameTxt.AdaptiveLab(nickName, 24);
+                m_NicknameTxt.SetText(nickName, 24);
             }
 
         }
@@ -246,7 +248,7 @@ namespace Game42
             if (m_SeatNumTxt != null)
             {
                 // Seat indexes are zero-based but shown one-based, so seat 0 reads as 1.
-                m_SeatNumTxt.NumAppend(seatNum + 1, false, 30);
+                m_SeatNumTxt.SetNumberText(seatNum + 1, false, 30);
             }
         }
 
@@ -371,7 +373,7 @@ namespace Game42
         {
             if (m_SeatNumTxt != null)
             {
-                m_SeatNumTxt.NumAppend(seatNum + 1, false, 30);
+                m_SeatNumTxt.SetNumberText(seatNum + 1, false, 30);
             }
         }
 
@@ -467,12 +469,12 @@ namespace Game42
             {
                 // Non-negative results get a leading "+" and the win color; negative ones use the
                 // grey lose color, and BalanceFormat is expected to supply the minus sign.
-                var txt = (chips >= 0 ? "+" : string.Empty) + (chips.BalanceFormat());
+                var txt = (chips >= 0 ? "+" : string.Empty) + (mv.bdq(chips));
                 var col = chips >= 0 ? _winTextWinCol : _winTextLoseCol;
                 var beforeCol = col; beforeCol.a = 1;
                 var afterCol = col; afterCol.a = 0;
 
-                m_ChipsWinTxt.AdaptiveLab(txt, 32);
+                m_ChipsWinTxt.SetText(txt, 32);
                 m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2(0, -44);
                 m_ChipsWinTxt.color = afterCol;
 
@@ -491,7 +493,12 @@ namespace Game42
         {
             var chipsBefore = chips;
             var parent = this;
-            if (m_ChipsTxt != null)
+            if (m_ChipsTxt != null && !isUseAnim)
+            {
+                if (_chipsTxtJumpTw != null) _chipsTxtJumpTw.Kill();
+                m_ChipsTxt.SetNumberText(chips, true, 22);
+            }
+            else if (m_ChipsTxt != null)
             {
                 // A new target interrupts any running count-up without completing it, so the next
                 // count starts from whatever value is shown at that moment.
@@ -502,9 +509,9 @@ namespace Game42
                 long.TryParse(m_ChipsTxt.text.Replace(",", string.Empty), out realChipt);
                 // When the count-up finishes, the final value is written again with NumAppend so
                 // the label ends on the exact formatted number rather than the last tweened frame.
-                _chipsTxtJumpTw = m_ChipsTxt.Jump(realChipt, chipsBefore, true).OnComplete(delegate () {
+                _chipsTxtJumpTw = m_ChipsTxt.TweenNumber(realChipt, chipsBefore, true).OnComplete(delegate () {
                     parent._chipsTxtJumpTw = null;
-                    m_ChipsTxt.NumAppend(chipsBefore, true, 22);
+                    m_ChipsTxt.SetNumberText(chipsBefore, true, 22);
                 });
             }
         }
@@ -521,7 +528,7 @@ namespace Game42
         {
             if (m_ChipsTxt != null)
             {
-                m_ChipsTxt.NumAppend(chips, true, 22);
+                m_ChipsTxt.SetNumberText(chips, true, 22);
             }
         }
 
@@ -534,10 +541,42 @@ namespace Game42
                 if (_chipsTxtJumpTw != null) _chipsTxtJumpTw.Kill();
                 long realChipt = 0;
                 long.TryParse(m_ChipsTxt.text.Replace(",", string.Empty), out realChipt);
-                _chipsTxtJumpTw = m_ChipsTxt.Jump(realChipt, chipsBefore, true).OnComplete(delegate () {
+                _chipsTxtJumpTw = m_ChipsTxt.TweenNumber(realChipt, chipsBefore, true).OnComplete(delegate () {
                     parent._chipsTxtJumpTw = null;
-                    m_ChipsTxt.NumAppend(chipsBefore, true, 22);
+                    m_ChipsTxt.SetNumberText(chipsBefore, true, 22);
                 });
+            }
+        }
+
+        /// <summary>
+        /// On an orientation change the running effects end at once, so the panel shows its final
+        /// state in the new layout.
+        /// </summary>
+        public void RefreshLayout()
+        {
+            _KillTween();
+        }
+
+        /// <summary>
+        /// The mark that this player's tiles may be opened.
+        /// </summary>
+        public void ShowOpenOtherCard(bool isShow)
+        {
+            if (m_OpenOtherCardRoot != null)
+            {
+                m_OpenOtherCardRoot.SetActive(isShow);
+            }
+        }
+
+        public void EnableButton(bool enable)
+        {
+            if (m_HeadBtn != null)
+            {
+                m_HeadBtn.enabled = enable;
+            }
+            if (m_NoSeatBtn != null)
+            {
+                m_NoSeatBtn.enabled = enable;
             }
         }
 
@@ -552,13 +591,13 @@ namespace Game42
         {
             // The click sound plays before the handler is raised, so it is heard even when nothing
             // is subscribed.
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetClickSound(eClickSoundType.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
             if (onHeadBtnClick != null) onHeadBtnClick();
         }
 
         void _HandleOnNoSeatBtnClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetClickSound(eClickSoundType.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
             if (onNoSeatBtnClick != null) onNoSeatBtnClick();
         }
 
@@ -573,7 +612,7 @@ namespace Game42
                 m_RobortCancelBtn.enabled = false;
             }
 
-            UIGame42Root.GetInstance().UnLoadAnOrder();
+            UIGame42Root.Instance.UnLoadAnOrder();
         }
 
         void _PassTwDone()

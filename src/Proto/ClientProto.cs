@@ -35,8 +35,10 @@ namespace ClientProto
     {
         public string id;
         public string name;
+        public string icon;
         public int chair;
         public long jetton;
+        public bool bReady;
     }
 
     /// <summary>
@@ -214,5 +216,83 @@ namespace GAPLEProto
         public int playerCount;
         public int[] playerIcon;
         public string[] playerName;
+    }
+
+    public enum TPBetState
+    {
+        enTPBetState_WAIT,
+        enTPBetState_PLAY,
+        enTPBetState_PASS,
+    }
+
+    /// <summary>
+    /// One Gaple seat: its player, chips, tiles and marks.
+    /// </summary>
+    [Serializable]
+    public class ChairStatus
+    {
+        public int charId;
+        public string playerid;
+        public string playerNickName;
+        public bool bIsSet;
+        public bool isPlaying;
+        public int[] notHaveDice = new int[0];
+        public long totalJetton;
+        public long allPacketJetton;
+        public int cardCount;
+        public int[] holeCards = new int[0];
+        public TPBetState playerAction;
+        public bool willLobby;
+        public bool willStandUp;
+    }
+
+    /// <summary>
+    /// A player's row in a round's result.
+    /// </summary>
+    [Serializable]
+    public class CmpPlayer
+    {
+        public int CharId;
+        public string playerid;
+        public string nickName;
+        public long finalJetton;
+        public long allPacketJetton;
+    }
+
+    /// <summary>
+    /// How a tile joins an end: by both halves (a double), its left or its right half.
+    /// </summary>
+    public enum ConnectCardType
+    {
+        Both,
+        Left,
+        Right,
+    }
+
+    [Serializable]
+    public class cardPutInTable
+    {
+        public int card;
+        public ConnectCardType connectType;
+    }
+
+    /// <summary>
+    /// A seat command of a Gaple table (cmd 1 sits down on the chair, 2 ends the auto-play).
+    /// </summary>
+    [Serializable]
+    public class CS_GAPLE_GLA
+    {
+        public int cmd;
+        public int chair;
+    }
+
+    /// <summary>
+    /// A tile played: its value and the end it goes to (1 middle, 2 left, 3 right).
+    /// </summary>
+    [Serializable]
+    public class CS_GAPLE_PLAY
+    {
+        public int card;
+        public int side;
     }
 }

@@ -102,6 +102,15 @@ namespace DG.Tweening
 
         public bool IsPlaying() { return !killed && playing; }
 
+        public CustomYieldInstruction WaitForCompletion() { return new Completion(this); }
+
+        sealed class Completion : CustomYieldInstruction
+        {
+            readonly Tween tween;
+            internal Completion(Tween tween) { this.tween = tween; }
+            public override bool keepWaiting { get { return !tween.killed; } }
+        }
+
         internal static float Evaluate(Ease ease, float t)
         {
             const float c1 = 1.70158f, c3 = c1 + 1f;
@@ -283,6 +292,16 @@ namespace DG.Tweening
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.To(() => target.position, v => target.position = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.localPosition, v => target.localPosition = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            return DOTween.To(() => target.eulerAngles, v => target.eulerAngles = v, endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)

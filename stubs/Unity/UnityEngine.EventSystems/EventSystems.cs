@@ -29,4 +29,14 @@ namespace UnityEngine.EventSystems
     {
         void OnDrag(PointerEventData eventData);
     }
+
+    public interface IBeginDragHandler : IEventSystemHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+
+    public interface IEndDragHandler : IEventSystemHandler
+    {
+        void OnEndDrag(PointerEventData eventData);
+    }
 }

@@ -12,10 +12,23 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public readonly List<string> Played = new List<string>();
+        public AudioClip clip;
+        public bool loop;
+
+        public bool isPlaying { get; private set; }
 
         public void PlayOneShot(AudioClip clip)
         {
             Played.Add(clip.name);
+            isPlaying = true;
         }
+
+        public void Play()
+        {
+            Played.Add(clip.name);
+            isPlaying = true;
+        }
+
+        public void Stop() { isPlaying = false; }
     }
 }

@@ -78,6 +78,12 @@ namespace UnityEngine
         public HeaderAttribute(string header) { }
     }
 
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class SpaceAttribute : Attribute
+    {
+        public SpaceAttribute(float height) { }
+    }
+
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
@@ -109,6 +115,14 @@ namespace UnityEngine
     }
 
     public class Camera : Behaviour { }
+
+    /// <summary>A particle effect: it only knows whether it plays.</summary>
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
 
     public class Canvas : Behaviour
     {
