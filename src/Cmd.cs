@@ -13,6 +13,9 @@ public class Cmd
         CMD_QUICKSEAT_SEARCH = 6,
         CMD_GAPLE_GLA = 7,
         CMD_GAPLE_PLAY = 8,
+        CMD_GAME6_OP = 9,
+        CMD_GAME6_STATUS = 10,
+        CMD_GAME7_HISTORY_DETAIL = 11,
         CMD_ROOM_SITDOWN = 29,
         OPEN_INPUT_MONEY = 87,
     }

@@ -75,6 +75,29 @@ public enum bi
 }
 
 /// <summary>
+/// Seven Poker texts of the score panel.
+/// </summary>
+public enum c
+{
+    KET_GAME6_TEXT_BET = 401,
+    KEY_GAME6_TEXT_FUL = 402,
+    KEY_GAME6_TEXT_CRDIT = 403,
+}
+
+namespace Core
+{
+    /// <summary>
+    /// Seven Poker texts of the button bar.
+    /// </summary>
+    public enum Data
+    {
+        KEY_GAME6_INFO_NOCHIPS = 404,
+        KEY_GAME6_BUTTON_BET = 405,
+        KEY_GAME6_BUTTON_SAVE = 406,
+    }
+}
+
+/// <summary>
 /// Text keys of the Game10 labels; the value is the row's id in the same table.
 /// </summary>
 public enum LocType
@@ -138,6 +161,16 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     public string GetString(LocalConstKey key)
+    {
+        return Find((int)key);
+    }
+
+    public string buh(c key)
+    {
+        return Find((int)key);
+    }
+
+    public string buh(Core.Data key)
     {
         return Find((int)key);
     }

@@ -26,12 +26,30 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 {
     private AudioSource _audio;
 
+    private AudioSource _loop;
+
     public void Init()
     {
         if (_audio == null)
         {
             _audio = gameObject.AddComponent<AudioSource>();
+            _loop = gameObject.AddComponent<AudioSource>();
+            _loop.loop = true;
         }
+    }
+
+    /// <summary>Plays a sound over and over until cbu.</summary>
+    public void cbr(string name)
+    {
+        Init();
+        _loop.clip = Resources.Load<AudioClip>("Sound/" + name);
+        _loop.Play();
+    }
+
+    public void cbu()
+    {
+        Init();
+        _loop.Stop();
     }
 
     public void PlayAudioSource(string name)

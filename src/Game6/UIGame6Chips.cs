@@ -216,7 +216,7 @@ namespace Game6
             this.mJappyTween[2] = this.ControlTextFlashing(blindText.transform.GetChild(0).GetComponent<Text>(), true, -1f);
             this.mJappyTween[3] = null;
             this.mJappyTween[4] = null;
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_LOOP));
             bool isShowPair = false;
             // The loop runs TWEEN_JAPPY_COUNT + 1 times. Every pass but the last is one full lap
             // that stops just before startType comes round again; the last pass stops on jappyType
@@ -283,7 +283,7 @@ namespace Game6
                 Text winText = blindText.transform.GetChild(0).GetComponent<Text>();
                 winText.color = Color.red;
                 this.LetNumberJump(jappyCount, winText, true, false, null, 0f, -1f);
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -978,16 +978,16 @@ namespace Game6
 
         private void SetJappyText(int[] values)
         {
-            this.mJappyValueTexts[0].text = mv.bdp(values[10]);
-            this.mJappyValueTexts[1].text = mv.bdp(values[9]);
-            this.mJappyValueTexts[2].text = mv.bdp(values[8]);
-            this.mJappyValueTexts[3].text = mv.bdp(values[7]);
-            this.mJappyValueTexts[4].text = mv.bdp(values[6]);
-            this.mJappyValueTexts[5].text = mv.bdp(values[5]);
-            this.mJappyValueTexts[6].text = mv.bdp(values[4]);
-            this.mJappyValueTexts[7].text = mv.bdp(values[3]);
-            this.mJappyValueTexts[8].text = mv.bdp(values[2]);
-            this.mJappyValueTexts[9].text = mv.bdp(values[1]);
+            this.mJappyValueTexts[0].text = mv.bdq(values[10]);
+            this.mJappyValueTexts[1].text = mv.bdq(values[9]);
+            this.mJappyValueTexts[2].text = mv.bdq(values[8]);
+            this.mJappyValueTexts[3].text = mv.bdq(values[7]);
+            this.mJappyValueTexts[4].text = mv.bdq(values[6]);
+            this.mJappyValueTexts[5].text = mv.bdq(values[5]);
+            this.mJappyValueTexts[6].text = mv.bdq(values[4]);
+            this.mJappyValueTexts[7].text = mv.bdq(values[3]);
+            this.mJappyValueTexts[8].text = mv.bdq(values[2]);
+            this.mJappyValueTexts[9].text = mv.bdq(values[1]);
             for (int i = 0; i < this.mJappyValueTexts.Length; i++)
             {
                 if ((i % 2) == 0)

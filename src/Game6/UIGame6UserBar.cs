@@ -121,7 +121,7 @@ namespace Game6
         {
             if (UIGame6Root.ctf().cty(5))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_BET));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_BET));
             }
             else
             {
@@ -135,7 +135,7 @@ namespace Game6
         {
             if (UIGame6Root.ctf().ctz(1))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_FOLD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_FOLD));
             }
             else
             {
@@ -147,7 +147,7 @@ namespace Game6
         #region 兑换筹码回调
         private void HandleConvertEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_REDEEM));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_REDEEM));
             UIGame6Root.ctf().cuc(1);
         }
         #endregion
@@ -155,7 +155,7 @@ namespace Game6
         #region 开Full回调
         private void HandleFullHouseOpenEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
             UIGame6Root.ctf().cud();
         }
         #endregion
@@ -163,7 +163,7 @@ namespace Game6
         #region 存储回调
         private void HandleSaveEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
             UIGame6Root.ctf().cua();
         }
         #endregion
@@ -290,7 +290,7 @@ namespace Game6
         private bool IsShowBet = true;
         private bool IsShowFold = true;
         private bool IsShowSave;
-        private System.Coroutine ShowBetBtnCor;
+        private Coroutine ShowBetBtnCor;
         void Update()
         {
             // -1 means no delayed show is pending; ShowBetFoldButtonAfterSendCard sets a timestamp
@@ -339,7 +339,7 @@ namespace Game6
         #region 兑换区出币回调
         private void HandleCoinOutEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
             UIGame6Root.ctf().cuc(2);
         }
         #endregion
@@ -588,8 +588,7 @@ namespace Game6
         /// </summary>
         public void ShowFulButton(bool isFul)
         {
-            // Greying out also removes the handler, and enabling adds it. Repeated true calls add
-            // it again each time, so one click would run the handler more than once.
+            // Greying out removes the handler, and enabling adds it once.
             if (!isFul)
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mGrayBtnSprite;
@@ -598,6 +597,7 @@ namespace Game6
             else
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mFULBtnSprite;
+                mFullHouseBtn.onClick.RemoveListener(HandleFullHouseOpenEvent);
                 mFullHouseBtn.onClick.AddListener(HandleFullHouseOpenEvent);
             }
 

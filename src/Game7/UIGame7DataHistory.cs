@@ -82,10 +82,10 @@ namespace Game7
 				item.GetComponentsInChildren<Text>()[0].text = his.game;
 				item.GetComponentsInChildren<Text>()[1].text = his.periode;
 				item.GetComponentsInChildren<Text>()[2].text = his.type;
-				item.GetComponentsInChildren<Text>()[3].text = MyHelper.RNDtoCurrency(his.amount);
-				item.GetComponentsInChildren<Text>()[4].text = MyHelper.RNDtoCurrency(his.balance);
-				UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
-				UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);
+				item.GetComponentsInChildren<Text>()[3].text = mv.bdq(his.amount);
+				item.GetComponentsInChildren<Text>()[4].text = mv.bdq(his.balance);
+				UIHelper.FitFontSize(item.GetComponentsInChildren<Text>()[3], 18);
+				UIHelper.FitFontSize(item.GetComponentsInChildren<Text>()[4], 18);
 				item.name = his.roomId.ToString();
 				_content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
 				item.GetComponent<Button>().onClick.AddListener(delegate

@@ -184,6 +184,17 @@ namespace GameServerStandIn
                     SC_CMD_LOGIN_body login = Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
                     account = login.account;
                     return login;
+                case (int)Cmd.CMD_Sent.CMD_GAME6_OP:
+                    if (JsonUtility.FromJson<Poker7Proto.CS_GAME6_OP>(json).op != "refresh")
+                        return null;
+                    replyCmd = (int)Cmd.CMD_Sent.CMD_GAME6_STATUS;
+                    long credit = account?.coin ?? 0;
+                    return new Poker7Proto.SC_SUBS_GAME_STATUS
+                    {
+                        nowPlayer = new Poker7Proto.PlayerStatus { totalJetton = credit, betLists = new int[0], allPacketJetton = credit },
+                        bBet = new int[0],
+                        gameStatus = la.enGameState_noStart,
+                    };
                 case (int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO:
                     string game = JsonUtility.FromJson<CS_CMD_QUICKSEAT_INFO>(json).gameid;
                     lock (QuickSeats)

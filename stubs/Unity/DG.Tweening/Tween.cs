@@ -32,6 +32,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete, onStart, onKill;
         internal bool started, killed, playing = true, inSequence;
+        public float timeScale = 1f;
 
         internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -70,17 +71,17 @@ namespace DG.Tweening
         {
             if (killed || !playing)
                 return;
-            elapsed += dt;
+            elapsed += dt * timeScale;
             if (elapsed < delay)
                 return;
             if (Goto(elapsed - delay))
             {
                 onComplete?.Invoke();
-                Kill();
+                KillTween(false);
             }
         }
 
-        public void Kill(bool complete = false)
+        internal void KillTween(bool complete)
         {
             if (killed)
                 return;
@@ -94,17 +95,7 @@ namespace DG.Tweening
             DOTween.active.Remove(this);
         }
 
-        public void Play() { playing = true; }
-
-        public void Pause() { playing = false; }
-
-        public bool IsActive() { return !killed; }
-
-        public bool IsPlaying() { return !killed && playing; }
-
-        public CustomYieldInstruction WaitForCompletion() { return new Completion(this); }
-
-        sealed class Completion : CustomYieldInstruction
+        internal sealed class Completion : CustomYieldInstruction
         {
             readonly Tween tween;
             internal Completion(Tween tween) { this.tween = tween; }
@@ -243,15 +234,37 @@ namespace DG.Tweening
             return To(getter, setter, endValue, duration, (a, b, p) => new Color(a.r + (b.r - a.r) * p, a.g + (b.g - a.g) * p, a.b + (b.b - a.b) * p, a.a + (b.a - a.a) * p));
         }
 
+        public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
+        {
+            return To(() => startValue, setter, endValue, duration);
+        }
+
+        public static Tweener ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
+        {
+            Color start = default(Color);
+            return Add(new Tweener(duration, () => start = getter(), p => setter(new Color(start.r, start.g, start.b, p >= 1f ? endValue : start.a + (endValue - start.a) * p))));
+        }
+
         public static Sequence Sequence() { return Add(new Sequence()); }
 
         public static int Kill(object targetOrId, bool complete = false)
         {
             List<Tween> found = active.Where(t => Equals(t.id, targetOrId) || Equals(t.target, targetOrId)).ToList();
             foreach (Tween t in found)
-                t.Kill(complete);
+                t.KillTween(complete);
             return found.Count;
         }
+    }
+
+    /// <summary>Controls of a tween; like DOTween's, they accept a null tween.</summary>
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false) { t?.KillTween(complete); }
+        public static void Play(this Tween t) { if (t != null) t.playing = true; }
+        public static void Pause(this Tween t) { if (t != null) t.playing = false; }
+        public static bool IsActive(this Tween t) { return t != null && !t.killed; }
+        public static bool IsPlaying(this Tween t) { return t != null && !t.killed && t.playing; }
+        public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new Tween.Completion(t); }
     }
 
     public static class TweenSettingsExtensions
@@ -302,6 +315,11 @@ namespace DG.Tweening
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             return DOTween.To(() => target.eulerAngles, v => target.eulerAngles = v, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.localPosition.x, x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z), endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)

@@ -77,6 +77,11 @@ namespace UnityEngine.UI
         }
     }
 
+    public class ScrollRect : Behaviour
+    {
+        public float verticalNormalizedPosition;
+    }
+
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }

@@ -97,7 +97,11 @@ namespace UnityEngine
                     foreach (string typeName in parts.Length > 1 ? parts[1].Split(',') : new string[0])
                     {
                         Type type = FindType(typeName.Trim());
-                        if (t.gameObject.GetComponent(type) == null)
+                        if (t.gameObject.GetComponent(type) != null)
+                            continue;
+                        if (typeof(MonoBehaviour).IsAssignableFrom(type))
+                            Build(t.gameObject, type, type.Name, depth + 1);
+                        else
                             t.gameObject.AddComponentRaw(type);
                     }
             }
@@ -191,12 +195,14 @@ namespace UnityEngine
             Transform under = parent.transform;
             foreach (string dir in name.Split('/').SkipLast(1))
                 under = under.Find(dir) ?? NewChild(under, dir);
-            var child = new GameObject(name.Substring(name.LastIndexOf('/') + 1));
-            child.transform.SetParentRaw(under);
+            string leaf = name.Substring(name.LastIndexOf('/') + 1);
+            GameObject child = under.Find(leaf)?.gameObject ?? NewChild(under, leaf).gameObject;
             if (type == typeof(GameObject))
                 return child;
             if (typeof(Transform).IsAssignableFrom(type))
                 return child.transform;
+            if (child.GetComponent(type) != null)
+                return child.GetComponent(type);
             return typeof(MonoBehaviour).IsAssignableFrom(type) ? Build(child, type, type.Name, depth + 1) : child.AddComponentRaw(type);
         }
     }

@@ -116,6 +116,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour { }
 
+    public class Animator : Behaviour { }
+
     /// <summary>A particle effect: it only knows whether it plays.</summary>
     public class ParticleSystem : Component
     {
