@@ -142,8 +142,9 @@ namespace GameServerStandIn
                     new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
-            catch (SocketException)
+            catch (Exception)
             {
+                // The listener was stopped.
             }
         }
 
@@ -269,11 +270,21 @@ namespace GameServerStandIn
                 while (true)
                 {
                     using (TcpClient client = http.AcceptTcpClient())
-                        ServeHttp(client.GetStream());
+                    {
+                        try
+                        {
+                            ServeHttp(client.GetStream());
+                        }
+                        catch (IOException)
+                        {
+                            // The client went away.
+                        }
+                    }
                 }
             }
-            catch (SocketException)
+            catch (Exception)
             {
+                // The listener was stopped.
             }
         }
 
