@@ -30,6 +30,18 @@ public class UIGame4Root : MonoBehaviour
     {
         mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
     }
+
+    /// <summary>The table's big blind, from the room entered.</summary>
+    public long GetLetBet()
+    {
+        return JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().GetEnterRoomData().roomInfo.fixRoomPrivate).bigBlind;
+    }
+
+    /// <summary>True when a member of the room sits on the chair.</summary>
+    public bool IsSetChair(int chair)
+    {
+        return LobbyManager.GetInstance().IsChairTaken(chair);
+    }
 }
 
 /// <summary>

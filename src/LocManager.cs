@@ -98,6 +98,23 @@ namespace Core
 }
 
 /// <summary>
+/// Texas texts of the seat.
+/// </summary>
+public enum LocalizationTextData
+{
+    KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH = 501,
+}
+
+/// <summary>
+/// Texas texts of the seat's chips; KEY_GAME4_FEE holds {MONEY}.
+/// </summary>
+public enum LocalizationKey
+{
+    KEY_GAME4_USER_GOLD_ALLIN = 502,
+    KEY_GAME4_FEE = 503,
+}
+
+/// <summary>
 /// Text keys of the Game10 labels; the value is the row's id in the same table.
 /// </summary>
 public enum LocType
@@ -146,6 +163,16 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     public string GetText(LocType key)
+    {
+        return Find((int)key);
+    }
+
+    public string GetText(LocalizationTextData key)
+    {
+        return Find((int)key);
+    }
+
+    public string GetText(LocalizationKey key)
     {
         return Find((int)key);
     }

@@ -54,14 +54,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.AddBestCardsImmediately(true);
+                mUIGame4PlayerPokerGame.ShowHandCard();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.AddBestCardsImmediately(true);
+                mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
     }
@@ -112,14 +112,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowWinningFlushWalk(res);
+                mUIGame4PlayerPokerGame.ShowPotResult(res);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowWinningFlushWalk(res);
+                mUIGame4PlayerPokerWatch.ShowPotResult(res);
             }
         }
     }
@@ -136,13 +136,13 @@ public class UIGame4Player : MonoBehaviour
 
     private void OnInviteButtonClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundFileName.gameClick);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
         Debug.Log("邀请好友");
     }
 
     private void OnInviteButtonClickEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundFileName.gameClick);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
         Debug.Log("邀请好友");
     }
 
@@ -196,14 +196,14 @@ public class UIGame4Player : MonoBehaviour
 
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearHandCards();
+            mUIGame4PlayerPokerWatch.ResetPokerArray();
         }
 
         // The game view is cleared separately only when it is a different object from the watch
         // view, so a shared view is not cleared twice.
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.ClearHandCards();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
 
 
@@ -261,12 +261,12 @@ public class UIGame4Player : MonoBehaviour
 
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearHandCards();
+            mUIGame4PlayerPokerWatch.ResetPokerArray();
         }
 
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.ClearHandCards();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
 
         if (mUIGame4PlayerPokerWatch != null)
@@ -277,7 +277,7 @@ public class UIGame4Player : MonoBehaviour
 
     public string GetID()
     {
-        return mName;
+        return mID;
     }
 
     public void ClearPlayerStartUpChip()
@@ -289,11 +289,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mMode == EnPlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.ShowBestCards(delay);
+            mUIGame4PlayerPokerGame.ShowHandCard(delay);
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.ShowBestCards(delay);
+            mUIGame4PlayerPokerWatch.ShowHandCard(delay);
         }
     }
 
@@ -338,7 +338,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetData(data);
+                    mUIGame4PlayerPokerGame.SetSelfStatus(data);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
@@ -351,7 +351,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetData(data);
+                    mUIGame4PlayerPokerWatch.SetSelfStatus(data);
                 }
             }
 
@@ -422,14 +422,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetCHip();
+                return mUIGame4PlayerPokerGame.GetLocalBalance();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetCHip();
+                return mUIGame4PlayerPokerWatch.GetLocalBalance();
             }
         }
         return 0;
@@ -504,14 +504,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetUIGame4SendCardAnimation();
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetUIGame4SendCardAnimation();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
         }
 
@@ -523,11 +523,11 @@ public class UIGame4Player : MonoBehaviour
 
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.HideWinningFlushWalk();
+            mUIGame4PlayerPokerGame.HidePlayerResult();
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.HideWinningFlushWalk();
+            mUIGame4PlayerPokerWatch.HidePlayerResult();
         }
 
     }
@@ -536,11 +536,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.HideWinningFlushWalk();
+            mUIGame4PlayerPokerGame.HidePlayerResult();
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.HideWinningFlushWalk();
+            mUIGame4PlayerPokerWatch.HidePlayerResult();
         }
     }
 
@@ -553,14 +553,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetCHip();
+                return mUIGame4PlayerPokerGame.GetLocalBalance();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetCHip();
+                return mUIGame4PlayerPokerWatch.GetLocalBalance();
             }
         }
 
@@ -576,11 +576,11 @@ public class UIGame4Player : MonoBehaviour
         ClearPlayerStartUpChip();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearHandCards();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
         if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame)
         {
-            mUIGame4PlayerPokerWatch.ClearHandCards();
+            mUIGame4PlayerPokerWatch.ResetPokerArray();
         }
         HideWinningFlushWalk();
     }
@@ -598,25 +598,25 @@ public class UIGame4Player : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body data = LMMonoSingleton<LobbyManager>.GetInstance().GetEnterRoomData();
         ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(data.roomInfo.fixRoomPrivate);
 
-        if (LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin < fixRoomTexasInfo.minGold)
+        if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < fixRoomTexasInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowNotEnougMoneyText(LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationTextData.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationTextData.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
 
         Debug.Log("坐下:" + mChairID);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundFileName.gameClick);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
 
-        long totalcoin = LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin;
+        long totalcoin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
 
-        GameObject obj = WindowManager.GetAndShowWindow(WindowManager.GetTakeCoinWindow(), false);
+        GameObject obj = mt.bav(mt.baa(), false);
         if (obj != null)
         {
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();
             if (page != null)
             {
-                page.ShowTakeCoinPageForRingsDown(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
+                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
             }
         }
     }
@@ -627,14 +627,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowWinningFlushWalk(data);
+                mUIGame4PlayerPokerGame.ShowPotResult(data);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowWinningFlushWalk(data);
+                mUIGame4PlayerPokerWatch.ShowPotResult(data);
             }
         }
     }
@@ -802,28 +802,28 @@ public class UIGame4Player : MonoBehaviour
 
         // The comparison is strict, so coin equal to minGold is allowed through. When the check
         // fails, only the not-enough-money text is shown and no window opens.
-        if (LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin < fixRoomTexasInfo.minGold)
+        if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < fixRoomTexasInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowNotEnougMoneyText(LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationTextData.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationTextData.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundFileName.gameClick);
+        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
 
         // The balance is read again after the check and passed on as the upper amount the
         // take-coin page can offer, together with the room's minGold and maxGold.
-        long totalcoin = LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin;
+        long totalcoin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
 
         // The page is only filled when both the window object and its UITakeCoinPage component
         // exist. Otherwise the click ends silently after the sound.
-        GameObject obj = WindowManager.GetAndShowWindow(WindowManager.GetTakeCoinWindow(), false);
+        GameObject obj = mt.bav(mt.baa(), false);
         if (obj != null)
         {
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();
             if (page != null)
             {
-                page.ShowTakeCoinPageForRingsDown(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
+                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
             }
         }
     }
@@ -838,14 +838,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowPairCards(data, bestPos);
+                mUIGame4PlayerPokerGame.ShowCardWinner(data, bestPos);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowPairCards(data, bestPos);
+                mUIGame4PlayerPokerWatch.ShowCardWinner(data, bestPos);
             }
         }
     }
@@ -864,14 +864,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowHandCards(handcards, isShake);
+                mUIGame4PlayerPokerGame.OpenHandCards(handcards, isShake);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowHandCards(handcards, isShake);
+                mUIGame4PlayerPokerWatch.OpenHandCards(handcards, isShake);
             }
         }
     }
@@ -887,14 +887,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowHandCards(handcards, isShake);
+                mUIGame4PlayerPokerGame.OpenHandCards(handcards, isShake);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowHandCards(handcards, isShake);
+                mUIGame4PlayerPokerWatch.OpenHandCards(handcards, isShake);
             }
         }
     }
@@ -912,11 +912,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mMode == EnPlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.ShowBestCards(delay);
+            mUIGame4PlayerPokerGame.ShowHandCard(delay);
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.ShowBestCards(delay);
+            mUIGame4PlayerPokerWatch.ShowHandCard(delay);
         }
     }
 
@@ -927,7 +927,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.SetName(userName, coolTime);
+                mUIGame4PlayerPokerGame.SetNickName(userName);
             }
         }
     }
@@ -936,7 +936,7 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EnPlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.SetName(userName, coolTime);
+            mUIGame4PlayerPokerGame.SetNickName(userName);
         }
     }
 
@@ -966,7 +966,7 @@ public class UIGame4Player : MonoBehaviour
     /// Same steps as AddTurnChips: an optional chip animation, then the cost is added to
     /// mTurnAllChip and the new total is committed to the view for the current mode.
     /// </summary>
-    public void AddPlayerChips(STATUS_TYPE eStatus, long cost)
+    public void AddPlayerChips(enTPBetState eStatus, long cost)
     {
         bool shouldShowAnimation = true;
 
@@ -993,14 +993,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CommitResults(eStatus, mTurnAllChip);
+                mUIGame4PlayerPokerGame.ShowBetState(eStatus, mTurnAllChip);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CommitResults(eStatus, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.ShowBetState(eStatus, mTurnAllChip);
             }
         }
     }
@@ -1010,7 +1010,7 @@ public class UIGame4Player : MonoBehaviour
     /// animation plays only when neither poker view is active and cost is positive. Two calls with
     /// 100 and then 200 leave mTurnAllChip at 300, and 300 is the total handed to CommitResults.
     /// </summary>
-    public void AddTurnChips(STATUS_TYPE eStatus, long cost)
+    public void AddTurnChips(enTPBetState eStatus, long cost)
     {
         bool shouldShowAnimation = true;
 
@@ -1040,14 +1040,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CommitResults(eStatus, mTurnAllChip);
+                mUIGame4PlayerPokerGame.ShowBetState(eStatus, mTurnAllChip);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CommitResults(eStatus, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.ShowBetState(eStatus, mTurnAllChip);
             }
         }
     }
@@ -1061,7 +1061,7 @@ public class UIGame4Player : MonoBehaviour
         {
             mSitdownRootObj.gameObject.SetActive(true);
 
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin < UIGame4Root.GetInstance().GetLetBet() * 2)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < UIGame4Root.GetInstance().GetLetBet() * 2)
             {
                 mSitdownButton.enabled = true;
                 // The child is looked up by name. Renaming it in the prefab makes Find return
@@ -1088,14 +1088,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCHip(iTurnAllChip);
+                mUIGame4PlayerPokerGame.SetChips(iTurnAllChip, false);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCHip(iTurnAllChip);
+                mUIGame4PlayerPokerWatch.SetChips(iTurnAllChip, false);
             }
         }
     }
@@ -1171,7 +1171,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetPlayerHisData(player, bFirst);
+            mUIGame4PlayerPokerGame.InitPlayerInfo(player, bFirst);
         }
         else
         {
@@ -1190,7 +1190,7 @@ public class UIGame4Player : MonoBehaviour
                 mSitdownRootObj.gameObject.SetActive(false);
             }
 
-            mUIGame4PlayerPokerGame.ReSetPlayer();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
 
     }
@@ -1205,7 +1205,7 @@ public class UIGame4Player : MonoBehaviour
         {
             mSitdownRootObj.gameObject.SetActive(true);
 
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetSelfAccountInfo().coin < UIGame4Root.GetInstance().GetLetBet() * 2)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < UIGame4Root.GetInstance().GetLetBet() * 2)
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1246,14 +1246,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowPairCards(player, bestPos);
+                mUIGame4PlayerPokerGame.ShowCardWinner(player, bestPos);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowPairCards(player, bestPos);
+                mUIGame4PlayerPokerWatch.ShowCardWinner(player, bestPos);
             }
         }
     }
@@ -1264,14 +1264,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CheckWinningFlushWalk();
+                mUIGame4PlayerPokerGame.HidePlayerResult();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CheckWinningFlushWalk();
+                mUIGame4PlayerPokerWatch.HidePlayerResult();
             }
         }
     }
@@ -1282,14 +1282,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CheckWinningFlushWalk();
+                mUIGame4PlayerPokerGame.HidePlayerResult();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CheckWinningFlushWalk();
+                mUIGame4PlayerPokerWatch.HidePlayerResult();
             }
         }
     }
@@ -1310,14 +1310,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearPoker();
+                mUIGame4PlayerPokerGame.ResetPokerArray();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ClearPoker();
+                mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
         }
     }
@@ -1328,14 +1328,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearPoker();
+                mUIGame4PlayerPokerGame.ResetPokerArray();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ClearPoker();
+                mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
         }
     }
@@ -1385,7 +1385,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetData(data);
+                    mUIGame4PlayerPokerGame.SetSelfStatus(data);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
@@ -1398,7 +1398,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetData(data);
+                    mUIGame4PlayerPokerWatch.SetSelfStatus(data);
                 }
             }
         }
@@ -1536,14 +1536,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.AddBestCardsImmediately(true);
+                mUIGame4PlayerPokerGame.ShowHandCard();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.AddBestCardsImmediately(true);
+                mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
     }
@@ -1648,14 +1648,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ShowEffectAnimation(true, tran, bFirstPlayer);
+                    return mUIGame4PlayerPokerGame.ShowZhuangJia(true, tran, bFirstPlayer);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ShowEffectAnimation(true, tran, bFirstPlayer);
+                    return mUIGame4PlayerPokerWatch.ShowZhuangJia(true, tran, bFirstPlayer);
                 }
             }
         }
@@ -1663,11 +1663,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowEffectAnimation(false, null, false);
+                mUIGame4PlayerPokerGame.ShowZhuangJia(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowEffectAnimation(false, null, false);
+                mUIGame4PlayerPokerWatch.ShowZhuangJia(false, null, false);
             }
         }
         return null;
@@ -1684,14 +1684,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ShowEffectAnimation(true, tran, bFirstPlayer);
+                    return mUIGame4PlayerPokerGame.ShowZhuangJia(true, tran, bFirstPlayer);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ShowEffectAnimation(true, tran, bFirstPlayer);
+                    return mUIGame4PlayerPokerWatch.ShowZhuangJia(true, tran, bFirstPlayer);
                 }
             }
         }
@@ -1699,11 +1699,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowEffectAnimation(false, null, false);
+                mUIGame4PlayerPokerGame.ShowZhuangJia(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowEffectAnimation(false, null, false);
+                mUIGame4PlayerPokerWatch.ShowZhuangJia(false, null, false);
             }
         }
         return null;
@@ -1756,7 +1756,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetPlayerHisData(player, bFirst);
+            mUIGame4PlayerPokerGame.InitPlayerInfo(player, bFirst);
         }
         else
         {
@@ -1775,7 +1775,7 @@ public class UIGame4Player : MonoBehaviour
                 mSitdownRootObj.gameObject.SetActive(false);
             }
 
-            mUIGame4PlayerPokerGame.ReSetPlayer();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
     }
 
@@ -1908,14 +1908,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetUIGame4SendCardAnimation();
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetUIGame4SendCardAnimation();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
         }
         return null;
@@ -1931,11 +1931,11 @@ public class UIGame4Player : MonoBehaviour
         ClearBubbleUpChip();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearHandCards();
+            mUIGame4PlayerPokerGame.ResetPokerArray();
         }
         if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame)
         {
-            mUIGame4PlayerPokerWatch.ClearHandCards();
+            mUIGame4PlayerPokerWatch.ResetPokerArray();
         }
         HideWinningFlushWalk();
     }
@@ -2000,14 +2000,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCHip(value);
+                mUIGame4PlayerPokerGame.SetChips(value, false);
             }
         }
         else if (mMode == EnPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCHip(value);
+                mUIGame4PlayerPokerWatch.SetChips(value, false);
             }
         }
     }

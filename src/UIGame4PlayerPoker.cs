@@ -1,4 +1,3 @@
-using CardGame;
 using ClientProto;
 using DG.Tweening;
 using System;
@@ -126,7 +125,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	private void handleButtonClicked()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayButtonSound(Sounds.UI_BUTTON_CLICK1);
+		LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
 		// The branch depends on whether the current user id equals the id from GetMyRoomId. When
 		// they match, the own profile page refreshes without a member. Otherwise every profile
 		// page under the other page refreshes with this seat's member.
@@ -178,7 +177,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadImage.sprite = RoyalFlushPokerRenretec.getSpriteByID(num);
+		this.mHeadImage.sprite = mt.bax(num);
 		if (this.mZhangJiaImage != null)
 		{
 			bool isSetChair = UIGame4Root.GetInstance().IsSetChair(this.mRoomMember.chair);
@@ -307,7 +306,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	public void SetChipTextAndDesign(long chipsValue)
 	{
-		string tempStr = custom_text_tools.GetFormatNumStr(chipsValue);
+		string tempStr = mv.bdq(chipsValue);
 		this.mChipsText.text = tempStr;
 		this.SetTextBG();
 	}
@@ -421,7 +420,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			{
 				iconKey = int.Parse(iconKeyStr);
 			}
-			this.mHeadImage.sprite = RoyalFlushPokerRenretec.getSpriteByID(iconKey);
+			this.mHeadImage.sprite = mt.bax(iconKey);
 			if (this.mZhangJiaImage != null)
 			{
 				if (isShowZhuang)
@@ -523,6 +522,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	public void OpenHandCards(int[] cards, bool isSelf)
 	{
+		this.mHandCards = cards;
 		for (int i = 0; i < this.mOpenPokerArray.Length; i++)
 		{
 			this.mOpenPokerArray[i].gameObject.SetActive(false);
@@ -786,4 +786,107 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	public float testStartTime = -1f;
 
 	private Vector3 mInitPos = Vector3.zero;
+
+	/// <summary>
+	/// The hole cards last opened.
+	/// </summary>
+	private int[] mHandCards = new int[0];
+
+	/// <summary>
+	/// Clears the bet chip and the all-in mark.
+	/// </summary>
+	public void Clear()
+	{
+		this.HideAllinIcon();
+		this.ClearPlayerChip();
+	}
+
+	/// <summary>
+	/// The own hand, face up on top of the seat.
+	/// </summary>
+	public void AddHandTop(int[] cards, bool isShake, float delay)
+	{
+		this.SetOpenPokers(cards, false, delay);
+		for (int i = 0; i < this.mOpenPokerArray.Length; i++)
+		{
+			this.mOpenPokerArray[i].gameObject.SetActive(i < cards.Length);
+		}
+	}
+
+	/// <summary>
+	/// The turn's background: while the player is to act, the timer runs for coolTime seconds.
+	/// </summary>
+	public void ShowOutcardBg(long coolTime, bool isPlaying)
+	{
+		if (isPlaying)
+		{
+			this.SetHandStatus((int)coolTime, (int)coolTime);
+		}
+		else
+		{
+			this.StopHandStatus();
+		}
+	}
+
+	public void ShowOutcardBg(bool show)
+	{
+		if (!show)
+		{
+			this.StopHandStatus();
+		}
+	}
+
+	public Transform GetHeadTransform()
+	{
+		return this.mHeadImage.transform;
+	}
+
+	/// <summary>
+	/// The seat's player is active again: no waiting mark, head in full colour.
+	/// </summary>
+	public void ShowLocalActiveEffect()
+	{
+		this.ShowWaitStatus(false);
+		this.SetHeadImage(false);
+	}
+
+	public void HideBestCards()
+	{
+		for (int i = 0; i < this.mUnOpenPokerArray.Length; i++)
+		{
+			this.mUnOpenPokerArray[i].gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Marks a card of this seat's chair that belongs to the best hand.
+	/// </summary>
+	public void ShowBestCardProcess(int chair, int cardValue)
+	{
+		if (this.mRoomMember == null || this.mRoomMember.chair != chair)
+		{
+			return;
+		}
+		for (int i = 0; i < this.mUnOpenPokerArray.Length && i < this.mHandCards.Length; i++)
+		{
+			if (this.mHandCards[i] == cardValue)
+			{
+				this.mUnOpenPokerArray[i].transform.Find("SelectPoker").gameObject.SetActive(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The hand's result: the win or lose mark and, on a win, the chips counting up by the result
+	/// less the fee (rate percent of it).
+	/// </summary>
+	public void ShowWinorLose(long totalBet, long rate, long result)
+	{
+		this.mPlayerResult.ResetPlayerResult(result > 0L);
+		if (result > 0L)
+		{
+			long fee = result * rate / 100L;
+			this.PlayerWinPoint(this.GetLocalBalance(), result - fee, fee);
+		}
+	}
 }

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class UIProfilePage : MonoBehaviour
 {
-    [SerializeField] Image mHeadImage;
-    [SerializeField] Text mNameText;
-    [SerializeField] Text mChipsText;
+    [SerializeField] protected Image mHeadImage;
+    [SerializeField] protected Text mNameText;
+    [SerializeField] protected Text mChipsText;
 
     public void ShowInit()
     {

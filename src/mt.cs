@@ -31,6 +31,12 @@ public static class mt
     /// <summary>The Gaple quick-seat page.</summary>
     public static string wh = "UIGame42QuickSeatPage";
 
+    /// <summary>The take-coin page.</summary>
+    public static string baa()
+    {
+        return "UITakeCoinPage";
+    }
+
     /// <summary>The tips page.</summary>
     public static string zv()
     {

@@ -441,9 +441,9 @@ namespace Game42
         internal void ShowTalk(bool isShow, string msg)
         {
             if (m_TalkScpH != null)
-                m_TalkScpH.ShowTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
+                m_TalkScpH.ShowBubbleUpTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
             if (m_TalkScpV != null)
-                m_TalkScpV.ShowTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
+                m_TalkScpV.ShowBubbleUpTalk(isShow, msg, UIGame42ResHelper.Instance.GetEmojSprites());
         }
 
         internal void ResetCardWhirl(UIWhirlScp.Direction direction)

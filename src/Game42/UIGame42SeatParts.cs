@@ -27,34 +27,10 @@ namespace Game42
     }
 
     /// <summary>
-    /// A seat's chat bubble: a text, or an emoji when the message is "#" and the emoji's index.
+    /// A Gaple seat's chat bubble.
     /// </summary>
-    internal class UIGame42PlayerTalk : MonoBehaviour
+    internal class UIGame42PlayerTalk : UIGame4Talk
     {
-        [SerializeField] GameObject m_BubbleRoot;
-        [SerializeField] Text m_TalkTxt;
-        [SerializeField] Image m_EmojiImg;
-
-        internal void ShowTalk(bool isShow, string msg, Sprite[] emoji)
-        {
-            m_BubbleRoot.SetActive(isShow);
-            if (!isShow)
-            {
-                return;
-            }
-            int index;
-            bool isEmoji = msg.StartsWith("#") && int.TryParse(msg.Substring(1), out index) && index >= 0 && index < emoji.Length;
-            m_EmojiImg.gameObject.SetActive(isEmoji);
-            m_TalkTxt.gameObject.SetActive(!isEmoji);
-            if (isEmoji)
-            {
-                m_EmojiImg.sprite = emoji[int.Parse(msg.Substring(1))];
-            }
-            else
-            {
-                m_TalkTxt.text = msg;
-            }
-        }
     }
 
     /// <summary>

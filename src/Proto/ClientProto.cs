@@ -56,6 +56,7 @@ namespace ClientProto
     {
         public long minGold;
         public long maxGold;
+        public long bigBlind;
     }
 
     [Serializable]

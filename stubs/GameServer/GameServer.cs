@@ -58,14 +58,14 @@ namespace GameServerStandIn
         public sealed class Room
         {
             public string gameid;
-            public long minGold, maxGold;
+            public long minGold, maxGold, bigBlind;
             public List<RoomMember> members = new List<RoomMember>();
         }
 
         /// <summary>Rooms by id.</summary>
         public readonly Dictionary<string, Room> Rooms = new Dictionary<string, Room>
         {
-            ["room1"] = new Room { gameid = "4", minGold = 100, maxGold = 5000 },
+            ["room1"] = new Room { gameid = "4", minGold = 100, maxGold = 5000, bigBlind = 50 },
             ["gaple1"] = new Room { gameid = "42", minGold = 1000, maxGold = 20000 },
         };
 
@@ -233,7 +233,7 @@ namespace GameServerStandIn
             {
                 if (!Rooms.TryGetValue(request.roomid, out Room room) || account == null)
                     return new SC_CMD_ROOM_ENTER_body { result = 1, gameid = request.gameid };
-                var info = new RoomInfo { roomid = request.roomid, fixRoomPrivate = JsonUtility.ToJson(new FixRoomTexasInfo { minGold = room.minGold, maxGold = room.maxGold }) };
+                var info = new RoomInfo { roomid = request.roomid, fixRoomPrivate = JsonUtility.ToJson(new FixRoomTexasInfo { minGold = room.minGold, maxGold = room.maxGold, bigBlind = room.bigBlind }) };
                 return new SC_CMD_ROOM_ENTER_body { gameid = room.gameid, roomInfo = info, members = room.members.ToArray() };
             }
         }

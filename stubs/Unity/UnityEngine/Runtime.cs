@@ -116,7 +116,13 @@ namespace UnityEngine
 
     public class Camera : Behaviour { }
 
-    public class Animator : Behaviour { }
+    /// <summary>An animator: it only knows the state it was asked to play.</summary>
+    public class Animator : Behaviour
+    {
+        public string playing { get; private set; }
+
+        public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; }
+    }
 
     /// <summary>A particle effect: it only knows whether it plays.</summary>
     public class ParticleSystem : Component
