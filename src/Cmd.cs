@@ -16,6 +16,8 @@ public class Cmd
         CMD_GAME6_OP = 9,
         CMD_GAME6_STATUS = 10,
         CMD_GAME7_HISTORY_DETAIL = 11,
+        CMD_GAME_MESSAGE = 12,
+        CMD_LEAVE_GAME = 13,
         CMD_ROOM_SITDOWN = 29,
         OPEN_INPUT_MONEY = 87,
     }

@@ -24,6 +24,12 @@ public class GameManager : LMMonoSingleton<GameManager>
         enType_Tip,
     }
 
+    /// <summary>The reason given when leaving a game; none is an empty one.</summary>
+    public static string bfx(string reason)
+    {
+        return reason ?? string.Empty;
+    }
+
     /// <summary>Shows a message; a tip shows in the tips page.</summary>
     public static void ShowMessage(string text, enType_MessageType type, string title)
     {

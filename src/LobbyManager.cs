@@ -138,6 +138,14 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
         ng.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH, body);
     }
 
+    /// <summary>Tells the lobby the player left the game, with the reason.</summary>
+    public void bkm(string reason)
+    {
+        CS_CMD_LEAVE_GAME body = new CS_CMD_LEAVE_GAME();
+        body.reason = reason;
+        ng.Send((int)Cmd.CMD_Sent.CMD_LEAVE_GAME, body);
+    }
+
     /// <summary>Asks for the bank records of one day; cmd is the command of the records' source
     /// (67 the lobby, 88 the number game).</summary>
     public bool bpn(int cmd, string date, int page)

@@ -23,6 +23,25 @@ public enum a
     KEY_ROOMLIST_TAP_MEDIUM = 3,
     KEY_ROOMLIST_TAP_LARGE = 4,
     KEY_ROOMLIST_TAP_VIP = 5,
+    KEY_NOTICE_TITLE = 6,
+    KEY_BACKPAGE_BACK_MAKESURE = 7,
+}
+
+/// <summary>
+/// Five-dragon texts.
+/// </summary>
+public enum m
+{
+    KEY_GAME17_TIPS_COIN_SHORTAGE = 601,
+    KEY_GAME17_FREEGAME_LEAVE_LIMIT = 602,
+}
+
+/// <summary>
+/// Five-dragon sounds; a clip is named after its key.
+/// </summary>
+public enum bg
+{
+    FIVEDRAGON_CREDIT_CHANGE,
 }
 
 /// <summary>
@@ -200,6 +219,17 @@ public class LocManager : LMMonoSingleton<LocManager>
     public string buh(Core.Data key)
     {
         return Find((int)key);
+    }
+
+    public string buq(m key)
+    {
+        return Find((int)key);
+    }
+
+    /// <summary>The sound clip of a five-dragon key.</summary>
+    public string bvi(bg key)
+    {
+        return key.ToString();
     }
 
     /// <summary>The sound clip of a Seven Poker key.</summary>

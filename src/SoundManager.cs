@@ -38,6 +38,12 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         }
     }
 
+    /// <summary>True while the player has turned the sound off (setting "SoundOff").</summary>
+    public bool cbk()
+    {
+        return PlayerPrefs.GetInt("SoundOff") == 1;
+    }
+
     /// <summary>Plays a sound over and over until cbu.</summary>
     public void cbr(string name)
     {

@@ -11,6 +11,15 @@ public enum nn
 }
 
 /// <summary>
+/// Kinds of message box.
+/// </summary>
+public enum nm
+{
+    enMessageBoxType_OK,
+    enMessageBoxType_OK_CACNEL,
+}
+
+/// <summary>
 /// The window manager. A window is the prefab of its id under Resources; it is opened once, kept
 /// by its id until it is closed, and the last one opened is the current window.
 /// </summary>
@@ -35,6 +44,22 @@ public static class mt
     public static string baa()
     {
         return "UITakeCoinPage";
+    }
+
+    /// <summary>The message box.</summary>
+    public static string zr()
+    {
+        return "UIMessageBoxPage";
+    }
+
+    /// <summary>Sends a game's sub-message (subCmd with its JSON body) for a session.</summary>
+    public static bool baz(Cmd.CMD_Sent cmd, string sessionKey, int subCmd, string json)
+    {
+        Dragons5Proto.CS_GAME_MESSAGE message = new Dragons5Proto.CS_GAME_MESSAGE();
+        message.sessionKey = sessionKey;
+        message.subCmd = subCmd;
+        message.body = json;
+        return ng.Send((int)cmd, message);
     }
 
     /// <summary>The tips page.</summary>

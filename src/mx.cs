@@ -7,4 +7,10 @@ public static class mx
     {
         Gaple,
     }
+
+    /// <summary>A log line tagged with its level, e.g. "[4] text".</summary>
+    public static string beb(int level, string text)
+    {
+        return "[" + level + "] " + text;
+    }
 }

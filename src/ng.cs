@@ -24,6 +24,9 @@ public static class ng
 
     internal static bool cannotConnect;
     private static TcpClient _client;
+    private static string _ip;
+    private static int _port;
+    private static float _reconnectAt = -1;
     private static readonly ConcurrentQueue<Action> _mainThread = new ConcurrentQueue<Action>();
     private static readonly Dictionary<int, Action<string>> _handlers = new Dictionary<int, Action<string>>();
 
@@ -52,6 +55,9 @@ public static class ng
     public static void NewConnecting(string ip, int port)
     {
         Close();
+        _ip = ip;
+        _port = port;
+        _reconnectAt = -1;
         TcpClient client = new TcpClient();
         _client = client;
         new Thread(() =>
@@ -118,6 +124,22 @@ public static class ng
         {
             action();
         }
+        if (_reconnectAt != -1 && Time.realtimeSinceStartup >= _reconnectAt)
+        {
+            NewConnecting(_ip, _port);
+        }
+    }
+
+    /// <summary>Connects to the same server again at that time (realtimeSinceStartup).</summary>
+    public static void bzd(float time)
+    {
+        _reconnectAt = time;
+    }
+
+    /// <summary>Drops the connection; bzd's time brings it back.</summary>
+    public static void bzu()
+    {
+        Close();
     }
 
     public static bool Send(int cmd, object body)

@@ -26,9 +26,9 @@ namespace Game17
         /// Refreshes the jackpot and button state of whichever layout just became active, then runs
         /// iyz for both cases.
         /// </summary>
-        private void ProcessWhirlModeChanged(UIWhirlScp.a mode)
+        private void ProcessWhirlModeChanged(UIWhirlScp.Direction mode)
         {
-            if (mode == UIWhirlScp.a.Fix)
+            if (mode == UIWhirlScp.Direction.Horizontal)
             {
                 if (m_JackpotScp != null)
                 {
@@ -40,7 +40,7 @@ namespace Game17
                     m_GameButtonScp.ish(!SoundManager.GetInstance().cbk());
                 }
             }
-            else if (mode == UIWhirlScp.a.Vertical)
+            else if (mode == UIWhirlScp.Direction.Vertical)
             {
                 if (m_JackpotScpV != null)
                 {
@@ -56,9 +56,9 @@ namespace Game17
             iyz();
         }
 
-        private void ProcessFromPlayEventId(UIWhirlScp.a mode)
+        private void ProcessFromPlayEventId(UIWhirlScp.Direction mode)
         {
-            if (mode == UIWhirlScp.a.Fix)
+            if (mode == UIWhirlScp.Direction.Horizontal)
             {
                 if (m_JackpotScp != null)
                 {
@@ -71,7 +71,7 @@ namespace Game17
                 }
 
             }
-            else if (mode == UIWhirlScp.a.Vertical)
+            else if (mode == UIWhirlScp.Direction.Vertical)
             {
                 if (m_JackpotScpV != null)
                 {
@@ -133,7 +133,7 @@ namespace Game17
 
             var yy = UnityEngine.JsonUtility.ToJson(cS_Balance_AUTO);
             int cmd = 12;
-            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
 
             IncreaseSequence();
         }
@@ -441,7 +441,7 @@ namespace Game17
                 CS_SUBS_GAMBLE_SELECT cS_GAMBLE_CARD = new CS_SUBS_GAMBLE_SELECT();
                 var yy = UnityEngine.JsonUtility.ToJson(cS_GAMBLE_CARD);
                 int mainCmd = 14;
-                mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
+                mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
             }
         }
 
@@ -475,7 +475,7 @@ namespace Game17
             };
             var yy = UnityEngine.JsonUtility.ToJson(cS_TURNOVER_DRAGON);
             int cmd = 5;
-            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
             IncreaseSequence();
             return true;
         }
@@ -504,7 +504,7 @@ namespace Game17
                 UITipsPage uitipspage = gHintBox.GetComponent<UITipsPage>();
                 if (uitipspage != null)
                 {
-                    uitipspage.cfb(message, 1f);
+                    uitipspage.OpenTipsPage(message, 1f);
                 }
 
             }
@@ -776,7 +776,7 @@ namespace Game17
             };
             var yy = UnityEngine.JsonUtility.ToJson(cS_GAME_START);
             int cmd = 1;
-            mt.baz(@in.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
             IncreaseSequence();
 
             if (!_bIsAuto)
@@ -1026,7 +1026,7 @@ namespace Game17
 
         private void ProcessChangeBet(SC_SUBS_BROAD_CHANGE_BET changeBet)
         {
-            SoundManager.GetInstance().cbo(LocManager.GetInstance().bvi(bg.FIVEDRAGON_CREDIT_CHANGE));
+            SoundManager.GetInstance().PlayAudioSource(LocManager.GetInstance().bvi(bg.FIVEDRAGON_CREDIT_CHANGE));
             // Inverse of the ×10 sent in a spin request: a broadcast bet of 25 becomes 2.5.
             _iBetCount = changeBet.bet / 10f;
             m_GameTextScp.jgz(_iBetCount, _iLineCount);
@@ -1044,7 +1044,7 @@ namespace Game17
         /// </summary>
         void ExitTheGame()
         {
-            if (ms.yu() == "CStateGame")
+            if (ms.curState == "CStateGame")
             {
                 ms.yl("CStateHome", false);
                 LobbyManager.GetInstance().bkm(GameManager.bfx(_sKnickReason));//向HOME Lobby发送离开

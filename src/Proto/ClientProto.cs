@@ -196,6 +196,12 @@ namespace ClientProto
     }
 
     [Serializable]
+    public class CS_CMD_LEAVE_GAME
+    {
+        public string reason;
+    }
+
+    [Serializable]
     public class CS_CMD_BANK_RECORD_body
     {
         public string date;

@@ -20,6 +20,9 @@ namespace GameServerStandIn
         readonly TcpListener game = new TcpListener(IPAddress.Loopback, 0);
         readonly TcpListener http = new TcpListener(IPAddress.Loopback, 0);
         readonly List<TcpClient> clients = new List<TcpClient>();
+
+        /// <summary>How many client connections were accepted.</summary>
+        public int Accepted;
         readonly List<(int cmd, string json)> received = new List<(int, string)>();
         readonly Dictionary<string, AccountBaseInfo> accounts = new Dictionary<string, AccountBaseInfo>();
 
@@ -67,6 +70,7 @@ namespace GameServerStandIn
         {
             ["room1"] = new Room { gameid = "4", minGold = 100, maxGold = 5000, bigBlind = 50 },
             ["gaple1"] = new Room { gameid = "42", minGold = 1000, maxGold = 20000 },
+            ["dragon1"] = new Room { gameid = "17", minGold = 0, maxGold = 0 },
         };
 
         public GameServer()
@@ -138,7 +142,10 @@ namespace GameServerStandIn
                 {
                     TcpClient client = game.AcceptTcpClient();
                     lock (clients)
+                    {
                         clients.Add(client);
+                        Accepted++;
+                    }
                     new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
@@ -154,7 +161,7 @@ namespace GameServerStandIn
             {
                 Stream stream = client.GetStream();
                 byte[] head = new byte[4];
-                AccountBaseInfo account = null;
+                var session = new Session();
                 while (true)
                 {
                     stream.ReadExactly(head, 0, 4);
@@ -164,9 +171,11 @@ namespace GameServerStandIn
                     string json = Encoding.UTF8.GetString(frame, 4, frame.Length - 4);
                     lock (received)
                         received.Add((cmd, json));
-                    object reply = Answer(cmd, json, ref account, out int replyCmd);
+                    object reply = Answer(cmd, json, session, out int replyCmd);
                     if (reply != null)
                         Send(client, replyCmd, reply);
+                    if (reply is SC_CMD_ROOM_ENTER_body enter && enter.result == 0 && enter.gameid == "17")
+                        Send(client, (int)Cmd.CMD_Sent.CMD_GAME_MESSAGE, GameInfo(session));
                 }
             }
             catch (Exception)
@@ -176,14 +185,26 @@ namespace GameServerStandIn
         }
 
         /// <summary>The reply to one request, or null when the request has none.</summary>
-        object Answer(int cmd, string json, ref AccountBaseInfo account, out int replyCmd)
+        /// <summary>What the server knows of one connection.</summary>
+        sealed class Session
+        {
+            public AccountBaseInfo account;
+            public int sequence;
+            public bool auto;
+            public long lastWin;
+        }
+
+        object Answer(int cmd, string json, Session session, out int replyCmd)
         {
             replyCmd = cmd;
+            AccountBaseInfo account = session.account;
             switch (cmd)
             {
+                case (int)Cmd.CMD_Sent.CMD_GAME_MESSAGE:
+                    return AnswerSlot(session, JsonUtility.FromJson<Dragons5Proto.CS_GAME_MESSAGE>(json));
                 case (int)Cmd.CMD_Sent.CMD_LOGIN:
                     SC_CMD_LOGIN_body login = Login(JsonUtility.FromJson<CS_CMD_LOGIN_body>(json));
-                    account = login.account;
+                    session.account = login.account;
                     return login;
                 case (int)Cmd.CMD_Sent.CMD_GAME6_OP:
                     if (JsonUtility.FromJson<Poker7Proto.CS_GAME6_OP>(json).op != "refresh")

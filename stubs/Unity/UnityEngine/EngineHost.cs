@@ -34,6 +34,14 @@ namespace UnityEngine
             Screen.height = height;
         }
 
+        /// <summary>Presses a key for the next frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            pressed.Add(key);
+        }
+
+        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+
         public static void RunFrames(int count)
         {
             for (int i = 0; i < count; i++)
@@ -77,6 +85,9 @@ namespace UnityEngine
         static void Frame()
         {
             Time.Advance(FrameTime);
+            Input.down.Clear();
+            Input.down.UnionWith(pressed);
+            pressed.Clear();
             foreach (MonoBehaviour b in Behaviours())
             {
                 if (b.enabledState && !b.started && !b.destroyed)

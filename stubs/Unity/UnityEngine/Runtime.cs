@@ -137,3 +137,16 @@ namespace UnityEngine
         public int sortingOrder;
     }
 }
+
+namespace UnityEngine
+{
+    public enum KeyCode { None = 0, Escape = 27 }
+
+    /// <summary>Keys pressed in this frame; the host presses them with EngineHost.PressKey.</summary>
+    public static class Input
+    {
+        internal static readonly System.Collections.Generic.HashSet<KeyCode> down = new System.Collections.Generic.HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+    }
+}

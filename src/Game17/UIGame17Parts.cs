@@ -1,0 +1,431 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game17
+{
+    /// <summary>
+    /// The five reels of three rows. A roll scrolls for a while (or until stopped), then shows the
+    /// result (ScrollEnd); finishing moves to Settlement, where the win is settled by the root.
+    /// </summary>
+    internal class UIGame17ScrollWhirlScp : MonoBehaviour
+    {
+        internal enum a
+        {
+            Scrolling,
+            ScrollEnd,
+            Settlement,
+        }
+
+        [SerializeField] Image[] mSymbols;
+
+        private a _state = a.Settlement;
+        private int[] _result = new int[0];
+        private float _stopAt;
+
+        internal a jdq()
+        {
+            return _state;
+        }
+
+        /// <summary>Rolls towards the given symbols; the reels stop by themselves after 1 s.</summary>
+        internal void Roll(int[] symbols)
+        {
+            _result = symbols;
+            _state = a.Scrolling;
+            _stopAt = Time.time + 1f;
+        }
+
+        /// <summary>Stops at once and goes back to rest.</summary>
+        internal void jdw()
+        {
+            _state = a.Settlement;
+        }
+
+        /// <summary>Stops the scroll at once, showing the result.</summary>
+        internal void jdx()
+        {
+            if (_state != a.Scrolling)
+            {
+                return;
+            }
+            for (int i = 0; i < mSymbols.Length && i < _result.Length; i++)
+            {
+                mSymbols[i].sprite = Resources.Load<Sprite>("Game17/symbol_" + _result[i]);
+            }
+            _state = a.ScrollEnd;
+            _stopAt = Time.time + 0.5f;
+        }
+
+        /// <summary>Ends the shown result: the root settles the win.</summary>
+        internal void jdy()
+        {
+            if (_state != a.ScrollEnd)
+            {
+                return;
+            }
+            _state = a.Settlement;
+            if (UIGame17Root.GetInstance() != null)
+            {
+                UIGame17Root.GetInstance().OnReelsSettled(this);
+            }
+        }
+
+        /// <summary>At rest, the reels show the last result.</summary>
+        internal void jdz()
+        {
+            for (int i = 0; i < mSymbols.Length && i < _result.Length; i++)
+            {
+                mSymbols[i].sprite = Resources.Load<Sprite>("Game17/symbol_" + _result[i]);
+            }
+        }
+
+        void Update()
+        {
+            if (_state == a.Scrolling && Time.time >= _stopAt)
+            {
+                jdx();
+            }
+            else if (_state == a.ScrollEnd && Time.time >= _stopAt)
+            {
+                jdy();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The spin button: a click spins, or hurries the reels while they turn; held (LongStatus) it
+    /// keeps spinning.
+    /// </summary>
+    internal class UIGame17SpinButton : MonoBehaviour
+    {
+        internal enum b
+        {
+            ShortStatus,
+            LongStatus,
+        }
+
+        [SerializeField] Button mButton;
+
+        private b _status = b.ShortStatus;
+
+        void Start()
+        {
+            mButton.onClick.AddListener(OnClick);
+        }
+
+        void OnClick()
+        {
+            UIGame17Root root = UIGame17Root.GetInstance();
+            if (root.IsCDTims())
+            {
+                root.ProcessWhirlButton();
+            }
+            else
+            {
+                root.ProcessButtonClickLongStatus();
+            }
+        }
+
+        internal b jfi()
+        {
+            return _status;
+        }
+
+        internal void jfl(b status)
+        {
+            _status = status;
+        }
+    }
+
+    /// <summary>
+    /// The four jackpot pools and the dragons turned over for the jackpot.
+    /// </summary>
+    internal class UIGame17JackpotScp : MonoBehaviour
+    {
+        [SerializeField] Text[] mPoolTexts;
+        [SerializeField] Image[] mDragonImages;
+        [SerializeField] GameObject mAwardRoot;
+
+        private long[] _pools = new long[4];
+
+        internal void SetPools(long grand, long major, long minor, long mini)
+        {
+            _pools = new long[] { grand, major, minor, mini };
+            ixh();
+        }
+
+        internal void ixh()
+        {
+            for (int i = 0; i < mPoolTexts.Length && i < _pools.Length; i++)
+            {
+                mPoolTexts[i].text = mv.bdq(_pools[i]);
+            }
+        }
+
+        internal void iws()
+        {
+            mAwardRoot.SetActive(false);
+            for (int i = 0; i < mDragonImages.Length; i++)
+            {
+                mDragonImages[i].gameObject.SetActive(false);
+            }
+        }
+
+        internal void ixc(int posX, int dragonSeqIndex, int dragon)
+        {
+            mDragonImages[posX].gameObject.SetActive(true);
+            mDragonImages[posX].sprite = Resources.Load<Sprite>("Game17/dragon_" + dragon);
+        }
+
+        internal void ixe(int jackPotDragon)
+        {
+            mAwardRoot.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// The button bar: sound, auto (with its count) and the player's or the watcher's buttons.
+    /// </summary>
+    internal class UIGame17GameButtonScp : MonoBehaviour
+    {
+        [SerializeField] Button mAutoButton;
+        [SerializeField] Text mAutoTimesText;
+        [SerializeField] GameObject mSoundOnRoot;
+        [SerializeField] GameObject mPlayRoot;
+
+        void Start()
+        {
+            mAutoButton.onClick.AddListener(() => UIGame17Root.GetInstance().SendSetAutoTimes());
+        }
+
+        internal void ish(bool soundOn)
+        {
+            mSoundOnRoot.SetActive(soundOn);
+        }
+
+        internal void isf(bool enable)
+        {
+            mAutoButton.interactable = enable;
+        }
+
+        internal void ise(bool isAuto, int autoTimes, bool anim)
+        {
+            mAutoTimesText.text = isAuto ? autoTimes.ToString() : string.Empty;
+        }
+
+        /// <summary>After a manual spin the auto button waits for the next bet.</summary>
+        internal void isj()
+        {
+            mAutoButton.interactable = false;
+        }
+
+        internal void isg()
+        {
+            mAutoButton.interactable = true;
+        }
+
+        internal void irk()
+        {
+            mPlayRoot.SetActive(true);
+        }
+
+        internal void irl()
+        {
+            mPlayRoot.SetActive(false);
+        }
+
+        internal void irm(bool isMyPlay)
+        {
+            mAutoButton.gameObject.SetActive(isMyPlay);
+        }
+    }
+
+    /// <summary>
+    /// The player's balance: the server's value is kept and shown on ixo.
+    /// </summary>
+    internal class UIGame17PlayerInfoScp : MonoBehaviour
+    {
+        [SerializeField] Text mBalanceText;
+        [SerializeField] Text mGambleText;
+        [SerializeField] GameObject mPlayerRoot;
+
+        private long _jetton;
+
+        internal void ixk()
+        {
+            _jetton = 0;
+            mBalanceText.text = string.Empty;
+        }
+
+        internal void ixp(bool anim)
+        {
+            ixo(anim);
+        }
+
+        internal void ixn(long jetton)
+        {
+            _jetton = jetton;
+        }
+
+        internal void ixo(bool anim)
+        {
+            mBalanceText.text = mv.bdq(_jetton);
+        }
+
+        internal void ixt(long gambleAmount)
+        {
+            mGambleText.text = mv.bdq(gambleAmount);
+        }
+
+        internal bool ixu(long cost)
+        {
+            return _jetton >= cost;
+        }
+
+        internal void ixj(bool isMyPlay)
+        {
+            mPlayerRoot.SetActive(isMyPlay);
+        }
+    }
+
+    /// <summary>
+    /// The slot's texts: bet and lines, total bet, pay lines, free games and the win.
+    /// </summary>
+    internal class UIGame17GameTextScp : MonoBehaviour
+    {
+        [SerializeField] Text mBetText;
+        [SerializeField] Text mTotalBetText;
+        [SerializeField] Text mPayLinesText;
+        [SerializeField] Text mSelectTimesText;
+        [SerializeField] Text mFreeTimesText;
+        [SerializeField] Text mWinText;
+
+        internal void jgf()
+        {
+            mWinText.text = string.Empty;
+        }
+
+        internal void jgz(float bet, int lines)
+        {
+            mBetText.text = bet + " x " + lines;
+        }
+
+        internal void jgn(long totalBet)
+        {
+            mTotalBetText.text = mv.bdq(totalBet);
+        }
+
+        internal void jgm(int payLines)
+        {
+            mPayLinesText.text = payLines.ToString();
+        }
+
+        internal void jgw(int remainSelectTimes)
+        {
+            mSelectTimesText.text = remainSelectTimes.ToString();
+        }
+
+        internal void jgv(int cur, int total)
+        {
+            mFreeTimesText.text = cur + "/" + total;
+        }
+
+        internal void jgp(long win)
+        {
+            mWinText.text = mv.bdq(win);
+        }
+    }
+
+    /// <summary>
+    /// The gamble: the card colours so far, the card shown and the payouts of a colour or a suit.
+    /// </summary>
+    internal class UIGame17GambleScp : MonoBehaviour
+    {
+        [SerializeField] Image[] mHistoryImages;
+        [SerializeField] Image mCardImage;
+        [SerializeField] Text mAmountText;
+        [SerializeField] Text mSuitText;
+        [SerializeField] Text mColorText;
+        [SerializeField] GameObject mSelectRoot;
+
+        internal void ivh()
+        {
+            mCardImage.gameObject.SetActive(false);
+        }
+
+        internal void ivi(int[] cardColorHistory)
+        {
+            for (int i = 0; i < mHistoryImages.Length; i++)
+            {
+                bool shown = cardColorHistory != null && i < cardColorHistory.Length;
+                mHistoryImages[i].gameObject.SetActive(shown);
+                if (shown)
+                {
+                    mHistoryImages[i].sprite = Resources.Load<Sprite>("Game17/card_" + cardColorHistory[i]);
+                }
+            }
+        }
+
+        internal void ivk(int haveShowCard)
+        {
+            mCardImage.gameObject.SetActive(true);
+            mCardImage.sprite = Resources.Load<Sprite>("Game17/card_" + haveShowCard);
+        }
+
+        internal void ivo(long amount)
+        {
+            mAmountText.text = mv.bdq(amount);
+        }
+
+        internal void ivq(long suitPayout)
+        {
+            mSuitText.text = mv.bdq(suitPayout);
+        }
+
+        internal void ivs(long colorPayout)
+        {
+            mColorText.text = mv.bdq(colorPayout);
+        }
+
+        internal void ivn(bool isMyPlay)
+        {
+            mSelectRoot.SetActive(isMyPlay);
+        }
+    }
+
+    /// <summary>
+    /// The dragon choice before the free games: one button per dragon.
+    /// </summary>
+    internal class UIGame17SelectDragonPage : MonoBehaviour
+    {
+        [SerializeField] Button[] mDragonButtons;
+
+        internal void itb()
+        {
+            gameObject.SetActive(false);
+        }
+
+        internal void itc(int selectWildName, Action<int> onSelect)
+        {
+            gameObject.SetActive(true);
+            for (int i = 0; i < mDragonButtons.Length; i++)
+            {
+                int dragon = i;
+                mDragonButtons[i].onClick.RemoveAllListeners();
+                mDragonButtons[i].onClick.AddListener(() => onSelect(dragon));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The win lines' frame animation.
+    /// </summary>
+    internal class UIGame17FrameAniScp : MonoBehaviour
+    {
+        internal void iuq()
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System.Linq;
+using Game17;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Dragons5Proto;
+
+public class DragonSlotTests
+{
+    static Transform Find(Component c, string path) { return c.transform.Find(path); }
+
+    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
+
+    static void Click(Component c, string path) { Find(c, path).GetComponent<Button>().onClick.Invoke(); }
+
+    static CS_GAME_MESSAGE[] Sent(GameServerStandIn.GameServer server, int subCmd)
+    {
+        return server.Received.Where(r => r.cmd == (int)Cmd.CMD_Sent.CMD_GAME_MESSAGE)
+            .Select(r => JsonUtility.FromJson<CS_GAME_MESSAGE>(r.json)).Where(m => m.subCmd == subCmd).ToArray();
+    }
+
+    static UIGame17Root Enter(GameServerStandIn.GameServer server)
+    {
+        var root = Scene.Build<UIGame17Root>();
+        EngineHost.RunFrames(1);
+        LobbyManager.GetInstance().SendRoomEnter("17", "dragon1", 0);
+        Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateGame", 5f));
+        return root;
+    }
+
+    [Fact]
+    public void SpinSendsTheBetAndTheReplySettlesReelsWinAndBalance()
+    {
+        using (var server = Scene.StartLoggedIn())
+        {
+            server.NextWin = 5000;
+            var root = Enter(server);
+            Assert.Equal("1 x 30", TextOf(root, "m_GameTextScp/mBetText"));
+            Assert.Equal("30", TextOf(root, "m_GameTextScp/mTotalBetText"));
+            Assert.Equal("100,000", TextOf(root, "m_PlayerInfoScp/mBalanceText"));
+            Assert.Equal("500,000", TextOf(root, "m_JackpotScp/mPoolTexts0"));
+
+            Click(root, "m_SpinButton/mButton");
+            Assert.True(EngineHost.RunUntil(() => Sent(server, SUB_GAME_START).Length == 1, 5f));
+            var start = JsonUtility.FromJson<CS_SUBS_GAME_START>(Sent(server, SUB_GAME_START)[0].body);
+            Assert.Equal((30, 10, false), (start.LineCount, start.iBet, start.bIsAuto));
+            Assert.True(EngineHost.RunUntil(() => TextOf(root, "m_GameTextScp/mWinText") == "50", 5f));
+            Assert.Equal("102,000", TextOf(root, "m_PlayerInfoScp/mBalanceText"));
+            Assert.Equal("symbol_2", Find(root, "m_ScrollWhirlScp/mSymbols1").GetComponent<Image>().sprite.name);
+            Assert.Equal(UIGame17ScrollWhirlScp.a.Settlement, Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().jdq());
+        }
+    }
+
+    [Fact]
+    public void AutoRunsItsSpinsAndStops()
+    {
+        using (var server = Scene.StartLoggedIn())
+        {
+            var root = Enter(server);
+            Click(root, "m_GameButtonScp/mAutoButton");
+            Assert.True(EngineHost.RunUntil(() => TextOf(root, "m_GameButtonScp/mAutoTimesText") == "5", 5f));
+            Assert.True(EngineHost.RunUntil(() => Sent(server, SUB_GAME_START).Length == 5 && TextOf(root, "m_GameButtonScp/mAutoTimesText") == "", 30f));
+            EngineHost.RunSeconds(5f);
+            Assert.Equal(5, Sent(server, SUB_GAME_START).Length);
+            Assert.True(Sent(server, SUB_GAME_START).All(m => JsonUtility.FromJson<CS_SUBS_GAME_START>(m.body).bIsAuto));
+            Assert.Equal((100000 - 5 * 3000).ToString("N0", System.Globalization.CultureInfo.InvariantCulture), TextOf(root, "m_PlayerInfoScp/mBalanceText"));
+        }
+    }
+
+    [Fact]
+    public void SpinWithoutCoinsShowsTheTipAndSendsNothing()
+    {
+        using (var server = new GameServerStandIn.GameServer { StartCoin = 1000 })
+        {
+            Scene.Clear();
+            System.Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
+            Scene.Build<Boot>();
+            EngineHost.RunFrames(1);
+            Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
+            var root = Enter(server);
+            Click(root, "m_SpinButton/mButton");
+            Assert.Equal("Not enough coins", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            EngineHost.RunSeconds(0.5f);
+            Assert.Empty(Sent(server, SUB_GAME_START));
+        }
+    }
+
+    [Fact]
+    public void ReplyOutOfSequenceIsAbandonedAndReconnects()
+    {
+        using (var server = Scene.StartLoggedIn())
+        {
+            var root = Enter(server);
+            int accepted = server.Accepted;
+            server.Push((int)Cmd.CMD_Sent.CMD_GAME_MESSAGE, new SC_GAME_MESSAGE { subCmd = SUB_GAME_START, sequence = 5, body = JsonUtility.ToJson(new SC_SUBS_GAME_START { symbols = new int[15], curJetton = 1 }) });
+            EngineHost.RunUntil(() => false, 0.5f);
+            Assert.Equal("100,000", TextOf(root, "m_PlayerInfoScp/mBalanceText"));
+            Assert.Equal(UIGame17ScrollWhirlScp.a.Settlement, Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().jdq());
+            Assert.True(EngineHost.RunUntil(() => server.Accepted == accepted + 1, 5f));
+
+            server.Push((int)Cmd.CMD_Sent.CMD_GAME_MESSAGE, new SC_GAME_MESSAGE { subCmd = SUB_JACKPOT_POOL, body = JsonUtility.ToJson(new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = 9, MajorScore = 8, MinorScore = 7, MiniScore = 6 }) });
+            Assert.True(EngineHost.RunUntil(() => TextOf(root, "m_JackpotScpV/mPoolTexts3") == "6", 5f));
+            Assert.Equal(new[] { "9", "8", "7", "6" }, Enumerable.Range(0, 4).Select(i => TextOf(root, "m_JackpotScp/mPoolTexts" + i)));
+        }
+    }
+
+    [Fact]
+    public void EscapeAsksToLeaveAndOkLeavesToHome()
+    {
+        using (var server = Scene.StartLoggedIn())
+        {
+            var root = Enter(server);
+            EngineHost.PressKey(KeyCode.Escape);
+            EngineHost.RunFrames(1);
+            Assert.Equal(mt.zr(), mt.CurWindowState());
+            var box = mt.bav(mt.zr(), false).GetComponent<UIMessageBoxPage>();
+            Assert.Equal(("Notice", "Leave the game?"), (TextOf(box, "mTitleText"), TextOf(box, "mContentText")));
+            Click(box, "mCancelButton");
+            EngineHost.RunFrames(1);
+            Assert.True(box == null);
+            Assert.Equal("CStateGame", ms.curState);
+
+            EngineHost.PressKey(KeyCode.Escape);
+            EngineHost.RunFrames(1);
+            Click(mt.bav(mt.zr(), false).GetComponent<UIMessageBoxPage>(), "mOkButton");
+            EngineHost.RunFrames(2);
+            Assert.Equal("CStateHome", ms.curState);
+            Assert.True(EngineHost.RunUntil(() => server.Received.Any(r => r.cmd == (int)Cmd.CMD_Sent.CMD_LEAVE_GAME), 5f));
+        }
+    }
+}
