@@ -232,6 +232,17 @@ public class LocManager : LMMonoSingleton<LocManager>
         return key.ToString();
     }
 
+    public string bug(PointGame.l key)
+    {
+        return Find((int)key);
+    }
+
+    /// <summary>The sound clip of a point-game key.</summary>
+    public string buy(bq key)
+    {
+        return key.ToString();
+    }
+
     /// <summary>The sound clip of a Seven Poker key.</summary>
     public string buz(bi key)
     {

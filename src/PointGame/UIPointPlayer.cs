@@ -4,10 +4,8 @@ namespace PointGame
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using ClientBase;
     using DG.Tweening;
     using UnityEngine.Events;
-    using PDKProto;
 
 
     /// <summary>
@@ -65,19 +63,19 @@ namespace PointGame
         /// 聊天框渲染器
         /// </summary>
         [SerializeField]
-        UIPointTalk mTalk;
+        UIGame4Talk mTalk;
 
         /// <summary>
         /// 开局筹码节点
         /// </summary>
         [SerializeField]
-        UIPointPlayerChip mPlayerStartUpChip;
+        UIGame4PlayerChip mPlayerStartUpChip;
 
         /// <summary>
         /// 玩家模式
         /// </summary>
         [SerializeField]
-        vx mMode;
+        EnPlayerMode mMode;
 
         private int mChairID = -1;
 
@@ -379,7 +377,7 @@ namespace PointGame
                 // Only game mode counts, so a watch-mode panel on the same object never reports as
                 // the self seat. The self seat is recognised purely by the exact GameObject name
                 // "PlayerInfo_0 (0)", and renaming that object in the scene breaks the check.
-                return ((this.mMode == vx.enPlayerMode_Game) && (this.gameObject.name == "PlayerInfo_0 (0)"));
+                return ((this.mMode == EnPlayerMode.enPlayerMode_Game) && (this.gameObject.name == "PlayerInfo_0 (0)"));
             }
         }
 
@@ -388,7 +386,7 @@ namespace PointGame
             get
             {
                 // Same name-based test as IsSelfSeat. The two must stay in step.
-                return ((this.mMode == vx.enPlayerMode_Game) && (this.gameObject.name == "PlayerInfo_0 (0)"));
+                return ((this.mMode == EnPlayerMode.enPlayerMode_Game) && (this.gameObject.name == "PlayerInfo_0 (0)"));
             }
         }
 
@@ -523,13 +521,13 @@ namespace PointGame
             this.ResetState();
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.peq();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             // The watch panel is reset only when it is a different object from the game panel, so
             // a shared panel is not reset twice.
             if ((this.mUIGame4PlayerPokerWatch != this.mUIGame4PlayerPokerGame) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.peq();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
             if (this.mPlayerMoveCor != null)
             {
@@ -545,11 +543,11 @@ namespace PointGame
             this.ResetState();
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.peq();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             if ((this.mUIGame4PlayerPokerWatch != this.mUIGame4PlayerPokerGame) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.peq();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
             if (this.mPlayerMoveCor != null)
             {
@@ -586,7 +584,7 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mUIGame4PlayerPokerWatch != null)
                     {
@@ -595,13 +593,13 @@ namespace PointGame
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
                         this.mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        this.mUIGame4PlayerPokerGame.peu(member);
+                        this.mUIGame4PlayerPokerGame.SetSelfStatus(member);
                         // A newly seated game-mode player always starts the hand unfolded. Watch
                         // mode leaves the fold flag as it was.
                         this.IsPlayerFold = false;
                     }
                 }
-                else if (this.mMode == vx.enPlayerMode_Watch)
+                else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
@@ -610,7 +608,7 @@ namespace PointGame
                     if (this.mUIGame4PlayerPokerWatch != null)
                     {
                         this.mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        this.mUIGame4PlayerPokerWatch.peu(member);
+                        this.mUIGame4PlayerPokerWatch.SetSelfStatus(member);
                     }
                 }
             }
@@ -630,7 +628,7 @@ namespace PointGame
                 }
                 // On an empty seat, game mode offers invite and watch mode offers sit-down. Both
                 // branches leave one root visible.
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mInviteRootObj != null)
                     {
@@ -641,7 +639,7 @@ namespace PointGame
                         this.mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (this.mMode == vx.enPlayerMode_Watch)
+                else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (this.mInviteRootObj != null)
                     {
@@ -679,7 +677,7 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mUIGame4PlayerPokerWatch != null)
                     {
@@ -688,11 +686,11 @@ namespace PointGame
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
                         this.mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        this.mUIGame4PlayerPokerGame.peu(roomMember);
+                        this.mUIGame4PlayerPokerGame.SetSelfStatus(roomMember);
                         this.IsPlayerFold = false;
                     }
                 }
-                else if (this.mMode == vx.enPlayerMode_Watch)
+                else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
@@ -701,7 +699,7 @@ namespace PointGame
                     if (this.mUIGame4PlayerPokerWatch != null)
                     {
                         this.mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        this.mUIGame4PlayerPokerWatch.peu(roomMember);
+                        this.mUIGame4PlayerPokerWatch.SetSelfStatus(roomMember);
                     }
                 }
             }
@@ -719,7 +717,7 @@ namespace PointGame
                 {
                     this.mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mInviteRootObj != null)
                     {
@@ -730,7 +728,7 @@ namespace PointGame
                         this.mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (this.mMode == vx.enPlayerMode_Watch)
+                else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (this.mInviteRootObj != null)
                     {
@@ -755,7 +753,7 @@ namespace PointGame
             {
                 this.mPokerRootObj.gameObject.SetActive(false);
             }
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mInviteRootObj != null)
                 {
@@ -766,7 +764,7 @@ namespace PointGame
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (this.mMode == vx.enPlayerMode_Watch)
+            else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (this.mInviteRootObj != null)
                 {
@@ -782,13 +780,13 @@ namespace PointGame
             UnityEngine.Debug.LogError("iTurnJetton:" + turnChip);
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.peq();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
             // Unlike the first check, this one does not test the game panel for null. If both
             // panels are null they compare equal and the call is skipped.
             if (this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch)
             {
-                this.mUIGame4PlayerPokerGame.peq();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
@@ -808,7 +806,7 @@ namespace PointGame
             {
                 this.mPokerRootObj.gameObject.SetActive(false);
             }
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mInviteRootObj != null)
                 {
@@ -819,7 +817,7 @@ namespace PointGame
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (this.mMode == vx.enPlayerMode_Watch)
+            else if (this.mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (this.mInviteRootObj != null)
                 {
@@ -835,11 +833,11 @@ namespace PointGame
             UnityEngine.Debug.LogError("iTurnJetton:" + chip);
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.peq();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
             if (this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch)
             {
-                this.mUIGame4PlayerPokerGame.peq();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
@@ -849,31 +847,31 @@ namespace PointGame
 
         public void SetOperating(bool show)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfc(show);
+                    this.mUIGame4PlayerPokerGame.ShowWaitStatus(show);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfc(show);
+                this.mUIGame4PlayerPokerWatch.ShowWaitStatus(show);
             }
         }
 
         public void ShowOperating(bool visible)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfc(visible);
+                    this.mUIGame4PlayerPokerGame.ShowWaitStatus(visible);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfc(visible);
+                this.mUIGame4PlayerPokerWatch.ShowWaitStatus(visible);
             }
         }
 
@@ -903,27 +901,27 @@ namespace PointGame
         {
             if (show)
             {
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
-                        return this.mUIGame4PlayerPokerGame.pga(true, target, instant);
+                        return this.mUIGame4PlayerPokerGame.ShowZhuangJia(true, target, instant);
                     }
                 }
-                else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+                else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
                 {
-                    return this.mUIGame4PlayerPokerWatch.pga(true, target, instant);
+                    return this.mUIGame4PlayerPokerWatch.ShowZhuangJia(true, target, instant);
                 }
             }
             else
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pga(false, null, false);
+                    this.mUIGame4PlayerPokerGame.ShowZhuangJia(false, null, false);
                 }
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.pga(false, null, false);
+                    this.mUIGame4PlayerPokerWatch.ShowZhuangJia(false, null, false);
                 }
             }
             return null;
@@ -933,27 +931,27 @@ namespace PointGame
         {
             if (play)
             {
-                if (this.mMode == vx.enPlayerMode_Game)
+                if (this.mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (this.mUIGame4PlayerPokerGame != null)
                     {
-                        return this.mUIGame4PlayerPokerGame.pga(true, destination, immediately);
+                        return this.mUIGame4PlayerPokerGame.ShowZhuangJia(true, destination, immediately);
                     }
                 }
-                else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+                else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
                 {
-                    return this.mUIGame4PlayerPokerWatch.pga(true, destination, immediately);
+                    return this.mUIGame4PlayerPokerWatch.ShowZhuangJia(true, destination, immediately);
                 }
             }
             else
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pga(false, null, false);
+                    this.mUIGame4PlayerPokerGame.ShowZhuangJia(false, null, false);
                 }
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.pga(false, null, false);
+                    this.mUIGame4PlayerPokerWatch.ShowZhuangJia(false, null, false);
                 }
             }
             return null;
@@ -961,35 +959,35 @@ namespace PointGame
 
         public void SetCardInfo(int first, int second)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfq(first, second);
+                    this.mUIGame4PlayerPokerGame.AddHandTop(new[] { first, second }, false, 0f);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfq(first, second);
+                this.mUIGame4PlayerPokerWatch.AddHandTop(new[] { first, second }, false, 0f);
             }
         }
 
         public void SetCardValue(int value1, int value2)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfq(value1, value2);
+                    this.mUIGame4PlayerPokerGame.AddHandTop(new[] { value1, value2 }, false, 0f);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfq(value1, value2);
+                this.mUIGame4PlayerPokerWatch.AddHandTop(new[] { value1, value2 }, false, 0f);
             }
         }
 
-        public void Bet(jc betType, long chip, bool isAllIn = false)
+        public void Bet(TexaspokerProto.enTPBetState betType, long chip, bool isAllIn = false)
         {
             // This flag ends up false when either card panel is active. It is computed here but
             // not read later in this method.
@@ -1009,21 +1007,21 @@ namespace PointGame
             // not the single bet: for example, 100 followed by a 50 bet displays 150.
             this.mTurnAllChip += chip;
             this.mBetState = (int)betType;
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfu(betType, this.mTurnAllChip, isAllIn);
+                    this.mUIGame4PlayerPokerGame.ShowBetState(betType, this.mTurnAllChip);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfu(betType, this.mTurnAllChip, isAllIn);
+                this.mUIGame4PlayerPokerWatch.ShowBetState(betType, this.mTurnAllChip);
             }
         }
 
         /// <summary> -下注 </summary>
-        public void AddBet(jc a, long b, bool c = false)
+        public void AddBet(TexaspokerProto.enTPBetState a, long b, bool c = false)
         {
             bool isSelf = true;
             if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
@@ -1038,29 +1036,29 @@ namespace PointGame
             // to zero between rounds.
             this.mTurnAllChip += b;
             this.mBetState = (int)a;
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfu(a, this.mTurnAllChip, c);
+                    this.mUIGame4PlayerPokerGame.ShowBetState(a, this.mTurnAllChip);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfu(a, this.mTurnAllChip, c);
+                this.mUIGame4PlayerPokerWatch.ShowBetState(a, this.mTurnAllChip);
             }
         }
 
-        public void FlyChip(UIPointPlayerChip.a a, bool b = false)
+        public void FlyChip(ChipActionType a, bool b = false)
         {
         }
 
-        public void MoveChip(UIPointPlayerChip.a chipType, bool force = false)
+        public void MoveChip(ChipActionType chipType, bool force = false)
         {
         }
 
         /// <summary> -清理筹码 </summary>
-        public void ClearChip(UIPointPlayerChip.a a)
+        public void ClearChip(ChipActionType a)
         {
             // Chips only fly when something was bet this round. A total of zero skips the
             // animation.
@@ -1070,7 +1068,7 @@ namespace PointGame
             }
         }
 
-        public void RemoveChip(UIPointPlayerChip.a chipType)
+        public void RemoveChip(ChipActionType chipType)
         {
             if (this.mTurnAllChip != 0)
             {
@@ -1088,37 +1086,37 @@ namespace PointGame
 
         public void PlaySendCard()
         {
-            UIPointSendCardAnimation animation = this.GetSendCardAnimation();
+            UIGame4SendCardAnimation animation = this.GetSendCardAnimation();
             if (animation != null)
             {
-                animation.ozg();
+                animation.ShowStartOutCards();
             }
         }
 
         public void StartSendCard()
         {
-            UIPointSendCardAnimation sendCard = this.GetSendCardAnimation();
+            UIGame4SendCardAnimation sendCard = this.GetSendCardAnimation();
             if (sendCard != null)
             {
-                sendCard.ozg();
+                sendCard.ShowStartOutCards();
             }
         }
 
         public void StopSendCard()
         {
-            UIPointSendCardAnimation animation = this.GetSendCardAnimation();
+            UIGame4SendCardAnimation animation = this.GetSendCardAnimation();
             if (animation != null)
             {
-                animation.ozh();
+                animation.ResetAni();
             }
         }
 
         public void HideSendCard()
         {
-            UIPointSendCardAnimation sendCard = this.GetSendCardAnimation();
+            UIGame4SendCardAnimation sendCard = this.GetSendCardAnimation();
             if (sendCard != null)
             {
-                sendCard.ozh();
+                sendCard.ResetAni();
             }
         }
 
@@ -1146,14 +1144,14 @@ namespace PointGame
         /// </summary>
         public void Fold()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
                     this.IsPlayerFold = true;
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
                 this.IsPlayerFold = true;
             }
@@ -1161,14 +1159,14 @@ namespace PointGame
 
         public void SetFold()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
                     this.IsPlayerFold = true;
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
                 this.IsPlayerFold = true;
             }
@@ -1176,106 +1174,106 @@ namespace PointGame
 
         public void GiveUp()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfa(true);
+                    this.mUIGame4PlayerPokerGame.ShowFoldStatus();
                     this.IsPlayerFold = true;
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfa(true);
+                this.mUIGame4PlayerPokerWatch.ShowFoldStatus();
                 this.IsPlayerFold = true;
             }
         }
 
         public void Abandon()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfa(true);
+                    this.mUIGame4PlayerPokerGame.ShowFoldStatus();
                     this.IsPlayerFold = true;
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfa(true);
+                this.mUIGame4PlayerPokerWatch.ShowFoldStatus();
                 this.IsPlayerFold = true;
             }
         }
 
-        public void ShowPotResult(DominoProto.PotCmpRes result)
+        public void ShowPotResult(TexaspokerProto.PotCmpRes result)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfx(result);
+                    this.mUIGame4PlayerPokerGame.ShowPotResult(result);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfx(result);
+                this.mUIGame4PlayerPokerWatch.ShowPotResult(result);
             }
         }
 
-        public void PlayPotResult(DominoProto.PotCmpRes a)
+        public void PlayPotResult(TexaspokerProto.PotCmpRes a)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfx(a);
+                    this.mUIGame4PlayerPokerGame.ShowPotResult(a);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfx(a);
+                this.mUIGame4PlayerPokerWatch.ShowPotResult(a);
             }
         }
 
-        public void ShowCompare(DominoProto.CmpPlayer a, int[] b)
+        public void ShowCompare(TexaspokerProto.CmpPlayer a, int[] b)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pgc(a, b);
+                    this.mUIGame4PlayerPokerGame.ShowCardWinner(a, b);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pgc(a, b);
+                this.mUIGame4PlayerPokerWatch.ShowCardWinner(a, b);
             }
         }
 
-        public void PlayCompare(DominoProto.CmpPlayer player, int[] cards)
+        public void PlayCompare(TexaspokerProto.CmpPlayer player, int[] cards)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pgc(player, cards);
+                    this.mUIGame4PlayerPokerGame.ShowCardWinner(player, cards);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pgc(player, cards);
+                this.mUIGame4PlayerPokerWatch.ShowCardWinner(player, cards);
             }
         }
 
         public void ShowChat(bool show, string text, UnityEngine.Sprite[] sprites)
         {
-            this.mTalk.pgw(show, text, sprites);
+            this.mTalk.ShowBubbleUpTalk(show, text, sprites);
         }
 
         public void ShowTalk(bool a, string b, UnityEngine.Sprite[] c)
         {
-            this.mTalk.pgw(a, b, c);
+            this.mTalk.ShowBubbleUpTalk(a, b, c);
         }
 
         private IEnumerator WaitOneSecond()
@@ -1314,16 +1312,16 @@ namespace PointGame
         /// <summary> -返回玩家的.当前桌面上玩家下注总数 </summary>
         public long GetTableChip()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfd();
+                    return this.mUIGame4PlayerPokerGame.GetLocalBalance();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfd();
+                return this.mUIGame4PlayerPokerWatch.GetLocalBalance();
             }
             // Returns 0 when the panel for the current mode is missing, so callers cannot tell a
             // missing panel apart from no chips.
@@ -1332,48 +1330,48 @@ namespace PointGame
 
         public long GetDeskChip()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfd();
+                    return this.mUIGame4PlayerPokerGame.GetLocalBalance();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfd();
+                return this.mUIGame4PlayerPokerWatch.GetLocalBalance();
             }
             return 0;
         }
 
         public UnityEngine.Transform GetChipTarget()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfz();
+                    return this.mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfz();
+                return this.mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
             }
             return null;
         }
 
         public UnityEngine.Transform GetChipTransform()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfz();
+                    return this.mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfz();
+                return this.mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
             }
             return null;
         }
@@ -1410,31 +1408,31 @@ namespace PointGame
         /// </summary>
         public void ShowHandEffect(long a, bool b = false)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.per(a, this.mIsPlaying, b);
+                    this.mUIGame4PlayerPokerGame.ShowOutcardBg(a, this.mIsPlaying);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.per(a, this.mIsPlaying, b);
+                this.mUIGame4PlayerPokerWatch.ShowOutcardBg(a, this.mIsPlaying);
             }
         }
 
         public void PlayHandEffect(long cardType, bool showEffect = false)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.per(cardType, this.mIsPlaying, showEffect);
+                    this.mUIGame4PlayerPokerGame.ShowOutcardBg(cardType, this.mIsPlaying);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.per(cardType, this.mIsPlaying, showEffect);
+                this.mUIGame4PlayerPokerWatch.ShowOutcardBg(cardType, this.mIsPlaying);
             }
         }
 
@@ -1462,95 +1460,95 @@ namespace PointGame
         /// <summary>
         /// 获取当前发牌动画
         /// </summary>
-        public UIPointSendCardAnimation GetSendCardAnimation()
+        public UIGame4SendCardAnimation GetSendCardAnimation()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfr();
+                    return this.mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfr();
+                return this.mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
             return null;
         }
 
-        public UIPointSendCardAnimation GetCardAnimation()
+        public UIGame4SendCardAnimation GetCardAnimation()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.pfr();
+                    return this.mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                return this.mUIGame4PlayerPokerWatch.pfr();
+                return this.mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
             return null;
         }
 
         public void ShowPoker()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfs();
+                    this.mUIGame4PlayerPokerGame.PlayOpenCardAnimation();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfs();
+                this.mUIGame4PlayerPokerWatch.PlayOpenCardAnimation();
             }
         }
 
         public void OpenPoker()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pfs();
+                    this.mUIGame4PlayerPokerGame.PlayOpenCardAnimation();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pfs();
+                this.mUIGame4PlayerPokerWatch.PlayOpenCardAnimation();
             }
         }
 
         public void PlayPokerEnd()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pgb();
+                    this.mUIGame4PlayerPokerGame.HidePlayerResult();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pgb();
+                this.mUIGame4PlayerPokerWatch.HidePlayerResult();
             }
         }
 
         public void PlayPokerFinish()
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pgb();
+                    this.mUIGame4PlayerPokerGame.HidePlayerResult();
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.pgb();
+                this.mUIGame4PlayerPokerWatch.HidePlayerResult();
             }
         }
 
@@ -1558,11 +1556,11 @@ namespace PointGame
         {
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.pfy();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.pfy();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
         }
 
@@ -1570,11 +1568,11 @@ namespace PointGame
         {
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.pfy();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.pfy();
+                this.mUIGame4PlayerPokerWatch.ResetPokerArray();
             }
         }
 
@@ -1582,11 +1580,11 @@ namespace PointGame
         {
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.pep();
+                this.mUIGame4PlayerPokerGame.ShowHandCard();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.pep();
+                this.mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
 
@@ -1594,11 +1592,11 @@ namespace PointGame
         {
             if (this.mUIGame4PlayerPokerGame != null)
             {
-                this.mUIGame4PlayerPokerGame.pep();
+                this.mUIGame4PlayerPokerGame.ShowHandCard();
             }
             if (this.mUIGame4PlayerPokerWatch != null)
             {
-                this.mUIGame4PlayerPokerWatch.pep();
+                this.mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
 
@@ -1606,7 +1604,7 @@ namespace PointGame
         {
             if ((this.mUIGame4PlayerPokerGame != null) && this.mUIGame4PlayerPokerGame.gameObject.activeSelf && this.IsSelfSeat)
             {
-                this.mUIGame4PlayerPokerGame.pey();
+                this.mUIGame4PlayerPokerGame.ShowLocalActiveEffect();
             }
         }
 
@@ -1614,58 +1612,58 @@ namespace PointGame
         {
             if ((this.mUIGame4PlayerPokerGame != null) && this.mUIGame4PlayerPokerGame.gameObject.activeSelf && this.IsSelfSeat)
             {
-                this.mUIGame4PlayerPokerGame.pey();
+                this.mUIGame4PlayerPokerGame.ShowLocalActiveEffect();
             }
         }
 
         public void SetScore(long score)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.peo(score, true);
+                    this.mUIGame4PlayerPokerGame.SetChips(score, true);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.peo(score, true);
+                this.mUIGame4PlayerPokerWatch.SetChips(score, true);
             }
         }
 
         public void UpdateScore(long a)
         {
-            if (this.mMode == vx.enPlayerMode_Game)
+            if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.peo(a, true);
+                    this.mUIGame4PlayerPokerGame.SetChips(a, true);
                 }
             }
-            else if ((this.mMode == vx.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
+            else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.peo(a, true);
+                this.mUIGame4PlayerPokerWatch.SetChips(a, true);
             }
         }
 
         public void ShowTip(string a, float b = -1f)
         {
             // Tips are shown only in game mode, and only when the two panels are separate objects.
-            if ((this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch) && (this.mMode == vx.enPlayerMode_Game))
+            if ((this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch) && (this.mMode == EnPlayerMode.enPlayerMode_Game))
             {
-                this.mUIGame4PlayerPokerGame.pff(a, b);
+                this.mUIGame4PlayerPokerGame.ShowCardTypeAndFee(a, b);
             }
         }
 
         public void ShowMessage(string message, float duration = -1f)
         {
-            if ((this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch) && (this.mMode == vx.enPlayerMode_Game))
+            if ((this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch) && (this.mMode == EnPlayerMode.enPlayerMode_Game))
             {
-                this.mUIGame4PlayerPokerGame.pff(message, duration);
+                this.mUIGame4PlayerPokerGame.ShowCardTypeAndFee(message, duration);
             }
         }
 
-        public void SetMode(vx mode, bool active)
+        public void SetMode(EnPlayerMode mode, bool active)
         {
             // Switching mode wipes id, name, turn total and playing state before the new mode
             // applies. Set the player again afterwards.
@@ -1674,7 +1672,7 @@ namespace PointGame
             base.gameObject.SetActive(active);
         }
 
-        public void InitMode(vx a, bool b)
+        public void InitMode(EnPlayerMode a, bool b)
         {
             this.ClearData();
             this.mMode = a;
@@ -1700,7 +1698,7 @@ namespace PointGame
                 // Both branches enable the button, so the coin-versus-double-pil comparison does
                 // not change the result here. The real money gate is minGold in
                 // OnSitdownButtonClick.
-                if (LMMonoSingleton<LoginManager>.GetInstance().bxv().coin < (RootForPointGame.php().pil() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().pil() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1718,7 +1716,7 @@ namespace PointGame
                 this.mSitdownRootObj.gameObject.SetActive(true);
                 // As in ShowSitdownButton, both branches enable the button whatever the coin
                 // comparison gives.
-                if (LMMonoSingleton<LoginManager>.GetInstance().bxv().coin < (RootForPointGame.php().pil() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().pil() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1778,7 +1776,7 @@ namespace PointGame
             }
         }
 
-        public void SetHistoryMember(DominoProto.hisMemberInfo memberInfo, bool isSelf, bool showCards = true)
+        public void SetHistoryMember(TexaspokerProto.hisMemberInfo memberInfo, bool isSelf, bool showCards = true)
         {
             if (this.mUIGame4PlayerPokerWatch != null)
             {
@@ -1805,7 +1803,7 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                this.mUIGame4PlayerPokerGame.pet(memberInfo, isSelf, showCards);
+                this.mUIGame4PlayerPokerGame.InitPlayerInfo(memberInfo, isSelf);
             }
             else
             {
@@ -1821,11 +1819,11 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                this.mUIGame4PlayerPokerGame.pes();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
         }
 
-        public void ShowHistoryMember(DominoProto.hisMemberInfo a, bool b, bool c = true)
+        public void ShowHistoryMember(TexaspokerProto.hisMemberInfo a, bool b, bool c = true)
         {
             if (this.mUIGame4PlayerPokerWatch != null)
             {
@@ -1849,7 +1847,7 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                this.mUIGame4PlayerPokerGame.pet(a, b, c);
+                this.mUIGame4PlayerPokerGame.InitPlayerInfo(a, b);
             }
             else
             {
@@ -1865,13 +1863,13 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                this.mUIGame4PlayerPokerGame.pes();
+                this.mUIGame4PlayerPokerGame.ResetPokerArray();
             }
         }
 
         private void OnInviteClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 
@@ -1880,7 +1878,7 @@ namespace PointGame
         /// </summary>
         private void OnInviteButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 
@@ -1892,20 +1890,20 @@ namespace PointGame
         {
             // The room-enter body from the lobby must already exist, since its roomInfo is
             // dereferenced without checks.
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetEnterRoomData();
             // fixRoomPrivate is a JSON string and is parsed on every click. The minGold and
             // maxGold limits for the buy-in page come from it.
-            DominoProto.FixRoomTexasInfo roomInfo = UnityEngine.JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
+            ClientProto.FixRoomTexasInfo roomInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
             // The coin check runs before the click sound and before the page opens. A player below
             // minGold only sees the not-enough-money tip and nothing else happens.
-            if (LMMonoSingleton<LoginManager>.GetInstance().bxv().coin < roomInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < roomInfo.minGold)
             {
                 RootForPointGame.php().pkn(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
-            long coin = LMMonoSingleton<LoginManager>.GetInstance().bxv().coin;
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
 
             UnityEngine.GameObject pageObj = mt.bav(mt.baa(), false);
 
@@ -1917,7 +1915,7 @@ namespace PointGame
                     // The buy-in page gets the current coin balance, the room's min and max gold,
                     // the game id, the room id and this seat's chair id. The other literal
                     // arguments are passed as they are.
-                    page.ces(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
+                    page.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
                 }
             }
             // Seat number parsing expects the object name to look like "PlayerInfo_0 (3)": split
@@ -1932,23 +1930,23 @@ namespace PointGame
 
         private void OnSitdownClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
-            DominoProto.FixRoomTexasInfo fixInfo = UnityEngine.JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
-            if (LMMonoSingleton<LoginManager>.GetInstance().bxv().coin < fixInfo.minGold)
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetEnterRoomData();
+            ClientProto.FixRoomTexasInfo fixInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < fixInfo.minGold)
             {
                 RootForPointGame.php().pkn(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
-            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().bxv().coin;
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
             UnityEngine.GameObject takeCoinObj = mt.bav(mt.baa(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
                 if (takeCoinPage != null)
                 {
-                    takeCoinPage.ces(myCoin, fixInfo.minGold, fixInfo.maxGold, enterBody.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
+                    takeCoinPage.OpenTakeCoinPage(myCoin, fixInfo.minGold, fixInfo.maxGold, enterBody.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
                 }
             }
             // Same parsing as in OnSitdownButtonClick: "PlayerInfo_0 (3)" gives "(3)", which gives

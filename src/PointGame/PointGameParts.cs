@@ -1,0 +1,101 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PointGame
+{
+    /// <summary>
+    /// Texts of the point game.
+    /// </summary>
+    public enum l
+    {
+        KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH = 701,
+    }
+
+    /// <summary>
+    /// A point-game seat's card and head panel: the Texas panel with the table-size layout and the
+    /// own seat's button style.
+    /// </summary>
+    public class UIPointPlayerPoker : UIGame4PlayerPoker
+    {
+        [SerializeField] GameObject mLayout5;
+        [SerializeField] GameObject mLayout7;
+        [SerializeField] Image mStyleImage;
+        [SerializeField] Sprite[] mStyleSprites;
+
+        /// <summary>Lays the panel out for a table of 5 or 7 seats; a seat out of play waits.</summary>
+        public void pem(int roomCount, bool isPlaying)
+        {
+            mLayout5.SetActive(roomCount == 5);
+            mLayout7.SetActive(roomCount == 7);
+            ShowWaitStatus(!isPlaying);
+        }
+
+        /// <summary>The operation buttons show on the own seat only, in the given style.</summary>
+        public void pgg(bool isSelf, int style)
+        {
+            mStyleImage.gameObject.SetActive(isSelf);
+            mStyleImage.sprite = mStyleSprites[style];
+        }
+    }
+
+    /// <summary>
+    /// The point game's table root: its size, seat slots, base bet, tips and the seat chosen to sit
+    /// on. It exists while the table is open.
+    /// </summary>
+    public class RootForPointGame : MonoBehaviour
+    {
+        private static RootForPointGame _instance;
+
+        [SerializeField] Transform[] mFiveSeats;
+        [SerializeField] Transform[] mSevenSeats;
+
+        /// <summary>The seat index the player clicked to sit on.</summary>
+        public int mCurSitNum;
+
+        void Awake()
+        {
+            _instance = this;
+        }
+
+        public static RootForPointGame php()
+        {
+            return _instance;
+        }
+
+        /// <summary>The table size, 5 or 7 seats, from the room entered.</summary>
+        public int phn()
+        {
+            ClientProto.SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().GetEnterRoomData();
+            return room != null && room.members != null && room.members.Length > 5 ? 7 : 5;
+        }
+
+        public Transform pht(int seat)
+        {
+            return mFiveSeats[seat];
+        }
+
+        public Transform phu(int seat)
+        {
+            return mSevenSeats[seat];
+        }
+
+        /// <summary>The table's base bet, from the room entered.</summary>
+        public long pil()
+        {
+            return JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(LobbyManager.GetInstance().GetEnterRoomData().roomInfo.fixRoomPrivate).bigBlind;
+        }
+
+        public void pkn(string text)
+        {
+            mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+        }
+    }
+}
+
+/// <summary>
+/// Point-game (domino) sounds; a clip is named after its key.
+/// </summary>
+public enum bq
+{
+    DOMINO_CLICK,
+}
