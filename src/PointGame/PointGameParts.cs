@@ -39,27 +39,20 @@ namespace PointGame
     }
 
     /// <summary>
-    /// The point game's table root: its size, seat slots, base bet, tips and the seat chosen to sit
-    /// on. It exists while the table is open.
+    /// The point game's table root: the Texas root with the table's size, its seat slots and the
+    /// seat chosen to sit on.
     /// </summary>
-    public class RootForPointGame : MonoBehaviour
+    public class RootForPointGame : UIGame4Root
     {
-        private static RootForPointGame _instance;
-
         [SerializeField] Transform[] mFiveSeats;
         [SerializeField] Transform[] mSevenSeats;
 
         /// <summary>The seat index the player clicked to sit on.</summary>
         public int mCurSitNum;
 
-        void Awake()
-        {
-            _instance = this;
-        }
-
         public static RootForPointGame php()
         {
-            return _instance;
+            return GetInstance() as RootForPointGame;
         }
 
         /// <summary>The table size, 5 or 7 seats, from the room entered.</summary>
@@ -77,17 +70,6 @@ namespace PointGame
         public Transform phu(int seat)
         {
             return mSevenSeats[seat];
-        }
-
-        /// <summary>The table's base bet, from the room entered.</summary>
-        public long pil()
-        {
-            return JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(LobbyManager.GetInstance().GetEnterRoomData().roomInfo.fixRoomPrivate).bigBlind;
-        }
-
-        public void pkn(string text)
-        {
-            mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
         }
     }
 }

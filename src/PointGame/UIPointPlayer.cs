@@ -1698,7 +1698,7 @@ namespace PointGame
                 // Both branches enable the button, so the coin-versus-double-pil comparison does
                 // not change the result here. The real money gate is minGold in
                 // OnSitdownButtonClick.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().pil() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().GetLetBet() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1716,7 +1716,7 @@ namespace PointGame
                 this.mSitdownRootObj.gameObject.SetActive(true);
                 // As in ShowSitdownButton, both branches enable the button whatever the coin
                 // comparison gives.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().pil() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().GetLetBet() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1898,7 +1898,7 @@ namespace PointGame
             // minGold only sees the not-enough-money tip and nothing else happens.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < roomInfo.minGold)
             {
-                RootForPointGame.php().pkn(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.php().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);
@@ -1934,7 +1934,7 @@ namespace PointGame
             ClientProto.FixRoomTexasInfo fixInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
             if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < fixInfo.minGold)
             {
-                RootForPointGame.php().pkn(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.php().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);

@@ -3,16 +3,11 @@ using Game17;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 using static Dragons5Proto;
 
 public class DragonSlotTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
-
-    static void Click(Component c, string path) { Find(c, path).GetComponent<Button>().onClick.Invoke(); }
-
     static CS_GAME_MESSAGE[] Sent(GameServerStandIn.GameServer server, int subCmd)
     {
         return server.Received.Where(r => r.cmd == (int)Cmd.CMD_Sent.CMD_GAME_MESSAGE)

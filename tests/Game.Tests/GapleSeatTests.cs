@@ -5,13 +5,10 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class GapleSeatTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static bool Shown(Component c, string path) { return Find(c, path).gameObject.activeInHierarchy; }
-
     static UIGame42Player Seat()
     {
         Scene.Build<UIGame42ResHelper>();

@@ -5,15 +5,10 @@ using GAPLEProto;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class GapleTableTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
-
-    static void Click(Component c, string path) { Find(c, path).GetComponent<Button>().onClick.Invoke(); }
-
     static string LastSound() { return SoundManager.GetInstance().GetComponent<AudioSource>().Played.Last(); }
 
     [Fact]

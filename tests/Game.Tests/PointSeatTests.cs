@@ -5,15 +5,10 @@ using TexaspokerProto;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class PointSeatTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
-
-    static bool Shown(Component c, string path) { return Find(c, path).gameObject.activeInHierarchy; }
-
     static GameServerStandIn.GameServer Table()
     {
         var server = Scene.StartLoggedIn();

@@ -1,6 +1,7 @@
 using System;
 using GameServerStandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -14,6 +15,14 @@ static class Scene
         EngineHost.ClearScene();
         EngineHost.SetScreen(width, height);
     }
+
+    public static Transform Find(Component c, string path) { return c.transform.Find(path); }
+
+    public static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
+
+    public static void Click(Component c, string path) { Find(c, path).GetComponent<Button>().onClick.Invoke(); }
+
+    public static bool Shown(Component c, string path) { return Find(c, path).gameObject.activeInHierarchy; }
 
     public static T Build<T>(string name = null) where T : Component
     {

@@ -5,16 +5,11 @@ using Poker7Proto;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 using Object = UnityEngine.Object;
 
 public class SevenPokerTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
-
-    static void Click(Component c, string path) { Find(c, path).GetComponent<Button>().onClick.Invoke(); }
-
     static AudioSource[] Audio() { return SoundManager.GetInstance().GetComponents<AudioSource>(); }
 
     static SC_SUBS_GAME_STATUS Status(long credit, params int[] bets)

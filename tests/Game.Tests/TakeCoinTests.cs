@@ -4,13 +4,10 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class TakeCoinTests
 {
-    static string TextOf(Component page, string path) { return page.transform.Find(path).GetComponent<Text>().text; }
-
-    static void Click(Component page, string path) { page.transform.Find(path).GetComponent<Button>().onClick.Invoke(); }
-
     static void Type(UITakeCoinInputNumPage keypad, string digits)
     {
         foreach (char d in digits)

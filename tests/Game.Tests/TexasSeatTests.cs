@@ -3,15 +3,10 @@ using TexaspokerProto;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class TexasSeatTests
 {
-    static Transform Find(Component c, string path) { return c.transform.Find(path); }
-
-    static string TextOf(Component c, string path) { return Find(c, path).GetComponent<Text>().text; }
-
-    static bool Shown(Component c, string path) { return Find(c, path).gameObject.activeInHierarchy; }
-
     static RoomMember Member() { return new RoomMember { id = "7", name = "Dewi", jetton = 8000, chair = 2, icon = "4" }; }
 
     static GameServerStandIn.GameServer Table()
