@@ -31,7 +31,7 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete, onStart, onKill;
-        internal bool started, killed, playing = true, inSequence;
+        internal bool started, killed, inSequence;
         public float timeScale = 1f;
 
         internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
@@ -69,7 +69,7 @@ namespace DG.Tweening
 
         internal void Advance(float dt)
         {
-            if (killed || !playing)
+            if (killed)
                 return;
             elapsed += dt * timeScale;
             if (elapsed < delay)
@@ -260,10 +260,7 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) { t?.KillTween(complete); }
-        public static void Play(this Tween t) { if (t != null) t.playing = true; }
-        public static void Pause(this Tween t) { if (t != null) t.playing = false; }
         public static bool IsActive(this Tween t) { return t != null && !t.killed; }
-        public static bool IsPlaying(this Tween t) { return t != null && !t.killed && t.playing; }
         public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new Tween.Completion(t); }
     }
 

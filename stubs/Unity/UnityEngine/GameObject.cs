@@ -12,8 +12,6 @@ namespace UnityEngine
         internal bool isPrefab;
         bool _activeSelf = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -117,11 +115,6 @@ namespace UnityEngine
                 if (includeInactive || t.gameObject.activeInHierarchy)
                     list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return GetComponentsInParent<T>().FirstOrDefault();
         }
 
         public static GameObject Find(string name)
