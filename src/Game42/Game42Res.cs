@@ -108,7 +108,6 @@ namespace Game42
     /// </summary>
     public class UIGame42Root : MonoBehaviour
     {
-        internal const int GLA_SITDOWN = 1;
         internal const int GLA_CANCEL_ROBOT = 2;
 
         [SerializeField] Image[] m_PutPointH;
@@ -129,7 +128,7 @@ namespace Game42
             return LobbyManager.GetInstance().IsChairTaken(chair);
         }
 
-        /// <summary>Sends a seat command (GLA_SITDOWN, GLA_CANCEL_ROBOT) for a chair.</summary>
+        /// <summary>Sends a seat command (1 sits down, GLA_CANCEL_ROBOT) for a chair.</summary>
         internal void OnReqGLACMD(int cmd, int chairId)
         {
             GAPLEProto.CS_GAPLE_GLA body = new GAPLEProto.CS_GAPLE_GLA();

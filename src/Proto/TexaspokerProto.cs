@@ -7,7 +7,6 @@ namespace TexaspokerProto
     /// </summary>
     public enum enTPBetState
     {
-        enTPBetState_WAIT,
         enTPBetState_ALLIN,
         enTPBetState_BET,
         enTPBetState_RAISE,

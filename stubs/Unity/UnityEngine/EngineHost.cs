@@ -18,9 +18,6 @@ namespace UnityEngine
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Every line the client logged through Debug.</summary>
-        public static readonly List<string> Log = new List<string>();
-
         /// <summary>Called each frame after Update: DOTween's update.</summary>
         internal static event Action AfterUpdate;
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime statics: Time (advanced by EngineHost in fixed frames), Screen,
-// Application, SystemInfo, Debug (writes a line and keeps it in EngineHost.Log) and the attributes.
+// Application, SystemInfo, Debug (writes a line) and the attributes.
 using System;
 using System.IO;
 
@@ -57,9 +57,7 @@ namespace UnityEngine
     {
         static void Write(string kind, object message)
         {
-            string line = kind + message;
-            EngineHost.Log.Add(line);
-            Console.WriteLine(line);
+            Console.WriteLine(kind + message);
         }
 
         public static void Log(object message) { Write("", message); }
@@ -115,20 +113,17 @@ namespace UnityEngine
 
     public class Camera : Behaviour { }
 
-    /// <summary>An animator: it only knows the state it was asked to play.</summary>
+    /// <summary>An animator: nothing is drawn, so playing a state changes nothing.</summary>
     public class Animator : Behaviour
     {
-        public string playing { get; private set; }
-
-        public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { }
     }
 
-    /// <summary>A particle effect: it only knows whether it plays.</summary>
+    /// <summary>A particle effect: nothing is drawn, so playing and stopping change nothing.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Canvas : Behaviour
