@@ -32,7 +32,6 @@ public class BootTests
     public void RefusedConnectionInLoginStateStaysQuiet()
     {
         Scene.Clear();
-        Environment.SetEnvironmentVariable("SERVER_LIST_URL", "http://127.0.0.1:1/server.dat");
         Scene.Build<Boot>();
         EngineHost.RunSeconds(1f);
         Assert.Equal("CStateLogin", ms.curState);
@@ -87,7 +86,6 @@ public class BootTests
     static (CanvasScaler landscape, CanvasScaler portrait) FitScreen(int width, int height)
     {
         Scene.Clear(width, height);
-        Environment.SetEnvironmentVariable("SERVER_LIST_URL", "http://127.0.0.1:1/server.dat");
         var landscape = new GameObject("CanvasH").AddComponent<CanvasScaler>();
         landscape.referenceResolution = new Vector2(1920, 1080);
         landscape.matchWidthOrHeight = 0.5f;

@@ -10,10 +10,13 @@ using Object = UnityEngine.Object;
 /// <summary>Builds what a scene would hold, on a cleared scene.</summary>
 static class Scene
 {
+    /// <summary>Clears the scene; the server list points at a closed port of this machine until a
+    /// test starts a server.</summary>
     public static void Clear(int width = 1920, int height = 1080)
     {
         EngineHost.ClearScene();
         EngineHost.SetScreen(width, height);
+        Environment.SetEnvironmentVariable("SERVER_LIST_URL", "http://127.0.0.1:1/server.dat");
     }
 
     public static Transform Find(Component c, string path) { return c.transform.Find(path); }
