@@ -48,7 +48,7 @@ namespace UnityEngine
         public static void RunSeconds(float seconds) { RunFrames((int)Math.Ceiling(seconds / FrameTime - 1e-4)); }
 
         /// <summary>Runs frames until done() holds or the game time runs out; work on other threads
-        /// (sockets) gets a millisecond of real time between frames.</summary>
+        /// (sockets) gets two milliseconds of real time between frames.</summary>
         public static bool RunUntil(Func<bool> done, float seconds)
         {
             float end = Time.time + seconds;
@@ -57,7 +57,7 @@ namespace UnityEngine
                 if (Time.time >= end)
                     return false;
                 Frame();
-                System.Threading.Thread.Sleep(1);
+                System.Threading.Thread.Sleep(2);
             }
             return true;
         }
