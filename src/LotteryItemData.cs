@@ -181,11 +181,9 @@ public class LotteryItemData
         return flag;
     }
 
-    /// <summary>
-    /// The item type argument is not stored. The field keeps its default of Money.
-    /// </summary>
     public LotteryItemData(float ypos, long id, long time_stamp, long next_draw, int parentType = -1, LotteryItemPool.a itemType = LotteryItemPool.a.Money)
     {
+        this.itemType = itemType;
         this.id = id;
         this.timeStamp = time_stamp;
         this.nextDraw = next_draw;

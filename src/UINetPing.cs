@@ -78,19 +78,18 @@ public class UINetPing : MonoBehaviour
 		while (mIsPing)
 		{
 			yield return new WaitForSeconds(mCurFlashingRate);
-			// The Ping object is created once, so after it completes every later tick re-applies
-			// the same time rather than measuring again.
 			if (mPing.isDone)
 			{
 				mCurPing = mPing.time;
 				SetPingLevel (mPing.time);
+				mPing = new Ping (mCurIp);
 			}
 		}
 	}
 	private int IndexOfSpriteArray(int ping)
 	{
-		// Levels are inclusive upper bounds in milliseconds, e.g. 150 gives index 3 and 400 gives
-		// index 1; mLevel4 is not read here, and index 0 is never returned.
+		// Levels are inclusive upper bounds in milliseconds, e.g. 150 gives index 3, 400 gives
+		// index 1 and above mLevel4 gives index 0.
 		if (ping <= mLevel1) 
 		{
 			return 4;
@@ -103,9 +102,13 @@ public class UINetPing : MonoBehaviour
 		{
 			return 2;
 		} 
-		else 
+		else if (ping <= mLevel4 && ping > mLevel3) 
 		{
 			return 1;
+		} 
+		else 
+		{
+			return 0;
 		}
 	}
 

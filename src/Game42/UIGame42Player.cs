@@ -578,12 +578,10 @@ namespace Game42
             _data.charId = data.CharId;
             _data.playerid = data.playerid;
             _data.playerNickName = data.nickName;
-            // The UI is refreshed before the jetton fields are written. The name is redrawn, but
-            // the jetton shown still holds the old value until a later refresh.
-            RefreshPlayerMainUI();
-            ShowChgHint(false, -1, -1);
             _data.totalJetton = data.finalJetton;
             _data.allPacketJetton = data.allPacketJetton;
+            RefreshPlayerMainUI();
+            ShowChgHint(false, -1, -1);
         }
 
         internal void UpdatePlayerAllJetton(long totalJetton)

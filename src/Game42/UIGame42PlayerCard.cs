@@ -769,9 +769,7 @@ namespace Game42
 
         internal void prepareDisplayCardToPlayer(int cardCnt)
         {
-            // Unlike the other count setters, this one also rejects a count equal to the slot
-            // total, so a full hand is ignored.
-            if (cardCnt < 0 || m_CardDragAry.Length <= cardCnt)
+            if (cardCnt < 0 || m_CardDragAry.Length < cardCnt)
                 return;
 
             for (var i = 0; i < cardCnt; i++)
@@ -787,7 +785,7 @@ namespace Game42
 
         internal void prepareDisplayCardToPlayer_1(int cardCnt)
         {
-            if (cardCnt < 0 || cardCnt >= m_CardDragAry.Length)
+            if (cardCnt < 0 || cardCnt > m_CardDragAry.Length)
                 return;
 
             for (var n = 0; n < m_CardDragAry.Length; n++)

@@ -82,19 +82,16 @@ namespace Game42
                 m_SearchBtnV.enabled = true;
             }
         }
-        void Open(string gameId)
+        void Awake()
         {
-            _gameId = gameId;
-            // Subscribing on each Open while unsubscribing only in OnDestroy means a reopened page
-            // can hold the handler more than once.
+            // The page is kept and reopened, so its handlers are added once, here.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(19,
                 OnQuickSeatInfoUpdated);
             for (int i = 0; i < m_TableLimitTapBarH.Length; i++)
             {
                 var btn = m_TableLimitTapBarH[i];
                 // The button's GameObject name must parse as an integer index; a non-numeric name
-                // throws FormatException on every click. Listeners are added on each Open without
-                // removal, so reopening the page stacks duplicate handlers.
+                // throws FormatException on every click.
                 m_TableLimitTapBarH[i].onClick.AddListener(delegate () { OnTableLimitClick(int.Parse(btn.gameObject.name)); });
             }
             for (int i = 0; i < m_TableLimitTapBarV.Length; i++)
@@ -119,6 +116,10 @@ namespace Game42
             m_CloseBtnH.onClick.AddListener(OnCloseClick);
             m_SearchBtnV.onClick.AddListener(OnSearchClick);
             m_CloseBtnV.onClick.AddListener(OnCloseClick);
+        }
+        void Open(string gameId)
+        {
+            _gameId = gameId;
             RefreshTableLimitButtons();
             RefreshSpeedLimitButtons();
             // With no cached quick-seat info, or info for another game, a fresh request is sent

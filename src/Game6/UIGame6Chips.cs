@@ -204,9 +204,9 @@ namespace Game6
         private IEnumerator JappyBonusAnimation(enJoppyType startType, enJoppyType jappyType, long jappyCount, Action soundAction)
         {
             // One highlight step lasts the total jackpot time divided by the number of steps. That
-            // is TWEEN_JAPPY_COUNT full laps of ten rows plus the partial runs set by startType
-            // and jappyType.
-            float unitTweenTime = UIGame6Config.TWEEN_JAPPY_TIME_ALL / ((10f * UIGame6Config.TWEEN_JAPPY_COUNT) + (10 - ((int) startType)) + ((int) jappyType));
+            // is TWEEN_JAPPY_COUNT full laps of ten rows plus the last run, walked downward from
+            // startType to jappyType.
+            float unitTweenTime = UIGame6Config.TWEEN_JAPPY_TIME_ALL / ((10f * UIGame6Config.TWEEN_JAPPY_COUNT) + ((((int) startType) - ((int) jappyType) + 10) % 10) + 1);
             // Slot 0 holds the JP text flash from OnlyJPTextFlash, slots 1–2 the start row's label
             // and value, and slots 3–4 the winning row's label and value.
             this.mJappyTween = this.mJappyTween ?? new DG.Tweening.Tween[5];
@@ -323,7 +323,6 @@ namespace Game6
 
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma, bool isAddLeftZero, UIGame6Config.CountJumpDelegate onCountJumpEvent, float delay, float duration = -1f)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbr(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_MOVETO_TABLE));
             float allTime = 0f;
             long curCount = -1L;
             // Only the part after the last ':' is parsed. That lets a label such as "CASH: 1,234"
@@ -358,6 +357,7 @@ namespace Game6
                     this.SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
                     return 0f;
                 }
+                LMMonoSingleton<SoundManager>.GetInstance().cbr(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_MOVETO_TABLE));
                 UnityEngine.MonoBehaviour.print("all time is " + allTime);
                 if (this.mCountJumpTweenLst == null)
                 {
@@ -597,8 +597,6 @@ namespace Game6
             {
                 if (this.mFullWinTween != null)
                 {
-                    // Only the last shadow flash is tracked. Earlier flashes from repeated
-                    // non-zero calls are left running in the shared list.
                     this.mFullWinTween.Kill(false);
                 }
                 this.mBonusShadowText.text = string.Empty;
@@ -606,6 +604,10 @@ namespace Game6
             else
             {
                 this.mBonusShadowText.text = value + string.Empty;
+                if (this.mFullWinTween != null)
+                {
+                    this.mFullWinTween.Kill(false);
+                }
                 this.mFullWinTween = this.ControlTextFlashing(this.mBonusShadowText, true, -1f);
             }
         }

@@ -108,6 +108,8 @@ public class GapleSeatTests
             Assert.False(Shown(hand, "DragRoot"));
             Assert.True(Shown(hand, "CountRoot/Badge"));
             Assert.Equal("5", Find(hand, "CountRoot/Badge/m_HandCardCntTxt").GetComponent<Text>().text);
+            other.UpdateSpBasePlayerData(new CmpPlayer { CharId = 1, playerid = "1000", nickName = "Rina", finalJetton = 2500 });
+            Assert.Equal("2,500", Find(other, "m_UIScpH/m_ChipsTxt").GetComponent<Text>().text);
 
             var empty = Seat();
             empty.UpdateSpBasePlayerStatus(new ChairStatus { charId = 4 });

@@ -148,9 +148,13 @@ public class GapleTableTests
             Assert.Equal(0, UIQuickSeatPage.sPlayerLimitIndex);
             Assert.Equal(0, UIQuickSeatPage.sSpeedLimitIndex);
 
+            UIGame42QuickSeatPage.hbz("42");
             Click(page, "m_SearchBtnH");
             Assert.False(Find(page, "m_SearchBtnV").GetComponent<Button>().enabled);
             Assert.True(EngineHost.RunUntil(() => server.Received.Any(r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH), 5f));
+            LobbyManager.GetInstance().bki("42");
+            Assert.True(EngineHost.RunUntil(() => server.Received.Last().cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, 5f));
+            Assert.Single(server.Received, r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH);
             var search = JsonUtility.FromJson<CS_CMD_QUICKSEAT_SEARCH>(server.Received.Last(r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH).json);
             Assert.Equal(("42", 3, 2, 0), (search.gameid, search.roomType, search.maxPlayer, search.speed));
             EngineHost.RunSeconds(1.1f);

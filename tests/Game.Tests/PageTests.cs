@@ -64,7 +64,7 @@ public class PageTests
         Scene.Clear();
         var ping = Scene.Build<UINetPing>();
         var image = Child<Image>(ping, "mNetImage");
-        foreach (var (ms, sprite) in new[] { (110, 4), (111, 3), (220, 3), (330, 2), (331, 1), (5000, 1) })
+        foreach (var (ms, sprite) in new[] { (110, 4), (111, 3), (220, 3), (330, 2), (331, 1), (460, 1), (461, 0) })
         {
             ping.SetPingLevel(ms);
             Assert.Equal("mSpriteArray" + sprite, image.sprite.name);

@@ -55,8 +55,10 @@ public class SevenPokerTests
             Assert.False(Audio()[1].isPlaying);
 
             bool sounded = false;
-            chips.PlayJappyBonus(UIGame6Chips.enJoppyType.FullHouse, UIGame6Chips.enJoppyType.RoyalFlush, 3000, () => sounded = true);
-            EngineHost.RunSeconds(UIGame6Config.TWEEN_JAPPY_TIME_ALL + 1f);
+            chips.PlayJappyBonus(UIGame6Chips.enJoppyType.AcePair, UIGame6Chips.enJoppyType.RoyalFlush, 3000, () => sounded = true);
+            EngineHost.RunSeconds(UIGame6Config.TWEEN_JAPPY_TIME_ALL - 0.3f);
+            Assert.False(sounded);
+            EngineHost.RunSeconds(0.6f);
             Assert.True(sounded);
             Assert.Equal(0.5f, Find(chips, "mJackPotRoot/Row0/Mask").GetComponent<Image>().color.a);
             Assert.True(EngineHost.RunUntil(() => Ops(server).Any(r => r.json.Contains("jackpot_end")), 5f));
@@ -146,7 +148,8 @@ public class SevenPokerTests
             Assert.True(panel.CurPageIsHistory);
             Assert.False(panel.ShowDataPage(UIGame7DataBase.enDataPageType.History, true));
             Assert.False(Find(panel, "History").gameObject.activeSelf);
-            Assert.False(panel.SpecialOpen(UIGame7DataBase.enDataPageType.Limit) && false);
+            Assert.True(panel.SpecialOpen(UIGame7DataBase.enDataPageType.Limit));
+            Assert.False(panel.SpecialOpen(UIGame7DataBase.enDataPageType.Payout));
 
             panel.SetData(UIGame7DataBase.enDataPageType.Limit, new long[] { 1000, 250000 });
             Assert.Equal("250,000", TextOf(panel, "Limit/mValueTexts1"));
