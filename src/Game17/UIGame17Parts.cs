@@ -145,9 +145,21 @@ namespace Game17
     {
         [SerializeField] Text[] mPoolTexts;
         [SerializeField] Image[] mDragonImages;
+        [SerializeField] Button[] mDragonButtons;
         [SerializeField] GameObject mAwardRoot;
 
         private long[] _pools = new long[4];
+        private int _turned;
+
+        /// <summary>A dragon button turns over the dragon at its position, as the next in turn.</summary>
+        void Start()
+        {
+            for (int i = 0; i < mDragonButtons.Length; i++)
+            {
+                int posX = i;
+                mDragonButtons[i].onClick.AddListener(() => UIGame17Root.GetInstance().SendTurnOverDragon(_turned, posX));
+            }
+        }
 
         internal void SetPools(long grand, long major, long minor, long mini)
         {
@@ -165,6 +177,7 @@ namespace Game17
 
         internal void iws()
         {
+            _turned = 0;
             mAwardRoot.SetActive(false);
             for (int i = 0; i < mDragonImages.Length; i++)
             {
@@ -174,6 +187,7 @@ namespace Game17
 
         internal void ixc(int posX, int dragonSeqIndex, int dragon)
         {
+            _turned = dragonSeqIndex + 1;
             mDragonImages[posX].gameObject.SetActive(true);
             mDragonImages[posX].sprite = Resources.Load<Sprite>("Game17/dragon_" + dragon);
         }
@@ -242,7 +256,7 @@ namespace Game17
     }
 
     /// <summary>
-    /// The player's balance: the server's value is kept and shown on ixo.
+    /// The player's balance: the server's value is kept, and shown on ixo in the win's units.
     /// </summary>
     internal class UIGame17PlayerInfoScp : MonoBehaviour
     {
@@ -270,12 +284,12 @@ namespace Game17
 
         internal void ixo(bool anim)
         {
-            mBalanceText.text = mv.bdq(_jetton);
+            mBalanceText.text = mv.bdq(on.itn(_jetton / UIGame17Root.GetInstance().iyv()));
         }
 
         internal void ixt(long gambleAmount)
         {
-            mGambleText.text = mv.bdq(gambleAmount);
+            mGambleText.text = mv.bdq(on.itn(gambleAmount / UIGame17Root.GetInstance().iyv()));
         }
 
         internal bool ixu(long cost)
@@ -348,6 +362,12 @@ namespace Game17
         [SerializeField] Text mSuitText;
         [SerializeField] Text mColorText;
         [SerializeField] GameObject mSelectRoot;
+        [SerializeField] Button mGambleButton;
+
+        void Start()
+        {
+            mGambleButton.onClick.AddListener(() => UIGame17Root.GetInstance().SendGambleSelect());
+        }
 
         internal void ivh()
         {

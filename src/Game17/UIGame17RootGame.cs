@@ -177,6 +177,10 @@ namespace Game17
                     _fAutoNextTime = Time.realtimeSinceStartup + 0.5f;
                 }
             }
+            else
+            {
+                RestoreAutoButtons();
+            }
         }
 
         /// <summary>True while the free games run, when the player may not leave.</summary>
@@ -310,7 +314,7 @@ namespace Game17
         }
 
         /// <summary>The server's amounts are in hundredths of a coin.</summary>
-        float iyv()
+        internal float iyv()
         {
             return 100f;
         }

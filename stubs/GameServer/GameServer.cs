@@ -112,6 +112,7 @@ namespace GameServerStandIn
         /// <summary>Pushes a message to every connected client.</summary>
         public void Push(int cmd, object body)
         {
+            RememberOffer(body);
             lock (clients)
                 foreach (TcpClient c in clients)
                     Send(c, cmd, body);
@@ -190,7 +191,8 @@ namespace GameServerStandIn
         {
             public AccountBaseInfo account;
             public int sequence;
-            public bool auto;
+            public int autoLeft;
+            public int freeLeft;
             public long lastWin;
         }
 

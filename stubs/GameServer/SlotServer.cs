@@ -1,6 +1,9 @@
 // Part of the game server stand-in: the five-dragon slot's messages. A spin costs its bet and pays
-// NextWin with the symbols held in Symbols; auto play toggles between AutoTimes and off; the server
-// keeps the request sequence and the four jackpot pools. No slot rules.
+// NextWin with the symbols held in Symbols; auto play grants AutoTimes spins, counted down by the auto
+// spins, or turns off while some are left; a chosen dragon gives the free spins of the last dragon
+// offer pushed, which cost nothing. The player of a game message is found by its session key; the
+// server keeps the request sequence and the four jackpot pools. No slot rules.
+using System.Linq;
 using ClientProto;
 using UnityEngine;
 using static Dragons5Proto;
@@ -24,6 +27,20 @@ namespace GameServerStandIn
         /// <summary>The slot's bet, in tenths (10 is a bet of 1 on each line).</summary>
         public int SlotBet = 10;
 
+        /// <summary>The free spins of the last dragon offer pushed.</summary>
+        int offeredFreeTimes;
+
+        void RememberOffer(object body)
+        {
+            if (body is SC_GAME_MESSAGE message && message.subCmd == SUB_SMALLGAME_SELECT_DRAGON)
+                offeredFreeTimes = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(message.body).rmaindSelectDragonTimes;
+        }
+
+        static string SessionKey(AccountBaseInfo account)
+        {
+            return "slot-" + account.id;
+        }
+
         static SC_GAME_MESSAGE Message(int subCmd, int sequence, object body)
         {
             return new SC_GAME_MESSAGE { subCmd = subCmd, sequence = sequence, body = JsonUtility.ToJson(body) };
@@ -33,7 +50,7 @@ namespace GameServerStandIn
         {
             var info = new SC_SUBS_GAME_INFO
             {
-                sessionKey = "slot-" + session.account.id,
+                sessionKey = SessionKey(session.account),
                 sessionName = session.account.name,
                 bIsMyPlay = true,
                 playerState = jm.enPlayerState_Sit,
@@ -51,21 +68,30 @@ namespace GameServerStandIn
 
         object AnswerSlot(Session session, CS_GAME_MESSAGE message)
         {
-            AccountBaseInfo account = session.account;
-            if (account == null)
-                return null;
             lock (accounts)
             {
+                AccountBaseInfo account = accounts.Values.FirstOrDefault(a => SessionKey(a) == message.sessionKey);
+                if (account == null)
+                    return null;
                 switch (message.subCmd)
                 {
                     case SUB_GAME_START:
                         var start = JsonUtility.FromJson<CS_SUBS_GAME_START>(message.body);
-                        account.coin += NextWin - (long)start.iBet * start.LineCount * 10;
+                        if (session.freeLeft > 0)
+                            session.freeLeft--;
+                        else
+                            account.coin -= (long)start.iBet * start.LineCount * 10;
+                        if (start.bIsAuto && session.autoLeft > 0)
+                            session.autoLeft--;
+                        account.coin += NextWin;
                         session.lastWin = NextWin;
                         return Message(SUB_GAME_START, ++session.sequence, new SC_SUBS_GAME_START { symbols = Symbols, totalWin = NextWin, curJetton = account.coin });
                     case SUB_SET_AUTO_TIMES:
-                        session.auto = !session.auto;
-                        return Message(SUB_SET_AUTO_TIMES, ++session.sequence, new SC_SUBS_SET_AUTO_TIMES { autoTimes = session.auto ? AutoTimes : 0 });
+                        session.autoLeft = session.autoLeft > 0 ? 0 : AutoTimes;
+                        return Message(SUB_SET_AUTO_TIMES, ++session.sequence, new SC_SUBS_SET_AUTO_TIMES { autoTimes = session.autoLeft });
+                    case SUB_SELECT_DRAGON:
+                        session.freeLeft = offeredFreeTimes;
+                        return null;
                     case SUB_TURNOVER_DRAGON:
                         var turn = JsonUtility.FromJson<CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(message.body);
                         return Message(SUB_TURNOVER_DRAGON, ++session.sequence, new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { posX = turn.posX, dragonSeqIndex = turn.dragonSeqIndex, dragon = 1, curJetton = account.coin });
