@@ -126,10 +126,10 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	private void handleButtonClicked()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
-		// The branch depends on whether the current user id equals the id from GetMyRoomId. When
+		// The branch depends on whether the current user id equals this seat's member id. When
 		// they match, the own profile page refreshes without a member. Otherwise every profile
 		// page under the other page refreshes with this seat's member.
-		if (RoyalFlushPokerRenretec.GetUserId().Equals(RoyalFlushPokerRenretec.GetMyRoomId()))
+		if (RoyalFlushPokerRenretec.GetUserId().Equals(this.mRoomMember.id))
 		{
 			GameObject hisPage = RoyalFlushPokerRenretec.GetMyProFilePage();
 			if (hisPage != null)

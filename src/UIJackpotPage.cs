@@ -87,7 +87,10 @@ public class UIJackpotPage : MonoBehaviour {
     public void Show()
     {
         initUI();
-        // "4" asks for the card game's list, and "5" asks for the domino list.
+        // "4" asks for the card game's list, and "5" asks for the domino list; the labels and
+        // the mark follow the card game again.
+        mENCurGame = ENCurGame.TEXAS;
+        OnTexasItemButtonClk(mTexasItemButton.gameObject);
         LMMonoSingleton<LobbyManager>.GetInstance().QueryJackpotWinList("4");
     }
 

@@ -89,8 +89,8 @@ public class UINetPing : MonoBehaviour
 	private int IndexOfSpriteArray(int ping)
 	{
 		// Levels are inclusive upper bounds in milliseconds, e.g. 150 gives index 3, 400 gives
-		// index 1 and above mLevel4 gives index 0.
-		if (ping <= mLevel1) 
+		// index 1 and above mLevel4 gives index 0, as does a failed ping's -1.
+		if (ping >= 0 && ping <= mLevel1) 
 		{
 			return 4;
 		} 

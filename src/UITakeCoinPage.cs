@@ -289,8 +289,8 @@ public class UITakeCoinPage : MonoBehaviour
         }
 
         // The step is derived from the raw maxMoney, not the clamped limit. For example, maxMoney
-        // 20000 gives a step of 100.
-        mStepMinMoney = maxMoney / 200;
+        // 20000 gives a step of 100; a maximum below 200 steps by 1.
+        mStepMinMoney = Math.Max(1, maxMoney / 200);
 
         // The notice shows the room's raw limits, not the clamped ones.
         mMinMaxText.text = LocManager.GetInstance().GetString(LocalConstKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + CTools.GetCellMoneyString(minMoney, 2) + "/" + CTools.GetCellMoneyString(maxMoney, 2);

@@ -60,7 +60,7 @@ namespace Game42
                     UnityEngine.Debug.Log("-------------loc error---------" + base.gameObject.name);
                 }
             }
-            else
+            else if (base.GetComponent<Text>() != null)
             {
                 base.GetComponent<Text>().text = string.Empty;
             }
@@ -138,7 +138,7 @@ namespace Game42
                     UnityEngine.Debug.Log("-------------loc error---------" + base.gameObject.name);
                 }
             }
-            else
+            else if (base.GetComponent<Text>() != null)
             {
                 base.GetComponent<Text>().text = string.Empty;
             }

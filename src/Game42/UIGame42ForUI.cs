@@ -312,7 +312,7 @@ namespace Game42
     {
       if (m_CardStartAni != null)
       {
-        m_CardStartAni.SkipUiCountDown();
+        m_CardStartAni.SkipJumpMyCharaIn();
       }
     }
   }

@@ -30,12 +30,18 @@ namespace Game42
             }
         }
 
-        internal void SkipUiCountDown()
+        internal void SkipJumpMyCharaIn()
         {
             if (_jump != null)
             {
                 _jump.Kill(true);
             }
+        }
+
+        /// <summary>The jump leads into the countdown, so skipping the countdown ends it too.</summary>
+        internal void SkipUiCountDown()
+        {
+            SkipJumpMyCharaIn();
         }
     }
 

@@ -85,6 +85,13 @@ namespace Game42
             if (m_CurChipsRootV != null)
                 m_CurChipsRootV.anchoredPosition = showTotal ? new Vector2(-120, -315) : new Vector2(0, -315);
 
+            // A close still sliding out is stopped, so its end does not release the page shown
+            // again.
+            DOTween.Kill(m_RootH);
+            DOTween.Kill(m_RootV);
+            DOTween.Kill(m_CloseMaskBtnH.image);
+            DOTween.Kill(m_CloseMaskBtnV.image);
+
             // Both copies of the mask color keep its RGB and change only alpha, so the mask tint
             // set on the prefab is preserved while it fades from 0 to 1.
             Color from = m_CloseMaskBtnH.image.color;
@@ -160,12 +167,16 @@ namespace Game42
 
             Color to = m_CloseMaskBtnH.image.color;
             to.a = 0;
-            // Only the landscape mask's fade clears _ptr and calls mt.baq; the portrait fade has
-            // no completion step, so the teardown must stay on this tween.
+            // Only the landscape mask's fade clears _ptr and releases this page; the portrait fade
+            // has no completion step, so the teardown must stay on this tween. A page opened again
+            // meanwhile is another object and stays.
             m_CloseMaskBtnH.image.DOColor(to, 0.2f).SetDelay(0.3f)
                 .OnComplete(delegate {
-                    _ptr = null;
-                    mt.baq(mt.wl);
+                    if (_ptr == this)
+                    {
+                        _ptr = null;
+                    }
+                    mt.ClosePage(gameObject);
                 });
             m_CloseMaskBtnV.image.DOColor(to, 0.2f).SetDelay(0.3f);
         }

@@ -355,8 +355,8 @@ namespace Game42
                 mMaxMoney = allMoney < maxMoney ? allMoney : maxMoney;
             }
             // The step is derived from the passed-in maximum, not the capped one. For example,
-            // 20000/200=100.
-            mStepMinMoney = maxMoney / 200;
+            // 20000/200=100; a maximum below 200 steps by 1.
+            mStepMinMoney = Math.Max(1, maxMoney / 200);
             // The notice shows the passed-in limits, not the adjusted mMinMoney and mMaxMoney.
             mMinMaxText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + CTools.GetCellMoneyString(minMoney, 2) + "/" + CTools.GetCellMoneyString(maxMoney, 2);
             // The starting amount is the balance capped at the passed-in maximum, and raised to

@@ -548,6 +548,12 @@ namespace Game6
             {
                 for (int i = 0; i < targetGo.Length; i++)
                 {
+                    // A move still running would snap the button back to its old target.
+                    if (mButtonFlyDic.ContainsKey(targetGo[i].name))
+                    {
+                        mButtonFlyDic[targetGo[i].name].Kill();
+                        mButtonFlyDic.Remove(targetGo[i].name);
+                    }
                     targetGo[i].transform.localPosition = new Vector3(targetOffset, targetGo[i].transform.localPosition.y);
                 }
             }

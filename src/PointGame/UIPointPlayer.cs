@@ -557,7 +557,8 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Fills the seat for a member, or shows it empty when member is null. The chair and room
+        /// Fills the seat for a member, or shows it empty, with no id, name or turn total, when
+        /// member is null. The chair and room
         /// ids are stored before ResetPlayer, so the sit-down button later sends this chair.
         /// mIsPlaying is not changed here; SetPlaying does that.
         /// </summary>
@@ -614,6 +615,9 @@ namespace PointGame
             }
             else
             {
+                this.mID = string.Empty;
+                this.mName = string.Empty;
+                this.mTurnAllChip = 0;
                 if (this.mPokerRootObj != null)
                 {
                     this.mPokerRootObj.gameObject.SetActive(false);
@@ -705,6 +709,9 @@ namespace PointGame
             }
             else
             {
+                this.mID = string.Empty;
+                this.mName = string.Empty;
+                this.mTurnAllChip = 0;
                 if (this.mPokerRootObj != null)
                 {
                     this.mPokerRootObj.gameObject.SetActive(false);

@@ -123,6 +123,18 @@ public class GapleTableTests
         EngineHost.RunSeconds(0.6f);
         Assert.True(page == null);
         Assert.Null(mt.CurWindowState());
+
+        UIGame42ProfilePage.Open(2, "Rina", 5000, 90000, true);
+        page = UIGame42ProfilePage._ptr;
+        Click(page, "m_CloseBtnH");
+        EngineHost.RunSeconds(0.2f);
+        UIGame42ProfilePage.Open(3, "Sari", 800, 0, false);
+        UIGame42ProfilePage.Close();
+        EngineHost.RunSeconds(0.2f);
+        UIGame42ProfilePage.Show(3, "Sari", 800, 0, false);
+        EngineHost.RunSeconds(0.8f);
+        Assert.True(page != null && UIGame42ProfilePage._ptr == page);
+        Assert.Equal(25f, ((RectTransform)Find(page, "m_RootH")).anchoredPosition.x, 3);
     }
 
     [Fact]

@@ -51,6 +51,12 @@ public class LobbyTests
             Assert.True(page.transform.Find("mDuominoButton/Mark").gameObject.activeSelf);
             Assert.Contains(server.Received, r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST && r.json.Contains("\"5\""));
 
+            page.Show();
+            Assert.True(EngineHost.RunUntil(() => Cell(page, 0, "name") == "B", 5f));
+            Assert.Equal("Royal Flush", Cell(page, 0, "prize"));
+            Assert.True(page.transform.Find("mTexasItemButton/Mark").gameObject.activeSelf);
+            Assert.False(page.transform.Find("mDuominoButton/Mark").gameObject.activeSelf);
+
             page.transform.Find("mBackButton").GetComponent<Button>().onClick.Invoke();
             EngineHost.RunFrames(1);
             Assert.True(go == null);

@@ -38,6 +38,14 @@ public class TexasSeatTests
             Assert.Equal(("Dewi", "8,000"), (TextOf(view, "mNickName"), TextOf(view, "mChipsText")));
             Assert.Equal("head_4", Find(view, "mHeadImage").GetComponent<Image>().sprite.name);
             Assert.Equal("7", seat.GetID());
+            var account = LoginManager.GetInstance().GetOwnerAccount();
+            var own = Seat(EnPlayerMode.enPlayerMode_Game);
+            own.SetData(new RoomMember { id = account.id, name = account.name, jetton = 600, chair = 0 }, 0, "room1");
+            Click(own, "mUIGame4PlayerPokerGame/mHeadButton");
+            var profile = RoyalFlushPokerRenretec.GetMyProFilePage().transform;
+            Assert.Equal(mv.bdq(account.coin), profile.Find("mChipsText").GetComponent<Text>().text);
+            Click(view, "mHeadButton");
+            Assert.Equal(("Dewi", "8,000"), (profile.Find("mNameText").GetComponent<Text>().text, profile.Find("mChipsText").GetComponent<Text>().text));
 
             seat.HandCardTop(new[] { 12, 25 });
             Assert.Equal("card_25", Find(view, "mOpenPokerArray1").GetComponent<Image>().sprite.name);
