@@ -558,8 +558,8 @@ namespace PointGame
 
         /// <summary>
         /// Fills the seat for a member, or shows it empty, with no id, name or turn total, when
-        /// member is null. The chair and room
-        /// ids are stored before ResetPlayer, so the sit-down button later sends this chair.
+        /// member is null. The chair and room ids are stored before ResetPlayer, so the sit-down
+        /// button later sends this chair.
         /// mIsPlaying is not changed here; SetPlaying does that.
         /// </summary>
         public void SetPlayer(ClientProto.RoomMember member, int chairId, string roomId)
