@@ -86,8 +86,8 @@ public partial class Boot : LMMonoSingleton<Boot>
 
     void Update()
     {
-        ms.Update ();
-		ng.Update ();
+        StateMachine.Update ();
+		NetClient.Update ();
         FrameRateKeeper ();
     }
 
@@ -205,7 +205,7 @@ public partial class Boot : LMMonoSingleton<Boot>
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         DontDestroyOnLoad(gameObject);
 
-        ms.Init();
+        StateMachine.Init();
 
         LMMonoSingleton<SoundManager>.GetInstance().Init();
 
@@ -213,9 +213,9 @@ public partial class Boot : LMMonoSingleton<Boot>
 
         LoadServres();
 
-        ng.Init();
-        ng.Connected += OnConnected;
-        ng.ConnectedFailed += OnConnectedFailed;
+        NetClient.Init();
+        NetClient.Connected += OnConnected;
+        NetClient.ConnectedFailed += OnConnectedFailed;
 
         FirebaseMessaging.TokenReceived += HandleTokenReceived;
         FirebaseMessaging.MessageReceived += HandleMessageReceived;
@@ -226,14 +226,14 @@ public partial class Boot : LMMonoSingleton<Boot>
 
     void OnConnected(bool success)
     {
-        if (ms.curState == "CStateLogin")
+        if (StateMachine.curState == "CStateLogin")
         {
-            mt.baq(mt.UI_Net_Closed);
+            UIManager.HideWindow(UIManager.UI_Net_Closed);
         }
         if (success)
         {
             Debug.Log("Connected Success");
-            if (ms.curState == "CStateLogin")
+            if (StateMachine.curState == "CStateLogin")
             {
                 if (!LoginManager.isGetAdUrl)
                 {
@@ -245,19 +245,19 @@ public partial class Boot : LMMonoSingleton<Boot>
 
     void OnConnectedFailed(string reason)
     {
-        if (ms.curState == "CStateLogin")
+        if (StateMachine.curState == "CStateLogin")
         {
             return;
         }
         Debug.Log("Connected Failed : " + reason);
 
-        if (!ng.isInActive)
+        if (!NetClient.isInActive)
         {
-            if (mt.CurWindowState() != mt.UI_Net_Closed)
+            if (UIManager.CurWindowState() != UIManager.UI_Net_Closed)
             {
-                mt.bav(mt.UI_Net_Closed, false);
+                UIManager.ShowWindow(UIManager.UI_Net_Closed, false);
             }
-            ng.SetCannotConnect(true);
+            NetClient.SetCannotConnect(true);
         }
     }
 
@@ -291,9 +291,9 @@ public partial class Boot : LMMonoSingleton<Boot>
     public void StartConnect(string sIP, int iPort)
     {
         Debug.Log("Begin Connet : " + sIP + ":" + iPort);
-        ng.NewConnecting(sIP, iPort);
+        NetClient.NewConnecting(sIP, iPort);
     }
-    void OnQuitGame(nn msg)
+    void OnQuitGame(MessageBoxResult msg)
     {
         Debug.Log("关闭应用程序");
         Application.Quit();
@@ -314,7 +314,7 @@ public partial class Boot : LMMonoSingleton<Boot>
         Debug.LogError("Token:" + e.Message.From);
         if (e.Message.Notification != null && e.Message.Notification.Body != null && e.Message.Notification.Body != string.Empty)
         {
-            GameObject go = mt.bav(mt.UI_NotificationTopTips, false);
+            GameObject go = UIManager.ShowWindow(UIManager.UI_NotificationTopTips, false);
             if (go != null)
             {
                 NotificationTopTipsPage topTipsPage = go.GetComponent<NotificationTopTipsPage>();
@@ -332,7 +332,7 @@ public partial class Boot : LMMonoSingleton<Boot>
 	}
     private void OnAnnounceShow(string data)
     {
-        GameObject go = mt.bav(mt.UI_Announce, false);
+        GameObject go = UIManager.ShowWindow(UIManager.UI_Announce, false);
         if (go != null)
         {
             UIAnnouncementPage page = go.GetComponent<UIAnnouncementPage>();

@@ -25,7 +25,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     }
 
     /// <summary>The reason given when leaving a game; none is an empty one.</summary>
-    public static string bfx(string reason)
+    public static string GetLeaveReason(string reason)
     {
         return reason ?? string.Empty;
     }
@@ -33,7 +33,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     /// <summary>Shows a message; a tip shows in the tips page.</summary>
     public static void ShowMessage(string text, enType_MessageType type, string title)
     {
-        mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+        UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
     }
 
     private JosnConfigData _config;

@@ -28,7 +28,7 @@ public class UIGame4Root : MonoBehaviour
 
     public void OpenTipPage(string text)
     {
-        mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+        UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
     }
 
     /// <summary>The table's big blind, from the room entered.</summary>
@@ -57,7 +57,7 @@ public class UIGame5Root : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_ROOM_SITDOWN, OnSitdown);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_ROOM_SITDOWN, OnSitdown);
     }
 
     public static UIGame5Root GetInstance()
@@ -73,7 +73,7 @@ public class UIGame5Root : MonoBehaviour
 
     public void OpenTipPage(string text)
     {
-        mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+        UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
     }
 
     public void ShowWaitingSitdown(bool show)

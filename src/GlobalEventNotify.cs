@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public delegate void gq(int eventId, object data);
+public delegate void GlobalEventHandler(int eventId, object data);
 
 /// <summary>
 /// Ids of client events; the raw ids 5 (language changed), 15 (jackpot winners) and 19 (quick-seat
@@ -17,18 +17,18 @@ public enum EGlobalEventNotifyType
 /// </summary>
 public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 {
-    private readonly Dictionary<int, gq> _events = new Dictionary<int, gq>();
+    private readonly Dictionary<int, GlobalEventHandler> _events = new Dictionary<int, GlobalEventHandler>();
 
-    public void AddEventLis(int id, gq handler)
+    public void AddEventLis(int id, GlobalEventHandler handler)
     {
-        gq handlers;
+        GlobalEventHandler handlers;
         _events.TryGetValue(id, out handlers);
         _events[id] = handlers + handler;
     }
 
-    public void RemoveEventLis(int id, gq handler)
+    public void RemoveEventLis(int id, GlobalEventHandler handler)
     {
-        gq handlers;
+        GlobalEventHandler handlers;
         if (_events.TryGetValue(id, out handlers))
         {
             _events[id] = handlers - handler;
@@ -37,7 +37,7 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 
     public void Notify(int id, object data)
     {
-        gq handlers;
+        GlobalEventHandler handlers;
         if (_events.TryGetValue(id, out handlers) && handlers != null)
         {
             handlers(id, data);

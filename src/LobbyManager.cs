@@ -22,10 +22,10 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 
     public void QueryJackpotWinList(string gameId)
     {
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST, OnJackpotWinList);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST, OnJackpotWinList);
         CS_CMD_QUERY_JACKPOT_WINLIST body = new CS_CMD_QUERY_JACKPOT_WINLIST();
         body.gameId = gameId;
-        ng.Send((int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_QUERY_JACKPOT_WINLIST, body);
     }
 
     private void OnJackpotWinList(string json)
@@ -38,12 +38,12 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
     /// <summary>Enters a room bringing take chips; the reply is kept as the room entered.</summary>
     public void SendRoomEnter(string gameId, string roomId, long take)
     {
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_ROOM_ENTER, OnRoomEnter);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_ROOM_ENTER, OnRoomEnter);
         CS_CMD_ROOM_ENTER body = new CS_CMD_ROOM_ENTER();
         body.gameid = gameId;
         body.roomid = roomId;
         body.takeInJetton = take;
-        ng.Send((int)Cmd.CMD_Sent.CMD_ROOM_ENTER, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_ROOM_ENTER, body);
     }
 
     private void OnRoomEnter(string json)
@@ -69,11 +69,11 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
     /// <summary>Brings take more chips to the table; the reply gives the account's coins left.</summary>
     public void SendAddChipsAsk(string gameId, long take)
     {
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_ADD_CHIPS, OnAddChips);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_ADD_CHIPS, OnAddChips);
         CS_CMD_ADD_CHIPS body = new CS_CMD_ADD_CHIPS();
         body.gameid = gameId;
         body.takeInJetton = take;
-        ng.Send((int)Cmd.CMD_Sent.CMD_ADD_CHIPS, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_ADD_CHIPS, body);
     }
 
     private void OnAddChips(string json)
@@ -87,19 +87,19 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    /// <summary>The quick-seat info of the game set by bps; null until its reply arrives.</summary>
-    public SC_CMD_QUICKSEAT_INFO_body bkf()
+    /// <summary>The quick-seat info of the game set by SetQuickSeatGameId; null until its reply arrives.</summary>
+    public SC_CMD_QUICKSEAT_INFO_body GetQuickSeatInfo()
     {
         return _quickSeat;
     }
 
-    public string bkh()
+    public string GetQuickSeatGameId()
     {
         return _quickSeatGameId;
     }
 
     /// <summary>Sets the game the quick-seat info is for; the info of another game is dropped.</summary>
-    public void bps(string gameId)
+    public void SetQuickSeatGameId(string gameId)
     {
         if (_quickSeatGameId != gameId)
         {
@@ -109,12 +109,12 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
     /// <summary>Asks for a game's quick-seat info; its reply raises event 19.</summary>
-    public void bki(string gameId)
+    public void QueryQuickSeatInfo(string gameId)
     {
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, OnQuickSeatInfo);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, OnQuickSeatInfo);
         CS_CMD_QUICKSEAT_INFO body = new CS_CMD_QUICKSEAT_INFO();
         body.gameid = gameId;
-        ng.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, body);
     }
 
     private void OnQuickSeatInfo(string json)
@@ -128,31 +128,31 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
     /// <summary>Searches a table with the chosen limit, players and speed.</summary>
-    public void bpw(string gameId, int roomType, int maxPlayer, int speed)
+    public void SendQuickSeatSearch(string gameId, int roomType, int maxPlayer, int speed)
     {
         CS_CMD_QUICKSEAT_SEARCH body = new CS_CMD_QUICKSEAT_SEARCH();
         body.gameid = gameId;
         body.roomType = roomType;
         body.maxPlayer = maxPlayer;
         body.speed = speed;
-        ng.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH, body);
     }
 
     /// <summary>Tells the lobby the player left the game, with the reason.</summary>
-    public void bkm(string reason)
+    public void SendLeaveGame(string reason)
     {
         CS_CMD_LEAVE_GAME body = new CS_CMD_LEAVE_GAME();
         body.reason = reason;
-        ng.Send((int)Cmd.CMD_Sent.CMD_LEAVE_GAME, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_LEAVE_GAME, body);
     }
 
     /// <summary>Asks for the bank records of one day; cmd is the command of the records' source
     /// (67 the lobby, 88 the number game).</summary>
-    public bool bpn(int cmd, string date, int page)
+    public bool QueryBankRecord(int cmd, string date, int page)
     {
         CS_CMD_BANK_RECORD_body body = new CS_CMD_BANK_RECORD_body();
         body.date = date;
         body.page = page;
-        return ng.Send(cmd, body);
+        return NetClient.Send(cmd, body);
     }
 }

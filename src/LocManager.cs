@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Languages of the text tables.
 /// </summary>
-public enum u
+public enum LanguageType
 {
     KEY_EN,
     KEY_TH,
@@ -15,7 +15,7 @@ public enum u
 /// <summary>
 /// Keys of the client's texts; the value is the row's id in Resources/Language.json.
 /// </summary>
-public enum a
+public enum CommonTextKey
 {
     KEY_NONE = 0,
     KEY_ROOMLIST_TAP_SAMLLEST = 1,
@@ -30,7 +30,7 @@ public enum a
 /// <summary>
 /// Five-dragon texts.
 /// </summary>
-public enum m
+public enum Game17TextKey
 {
     KEY_GAME17_TIPS_COIN_SHORTAGE = 601,
     KEY_GAME17_FREEGAME_LEAVE_LIMIT = 602,
@@ -39,7 +39,7 @@ public enum m
 /// <summary>
 /// Five-dragon sounds; a clip is named after its key.
 /// </summary>
-public enum bg
+public enum Game17SoundKey
 {
     FIVEDRAGON_CREDIT_CHANGE,
 }
@@ -82,7 +82,7 @@ public enum LocalConstKey
 /// <summary>
 /// Seven Poker sounds; a clip is named after its key.
 /// </summary>
-public enum bi
+public enum Game6SoundKey
 {
     SevenPoker_CLICK,
     SevenPoker_JIPPY_LOOP,
@@ -96,7 +96,7 @@ public enum bi
 /// <summary>
 /// Seven Poker texts of the score panel.
 /// </summary>
-public enum c
+public enum Game6TextKey
 {
     KET_GAME6_TEXT_BET = 401,
     KEY_GAME6_TEXT_FUL = 402,
@@ -161,22 +161,22 @@ public class LocTable
 /// </summary>
 public class LocManager : LMMonoSingleton<LocManager>
 {
-    private u _language = u.KEY_EN;
+    private LanguageType _language = LanguageType.KEY_EN;
 
     private Dictionary<int, LocItem> _items;
 
-    public u buv()
+    public LanguageType GetLanguage()
     {
         return _language;
     }
 
-    public void SetLanguage(u language)
+    public void SetLanguage(LanguageType language)
     {
         _language = language;
         GlobalEventNotify.GetInstance().Notify(5, language);
     }
 
-    public string buf(a key)
+    public string GetText(CommonTextKey key)
     {
         return Find((int)key);
     }
@@ -211,40 +211,40 @@ public class LocManager : LMMonoSingleton<LocManager>
         return Find((int)key);
     }
 
-    public string buh(c key)
+    public string GetText(Game6TextKey key)
     {
         return Find((int)key);
     }
 
-    public string buh(Core.Data key)
+    public string GetText(Core.Data key)
     {
         return Find((int)key);
     }
 
-    public string buq(m key)
+    public string GetText(Game17TextKey key)
     {
         return Find((int)key);
     }
 
     /// <summary>The sound clip of a five-dragon key.</summary>
-    public string bvi(bg key)
+    public string GetSoundName(Game17SoundKey key)
     {
         return key.ToString();
     }
 
-    public string bug(PointGame.l key)
+    public string GetText(PointGame.PointGameTextKey key)
     {
         return Find((int)key);
     }
 
     /// <summary>The sound clip of a point-game key.</summary>
-    public string buy(bq key)
+    public string GetSoundName(PointGameSoundKey key)
     {
         return key.ToString();
     }
 
     /// <summary>The sound clip of a Seven Poker key.</summary>
-    public string buz(bi key)
+    public string GetSoundName(Game6SoundKey key)
     {
         return key.ToString();
     }
@@ -266,9 +266,9 @@ public class LocManager : LMMonoSingleton<LocManager>
         }
         switch (_language)
         {
-            case u.KEY_TH:
+            case LanguageType.KEY_TH:
                 return row.thValue;
-            case u.KEY_IN:
+            case LanguageType.KEY_IN:
                 return row.inValue;
             default:
                 return row.enValue;

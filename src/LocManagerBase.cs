@@ -3,11 +3,11 @@
 /// </summary>
 abstract class LocManagerBase {
 	// ゲーム名を取得
-	internal abstract mx.a GetGameName();
+	internal abstract GameConst.GameName GetGameName();
 	// 初期化
 	internal abstract void Init();
 	// キー<int>で指定したテキスト情報を取得
-	internal abstract string GetText( int n , u option );
+	internal abstract string GetText( int n , LanguageType option );
 	// キー<int>で指定した音声名を取得
 	internal abstract string GetSoundName( int n );
 

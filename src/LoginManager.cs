@@ -19,10 +19,10 @@ public class LoginManager : LMMonoSingleton<LoginManager>
 
     public void OnBegionLogin()
     {
-        ng.SetHandler((int)Cmd.CMD_Sent.CMD_LOGIN, OnLoginReply);
+        NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_LOGIN, OnLoginReply);
         CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body();
         body.account = SystemInfo.deviceUniqueIdentifier;
-        ng.Send((int)Cmd.CMD_Sent.CMD_LOGIN, body);
+        NetClient.Send((int)Cmd.CMD_Sent.CMD_LOGIN, body);
     }
 
     private void OnLoginReply(string json)
@@ -36,7 +36,7 @@ public class LoginManager : LMMonoSingleton<LoginManager>
         _account = reply.account;
         IsBankRequireRule = reply.bankRequireRule;
         Debug.Log("Logged in as " + _account.name);
-        ms.yl("CStateHome", false);
+        StateMachine.ChangeState("CStateHome", false);
     }
 
     public AccountBaseInfo GetOwnerAccount()

@@ -11,35 +11,35 @@ public class LotteryItemData
     public float y;
     public float length;
     public GameObject itemObject = null;
-    public UIGame40HisBetList.b hisBetInfo = null;
-    public UILotteryDetailsPage.b detailsInfo = null;
+    public UIGame40HisBetList.HisBetInfo hisBetInfo = null;
+    public UILotteryDetailsPage.DetailsInfo detailsInfo = null;
     public oneBetHistory_Lottery historyInfo = null;
     public oneBet betInfo = null;
     public int parentType;
     public long id;
     public long timeStamp;
     public long nextDraw;
-    public LotteryItemPool.a itemType = LotteryItemPool.a.Money;
+    public LotteryItemPool.ItemType itemType = LotteryItemPool.ItemType.Money;
 
     /// <summary>
     /// Title rows are 116 tall. parentType comes from the bet entry.
     /// </summary>
-    public LotteryItemData(float ypos, UIGame40HisBetList.b info, LotteryItemPool.a itemType = LotteryItemPool.a.Title)
+    public LotteryItemData(float ypos, UIGame40HisBetList.HisBetInfo info, LotteryItemPool.ItemType itemType = LotteryItemPool.ItemType.Title)
     {
         this.hisBetInfo = info;
         this.itemType = itemType;
         this.y = ypos * -1f;
         this.length = 116f;
-        this.parentType = info.bls;
+        this.parentType = info.parentType;
     }
 
     /// <summary>
-    /// 116 when detailsInfo.bls is above 0, otherwise 100. For example, y = -200 gives -316 or
+    /// 116 when detailsInfo.parentType is above 0, otherwise 100. For example, y = -200 gives -316 or
     /// -300. detailsInfo must be set, so only rows built from details info can call this.
     /// </summary>
     public float GetDetailsBottom()
     {
-        bool flag = this.detailsInfo.bls > 0;
+        bool flag = this.detailsInfo.parentType > 0;
         float result;
         if (flag)
         {
@@ -82,7 +82,7 @@ public class LotteryItemData
     /// </summary>
     public float GetHistoryBottom()
     {
-        bool flag = this.hisBetInfo.bls > 0;
+        bool flag = this.hisBetInfo.parentType > 0;
         float result;
         if (flag)
         {
@@ -97,7 +97,7 @@ public class LotteryItemData
 
     public float GetHistoryEnd()
     {
-        bool flag = this.hisBetInfo.bls > 0;
+        bool flag = this.hisBetInfo.parentType > 0;
         float result;
         if (flag)
         {
@@ -113,13 +113,13 @@ public class LotteryItemData
     /// <summary>
     /// Money rows get parentType -1. Other kinds use the enum value plus 1.
     /// </summary>
-    public LotteryItemData(float ypos, oneBet info, LotteryItemPool.a itemType)
+    public LotteryItemData(float ypos, oneBet info, LotteryItemPool.ItemType itemType)
     {
         this.betInfo = info;
         this.itemType = itemType;
         this.y = ypos * -1f;
         this.length = 116f;
-        bool flag = itemType == LotteryItemPool.a.Money;
+        bool flag = itemType == LotteryItemPool.ItemType.Money;
         if (flag)
         {
             this.parentType = -1;
@@ -132,7 +132,7 @@ public class LotteryItemData
 
     public float GetDetailsEnd()
     {
-        bool flag = this.detailsInfo.bls > 0;
+        bool flag = this.detailsInfo.parentType > 0;
         float result;
         if (flag)
         {
@@ -166,7 +166,7 @@ public class LotteryItemData
     /// <summary>
     /// History rows are 100 tall, and the caller gives the parent type.
     /// </summary>
-    public LotteryItemData(float ypos, oneBetHistory_Lottery info, int parentType, LotteryItemPool.a itemType)
+    public LotteryItemData(float ypos, oneBetHistory_Lottery info, int parentType, LotteryItemPool.ItemType itemType)
     {
         this.historyInfo = info;
         this.itemType = itemType;
@@ -181,7 +181,7 @@ public class LotteryItemData
         return flag;
     }
 
-    public LotteryItemData(float ypos, long id, long time_stamp, long next_draw, int parentType = -1, LotteryItemPool.a itemType = LotteryItemPool.a.Money)
+    public LotteryItemData(float ypos, long id, long time_stamp, long next_draw, int parentType = -1, LotteryItemPool.ItemType itemType = LotteryItemPool.ItemType.Money)
     {
         this.itemType = itemType;
         this.id = id;
@@ -206,14 +206,14 @@ public class LotteryItemData
     }
 
     /// <summary>
-    /// Details rows are 116 tall, whatever bls says. The Get*Bottom helpers pick 100 or 116
+    /// Details rows are 116 tall, whatever parentType says. The Get*Bottom helpers pick 100 or 116
     /// separately.
     /// </summary>
-    public LotteryItemData(float ypos, UILotteryDetailsPage.b info)
+    public LotteryItemData(float ypos, UILotteryDetailsPage.DetailsInfo info)
     {
         this.detailsInfo = info;
         this.y = ypos * -1f;
         this.length = 116f;
-        this.parentType = info.bls;
+        this.parentType = info.parentType;
     }
 }

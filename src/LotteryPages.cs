@@ -1,33 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// The lottery bet-history list; b is one bet entry of it.
+/// The lottery bet-history list; HisBetInfo is one bet entry of it.
 /// </summary>
 public class UIGame40HisBetList : MonoBehaviour
 {
-    public class b
+    public class HisBetInfo
     {
-        public int bls;
+        public int parentType;
     }
 }
 
 /// <summary>
-/// The lottery details page; b is one entry of it.
+/// The lottery details page; DetailsInfo is one entry of it.
 /// </summary>
 public class UILotteryDetailsPage : MonoBehaviour
 {
-    public class b
+    public class DetailsInfo
     {
-        public int bls;
+        public int parentType;
     }
 }
 
 /// <summary>
-/// Pool of the rows of the lottery lists; a is the kind of row.
+/// Pool of the rows of the lottery lists; ItemType is the kind of row.
 /// </summary>
 public class LotteryItemPool : MonoBehaviour
 {
-    public enum a
+    public enum ItemType
     {
         Money,
         Title,

@@ -11,7 +11,7 @@ public enum SoundId
 /// <summary>
 /// Sounds of the lobby pages.
 /// </summary>
-public enum mz
+public enum LobbySoundKey
 {
     xz,
     Btn_Common_Click,
@@ -39,20 +39,20 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     }
 
     /// <summary>True while the player has turned the sound off (setting "SoundOff").</summary>
-    public bool cbk()
+    public bool IsSoundOff()
     {
         return PlayerPrefs.GetInt("SoundOff") == 1;
     }
 
-    /// <summary>Plays a sound over and over until cbu.</summary>
-    public void cbr(string name)
+    /// <summary>Plays a sound over and over until StopLoop.</summary>
+    public void PlayLoop(string name)
     {
         Init();
         _loop.clip = Resources.Load<AudioClip>("Sound/" + name);
         _loop.Play();
     }
 
-    public void cbu()
+    public void StopLoop()
     {
         Init();
         _loop.Stop();
@@ -76,7 +76,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         PlayAudioSource(id.ToString());
     }
 
-    public void cbo(mz id)
+    public void PlayAudioSource(LobbySoundKey id)
     {
         PlayAudioSource(id.ToString());
     }

@@ -4,7 +4,7 @@ using System;
 
 public class UGUILocText : MonoBehaviour {
 	public int locID;
-	public a locType;
+	public CommonTextKey locType;
 
 
 	public void UpdateText() {
@@ -13,9 +13,9 @@ public class UGUILocText : MonoBehaviour {
 		// A positive locID overrides locType; zero or negative falls back to locType, so clearing
 		// locID to 0 reverts to the typed key.
 		if ( locID > 0 ){
-			text = LMMonoSingleton<LocManager>.GetInstance().buf( (a)locID );
+			text = LMMonoSingleton<LocManager>.GetInstance().GetText( (CommonTextKey)locID );
 		}else {
-			text = LMMonoSingleton<LocManager>.GetInstance().buf( locType );
+			text = LMMonoSingleton<LocManager>.GetInstance().GetText( locType );
 		}
 		// A null or empty result blanks the label rather than keeping stale text.
 		if ( text != null && text.Length > 0 ) {
@@ -37,9 +37,9 @@ public class UGUILocText : MonoBehaviour {
 		string text = string.Empty;
 
 		if ( locID > 0 ) {
-			text = LMMonoSingleton<LocManager>.GetInstance( ).buf( (a)locID );
+			text = LMMonoSingleton<LocManager>.GetInstance( ).GetText( (CommonTextKey)locID );
 		} else {
-			text = LMMonoSingleton<LocManager>.GetInstance( ).buf( locType );
+			text = LMMonoSingleton<LocManager>.GetInstance( ).GetText( locType );
 		}
 		if ( text != null && text.Length > 0 ) {
 			GetComponent<Text>( ).text = text.Replace( "<br>" , "\n" );
@@ -54,14 +54,14 @@ public class UGUILocText : MonoBehaviour {
 		locID = n;
 		UpdateText( );
 	}
-	public void SetLocIDByType( a na ) {
+	public void SetLocIDByType( CommonTextKey na ) {
 		locID = (int)na;
 		UpdateText( );
 	}
 	void Reload( ) {
 		UpdateText( );
 	}
-	public void ChangeLocType( a n ) {
+	public void ChangeLocType( CommonTextKey n ) {
 		locID = (int)n;
 		UpdateText( );
 	}

@@ -10,7 +10,7 @@ public class UIBankPage : MonoBehaviour
 
     public void OpenBankPage(bool refresh, bool fromGame, string roomId)
     {
-        mCoinText.text = mv.bdq(LoginManager.GetInstance().GetOwnerAccount().coin);
+        mCoinText.text = TextUtility.FormatNumber(LoginManager.GetInstance().GetOwnerAccount().coin);
     }
 }
 

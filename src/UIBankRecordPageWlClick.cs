@@ -35,7 +35,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
         if (eventData.pointerEnter != null)
         {
             string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-            SoundManager.GetInstance().cbo(mz.xz);
+            SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             string arg_8F_0 = text;
             char[] separator = new char[]
             {
@@ -47,11 +47,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
             switch (this.m_flag)
             {
                 case UIBankRecordPageWlClick.RecordSource.Lobby:
-                    LobbyManager.GetInstance().bpn(67, text, 1);
+                    LobbyManager.GetInstance().QueryBankRecord(67, text, 1);
                     break;
                 case UIBankRecordPageWlClick.RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LobbyManager.GetInstance().bpn(88, text, 1);
+                    LobbyManager.GetInstance().QueryBankRecord(88, text, 1);
                     break;
             }
         }
@@ -70,7 +70,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
         if (eventData.pointerEnter != null)
         {
             string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-            SoundManager.GetInstance().cbo(mz.xz);
+            SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             string arg_8F_0 = text;
             char[] separator = new char[]
             {
@@ -80,11 +80,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
             switch (this.m_flag)
             {
                 case UIBankRecordPageWlClick.RecordSource.Lobby:
-                    LobbyManager.GetInstance().bpn(67, text, 1);
+                    LobbyManager.GetInstance().QueryBankRecord(67, text, 1);
                     break;
                 case UIBankRecordPageWlClick.RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LobbyManager.GetInstance().bpn(88, text, 1);
+                    LobbyManager.GetInstance().QueryBankRecord(88, text, 1);
                     break;
             }
         }

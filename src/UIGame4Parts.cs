@@ -60,7 +60,7 @@ public class UIGame4PlayerChip : MonoBehaviour
     public void ShowBetChip(ePlayerBetType type, long chips, bool anim)
     {
         ShowChipImage(type);
-        mChipText.text = mv.bdq(chips);
+        mChipText.text = TextUtility.FormatNumber(chips);
     }
 
     public void ClearChip()
@@ -73,7 +73,7 @@ public class UIGame4PlayerChip : MonoBehaviour
     public void ShowChipAnimation(ChipActionType type, long chips, bool back)
     {
         mChipImage.gameObject.SetActive(true);
-        mChipText.text = mv.bdq(chips);
+        mChipText.text = TextUtility.FormatNumber(chips);
         transform.localScale = new Vector3(1, back ? 1 : 0, 1);
         transform.DOScaleY(back ? 0 : 1, 0.3f);
     }
@@ -209,9 +209,9 @@ public class UIGame4ProfilePage : UIProfilePage
     {
         int icon;
         int.TryParse(member.icon, out icon);
-        mHeadImage.sprite = mt.bax(icon);
+        mHeadImage.sprite = UIManager.GetHeadIcon(icon);
         mNameText.text = member.name;
-        mChipsText.text = mv.bdq(member.jetton);
+        mChipsText.text = TextUtility.FormatNumber(member.jetton);
     }
 }
 
@@ -233,12 +233,12 @@ public static class RoyalFlushPokerRenretec
 
     public static GameObject GetMyProFilePage()
     {
-        return mt.bav("UIGame4ProfilePage", false);
+        return UIManager.ShowWindow("UIGame4ProfilePage", false);
     }
 
     public static GameObject getHisProfilePage(string roomId, bool async)
     {
-        return mt.bav("UIGame4ProfilePage", false);
+        return UIManager.ShowWindow("UIGame4ProfilePage", false);
     }
 }
 

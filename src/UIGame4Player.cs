@@ -136,13 +136,13 @@ public class UIGame4Player : MonoBehaviour
 
     private void OnInviteButtonClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
         Debug.Log("邀请好友");
     }
 
     private void OnInviteButtonClickEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
         Debug.Log("邀请好友");
     }
 
@@ -606,11 +606,11 @@ public class UIGame4Player : MonoBehaviour
 
 
         Debug.Log("坐下:" + mChairID);
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
 
         long totalcoin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
 
-        GameObject obj = mt.bav(mt.baa(), false);
+        GameObject obj = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false);
         if (obj != null)
         {
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();
@@ -809,7 +809,7 @@ public class UIGame4Player : MonoBehaviour
         }
 
         Debug.Log("坐下:" + mChairID);
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
 
         // The balance is read again after the check and passed on as the upper amount the
         // take-coin page can offer, together with the room's minGold and maxGold.
@@ -817,7 +817,7 @@ public class UIGame4Player : MonoBehaviour
 
         // The page is only filled when both the window object and its UITakeCoinPage component
         // exist. Otherwise the click ends silently after the sound.
-        GameObject obj = mt.bav(mt.baa(), false);
+        GameObject obj = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false);
         if (obj != null)
         {
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();

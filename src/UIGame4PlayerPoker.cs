@@ -125,7 +125,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	private void handleButtonClicked()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+		LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
 		// The branch depends on whether the current user id equals this seat's member id. When
 		// they match, the own profile page refreshes without a member. Otherwise every profile
 		// page under the other page refreshes with this seat's member.
@@ -177,7 +177,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadImage.sprite = mt.bax(num);
+		this.mHeadImage.sprite = UIManager.GetHeadIcon(num);
 		if (this.mZhangJiaImage != null)
 		{
 			bool isSetChair = UIGame4Root.GetInstance().IsSetChair(this.mRoomMember.chair);
@@ -306,7 +306,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	public void SetChipTextAndDesign(long chipsValue)
 	{
-		string tempStr = mv.bdq(chipsValue);
+		string tempStr = TextUtility.FormatNumber(chipsValue);
 		this.mChipsText.text = tempStr;
 		this.SetTextBG();
 	}
@@ -420,7 +420,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			{
 				iconKey = int.Parse(iconKeyStr);
 			}
-			this.mHeadImage.sprite = mt.bax(iconKey);
+			this.mHeadImage.sprite = UIManager.GetHeadIcon(iconKey);
 			if (this.mZhangJiaImage != null)
 			{
 				if (isShowZhuang)

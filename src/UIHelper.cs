@@ -18,7 +18,7 @@ internal static class UIHelper
         bool flag = Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer;
         if (flag)
         {
-            GameObject gameObject = mt.bav(mt.bad(), false);
+            GameObject gameObject = UIManager.ShowWindow(UIManager.GetBankPageName(), false);
             bool flag2 = gameObject != null;
             if (flag2)
             {
@@ -32,7 +32,7 @@ internal static class UIHelper
         }
         else
         {
-            GameObject gameObject2 = mt.bav(mt.bac(), false);
+            GameObject gameObject2 = UIManager.ShowWindow(UIManager.GetLiveBankPageName(), false);
             bool flag4 = gameObject2 != null;
             if (flag4)
             {
@@ -69,29 +69,29 @@ internal static class UIHelper
     /// <summary>
     /// Room types outside the five cases give an empty string.
     /// </summary>
-    internal static string GetRoomTypeName(@is roomType)
+    internal static string GetRoomTypeName(enRoomType roomType)
     {
         string result = string.Empty;
         switch (roomType)
         {
-            case @is.enRoomType_Smallest:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLLEST);
+            case enRoomType.enRoomType_Smallest:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
 
-            case @is.enRoomType_Small:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLL);
+            case enRoomType.enRoomType_Small:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
 
-            case @is.enRoomType_Medium:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_MEDIUM);
+            case enRoomType.enRoomType_Medium:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
 
-            case @is.enRoomType_Large:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_LARGE);
+            case enRoomType.enRoomType_Large:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
 
-            case @is.enRoomType_VIP:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_VIP);
+            case enRoomType.enRoomType_VIP:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -99,14 +99,14 @@ internal static class UIHelper
     }
 
     /// <summary>
-    /// formatted selects the mv.bdq form, otherwise plain digits. The font is then refit from
+    /// formatted selects the TextUtility.FormatNumber form, otherwise plain digits. The font is then refit from
     /// fontSize, so the final size depends on the text length.
     /// </summary>
     internal static Text SetNumber(Text text, long value, bool formatted, int fontSize = 26)
     {
         if (formatted)
         {
-            text.text = mv.bdq(value);
+            text.text = TextUtility.FormatNumber(value);
         }
         else
         {
@@ -152,7 +152,7 @@ internal static class UIHelper
         {
             if (this.formatted)
             {
-                this.target.text = mv.bdq(newValue);
+                this.target.text = TextUtility.FormatNumber(newValue);
             }
             else
             {
@@ -164,7 +164,7 @@ internal static class UIHelper
         {
             if (this.formatted)
             {
-                this.target.text = mv.bdq(newValue);
+                this.target.text = TextUtility.FormatNumber(newValue);
             }
             else
             {
@@ -209,7 +209,7 @@ internal static class UIHelper
     {
         if (formatted)
         {
-            text.text = mv.bdq(value);
+            text.text = TextUtility.FormatNumber(value);
         }
         else
         {
@@ -240,29 +240,29 @@ internal static class UIHelper
         return result;
     }
 
-    internal static string GetRoomTypeText(@is roomType)
+    internal static string GetRoomTypeText(enRoomType roomType)
     {
         string name = string.Empty;
         switch (roomType)
         {
-            case @is.enRoomType_Smallest:
-                name = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLLEST);
+            case enRoomType.enRoomType_Smallest:
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
 
-            case @is.enRoomType_Small:
-                name = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLL);
+            case enRoomType.enRoomType_Small:
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
 
-            case @is.enRoomType_Medium:
-                name = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_MEDIUM);
+            case enRoomType.enRoomType_Medium:
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
 
-            case @is.enRoomType_Large:
-                name = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_LARGE);
+            case enRoomType.enRoomType_Large:
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
 
-            case @is.enRoomType_VIP:
-                name = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_VIP);
+            case enRoomType.enRoomType_VIP:
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -274,7 +274,7 @@ internal static class UIHelper
         bool flag = Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer;
         if (flag)
         {
-            GameObject gameObject = mt.bav(mt.bad(), false);
+            GameObject gameObject = UIManager.ShowWindow(UIManager.GetBankPageName(), false);
             bool flag2 = gameObject != null;
             if (flag2)
             {
@@ -288,7 +288,7 @@ internal static class UIHelper
         }
         else
         {
-            GameObject gameObject2 = mt.bav(mt.bac(), false);
+            GameObject gameObject2 = UIManager.ShowWindow(UIManager.GetLiveBankPageName(), false);
             bool flag4 = gameObject2 != null;
             if (flag4)
             {

@@ -111,7 +111,7 @@ public class UIJackpotPage : MonoBehaviour {
 
     private void TexasItemButtonClk(GameObject gameObject)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.Btn_Common_Click);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
         OnTexasItemButtonClk(gameObject);
         mWaitCircle.gameObject.SetActive(true);
 
@@ -123,7 +123,7 @@ public class UIJackpotPage : MonoBehaviour {
 
     private void DuominoButtonClk(GameObject gameObject)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.Btn_Common_Click);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
         // The helper name is misleading. Passing the domino button's object moves the mark onto
         // the domino button.
         OnTexasItemButtonClk(gameObject);
@@ -313,8 +313,8 @@ public class UIJackpotPage : MonoBehaviour {
     void OnBackBnClk()
     {
         Debug.Log("关闭 Jackpot");
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.ClosePanel);
-        mt.goBackMenu(mt.LEAVE_PANEL_UIJACKPOT);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.ClosePanel);
+        UIManager.goBackMenu(UIManager.LEAVE_PANEL_UIJACKPOT);
     }
 
     private void OnTexasBnClk()

@@ -12,14 +12,14 @@ public class UIMessageBoxPage : MonoBehaviour
     [SerializeField] Button mOkButton;
     [SerializeField] Button mCancelButton;
 
-    public void cdc(nm type, string title, string text, Action<nn> onResult)
+    public void ShowMessageBox(enMessageBoxType type, string title, string text, Action<MessageBoxResult> onResult)
     {
         mTitleText.text = title;
         mContentText.text = text;
-        mCancelButton.gameObject.SetActive(type == nm.enMessageBoxType_OK_CACNEL);
+        mCancelButton.gameObject.SetActive(type == enMessageBoxType.enMessageBoxType_OK_CACNEL);
         mOkButton.onClick.RemoveAllListeners();
         mCancelButton.onClick.RemoveAllListeners();
-        mOkButton.onClick.AddListener(() => onResult(nn.OK));
-        mCancelButton.onClick.AddListener(() => onResult(nn.Cancel));
+        mOkButton.onClick.AddListener(() => onResult(MessageBoxResult.OK));
+        mCancelButton.onClick.AddListener(() => onResult(MessageBoxResult.Cancel));
     }
 }

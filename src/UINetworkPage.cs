@@ -19,7 +19,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time - startTime > 3)
         {
             Debug.LogError("abc");
-            mt.baq(mt.UINetworkPage);
+            UIManager.HideWindow(UIManager.UINetworkPage);
         }
     }
 

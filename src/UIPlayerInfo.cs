@@ -48,7 +48,7 @@ public class UIPlayerInfo : MonoBehaviour {
 			}
         }
 
-        Sprite playerHeadSprite = mt.bax(headIndex);
+        Sprite playerHeadSprite = UIManager.GetHeadIcon(headIndex);
 
         if (playerHeadSprite != null && mHeadImage != null)
         {
@@ -88,7 +88,7 @@ public class UIPlayerInfo : MonoBehaviour {
             // 12345 is shown as 123.
             if (CurId == 6)
                 chips /= 100;
-            mChipsText.text = mv.bdq(chips);
+            mChipsText.text = TextUtility.FormatNumber(chips);
 
 			int  headIndex = 0;
 
@@ -103,7 +103,7 @@ public class UIPlayerInfo : MonoBehaviour {
 				headIndex = int.Parse (iconIndex);
 			}
 
-			Sprite playerHeadSprite = mt.bax(headIndex);
+			Sprite playerHeadSprite = UIManager.GetHeadIcon(headIndex);
 			if (playerHeadSprite != null) 
 			{
 				mHeadImage.sprite = playerHeadSprite;
@@ -120,7 +120,7 @@ public class UIPlayerInfo : MonoBehaviour {
             long chips = accountBaseInfo.coin;
             if (CurId == 6)
                 chips /= 100;
-            mChipsText.text = mv.bdq(chips);
+            mChipsText.text = TextUtility.FormatNumber(chips);
         }
     }
 	void OnDisable()
@@ -149,7 +149,7 @@ public class UIPlayerInfo : MonoBehaviour {
 		Debug.Log ("弹出用户详情");
         SoundManager.GetInstance().PlayAudioSource(SoundId.sound_profile_open);
 		// ShowInit is called only when the page object and its component exist.
-		GameObject go = mt.bav(mt.UIProfilePage, false);
+		GameObject go = UIManager.ShowWindow(UIManager.UIProfilePage, false);
 		if (go != null) 
 		{
             UIProfilePage uIProfilePage = go.GetComponent<UIProfilePage>();

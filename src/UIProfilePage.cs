@@ -20,8 +20,8 @@ public class UIProfilePage : MonoBehaviour
         }
         int icon;
         int.TryParse(account.icon, out icon);
-        mHeadImage.sprite = mt.bax(icon);
+        mHeadImage.sprite = UIManager.GetHeadIcon(icon);
         mNameText.text = account.name;
-        mChipsText.text = mv.bdq(account.coin);
+        mChipsText.text = TextUtility.FormatNumber(account.coin);
     }
 }

@@ -38,7 +38,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
     private void OnCloseBtnClicked()
     {
-        SoundManager.GetInstance().cbo(mz.ClosePanel);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.ClosePanel);
 
         gameObject.SetActive(false);
 
@@ -46,7 +46,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
     private void OnNumberButtonClicked(GameObject go, PointerEventData eventData)
     {
-        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
 
         // Stops taking digits once the shown text reaches 18 characters. This keeps the typed
         // number well inside the range of a long.
@@ -72,14 +72,14 @@ public class UITakeCoinInputNumPage : MonoBehaviour
         }
         else
         {
-            mNumText.text = mv.bdq(mNowNum);
+            mNumText.text = TextUtility.FormatNumber(mNowNum);
         }
     }
 
 
     private void OnDeleteBtnClicked()
     {
-        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
         // Integer division drops the last digit, so 1234 becomes 123. At 0 it stays 0 and the
         // field shows empty.
         mNowNum = mNowNum / 10;
@@ -89,7 +89,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
     private void OnOkBtnClicked()
     {
-        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
 
         // The keypad hides before reporting. The value is sent as typed, and the listener is
         // responsible for clamping it.

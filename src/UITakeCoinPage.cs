@@ -109,7 +109,7 @@ public class UITakeCoinPage : MonoBehaviour
 
     private void OnBuyBtnClicked()
     {
-        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
 
         // Buy mode means the amount exceeds the player's funds, so the bank page opens instead of
         // sending a request.
@@ -119,7 +119,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
                 if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
-                    GameObject obj = mt.bav(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, false);
+                    GameObject obj = UIManager.ShowWindow(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, false);
                     if (obj != null)
                     {
                         if (LoginManager.IsBankRequireRule)
@@ -153,7 +153,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
 
                 UIGame4Root.GetInstance().OpenTipPage(LocManager.GetInstance().GetString(global::LocalConstKey.KEY_SEAT_HAVE_PLAYER));
-                mt.ClosePage(gameObject);
+                UIManager.ClosePage(gameObject);
 
                 return;
             }
@@ -162,7 +162,7 @@ public class UITakeCoinPage : MonoBehaviour
             {
 
                 UIGame5Root.GetInstance().OpenTipPage(LocManager.GetInstance().GetString(global::LocalConstKey.KEY_SEAT_HAVE_PLAYER));
-                mt.ClosePage(gameObject);
+                UIManager.ClosePage(gameObject);
 
                 return;
             }
@@ -184,7 +184,7 @@ public class UITakeCoinPage : MonoBehaviour
                 mSendData.body.roomid = mRoomId;
                 mSendData.body.takeInJetton = mTakeMoney;
                 string msg = JsonUtility.ToJson(mSendData);
-                ng.Send(mSendData.cmd, msg);
+                NetClient.Send(mSendData.cmd, msg);
             }
             else if (mOpenType == OPENTYPE_ENTER_ROOM)
             {
@@ -196,20 +196,20 @@ public class UITakeCoinPage : MonoBehaviour
                 LobbyManager.GetInstance().SendAddChipsAsk(mGameId, mTakeMoney);
             }
 
-            mt.ClosePage(gameObject);
+            UIManager.ClosePage(gameObject);
         }
     }
 
     private void OnCloseBtnClicked()
     {
-        SoundManager.GetInstance().cbo(mz.ClosePanel);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.ClosePanel);
 
-        mt.ClosePage(gameObject);
+        UIManager.ClosePage(gameObject);
     }
 
     private void OnShowInputNumBtnClick()
     {
-        SoundManager.GetInstance().cbo(mz.Btn_Common_Click);
+        SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.Btn_Common_Click);
 
         mInputNumPage.ClearNowNum();
 
@@ -308,14 +308,14 @@ public class UITakeCoinPage : MonoBehaviour
         #region 装饰，添加筹码需要显示，扣掉
 
         // 添加筹码需要先显示总带入，然后显示扣掉的，这样就是实际带入了
-        mAllMoneyText.text = mv.bdq(allMoney - jettonMoney);
+        mAllMoneyText.text = TextUtility.FormatNumber(allMoney - jettonMoney);
 
         mAddSubFrameCount = Time.frameCount;
         // With no usable range there is nothing to choose, so the dialog closes. This also keeps
         // the scroll ratio from dividing by zero.
         if (mMaxMoney <= mMinMoney)   //小于
         {
-            mt.ClosePage(gameObject);
+            UIManager.ClosePage(gameObject);
             return;
         }
 
@@ -338,7 +338,7 @@ public class UITakeCoinPage : MonoBehaviour
             };
 
             string msg = JsonUtility.ToJson(mCD);
-            ng.Send(mCD.cmd, msg);
+            NetClient.Send(mCD.cmd, msg);
         }
 
     }
@@ -398,7 +398,7 @@ public class UITakeCoinPage : MonoBehaviour
 
     private void ChangeTakeMoneyText()
     {
-        mTakeMoneyText.text = mv.bdq(mTakeMoney);
+        mTakeMoneyText.text = TextUtility.FormatNumber(mTakeMoney);
     }
     #region monobehavior
 

@@ -27,7 +27,7 @@ public class UITipsPage : MonoBehaviour
         // created.
         if (Time.time - mStartPlayTime > mCloseCD)
         {
-            mt.ClosePage(transform.gameObject);
+            UIManager.ClosePage(transform.gameObject);
         }
     }
 

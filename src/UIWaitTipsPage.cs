@@ -21,7 +21,7 @@ public class UIWaitTipsPage : MonoBehaviour
         // Counts from Start. Re-enabling the page does not reset the timer.
         if (Time.time - startTime > 8)
         {
-            mt.ClosePage(this.gameObject);
+            UIManager.ClosePage(this.gameObject);
         }
     }
 

@@ -19,7 +19,7 @@ public class UIWhirlSet : MonoBehaviour
     /// Sets the orientation first, then restricts autorotation to the same axis so the device
     /// cannot rotate out of the chosen mode.
     /// </summary>
-    public void bewa(bool landscape)
+    public void SetOrientation_1(bool landscape)
     {
         ResolveRoots();
         if (landscape)
@@ -61,11 +61,11 @@ public class UIWhirlSet : MonoBehaviour
         if (PlayerPrefs.GetInt("Screen") == 2)
         {
             // This call writes the value back to PlayerPrefs, so the first launch stores 1.
-            hhe(false);
+            SetOrientation(false);
         }
         else
         {
-            hhe(true);
+            SetOrientation(true);
 
         }
 
@@ -77,17 +77,17 @@ public class UIWhirlSet : MonoBehaviour
 
         if (PlayerPrefs.GetInt("Screen") == 2)
         {
-            hhe(false);
+            SetOrientation(false);
         }
         else
         {
-            hhe(true);
+            SetOrientation(true);
 
         }
 
     }
 
-    public void hhe(bool landscape)
+    public void SetOrientation(bool landscape)
     {
         ResolveRoots();
         if (landscape)

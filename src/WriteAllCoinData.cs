@@ -20,19 +20,19 @@ public class WriteAllCoinData : MonoBehaviour
     /// Treats the value as fixed-point with four decimal places and shows three decimals, e.g.
     /// 12345 shows "1.235" (rounded, not cut off).
     /// </summary>
-    public static void bewg(Text label, int value)
+    public static void SetDecimalText(Text label, int value)
     {
         label.text = (value / 10000f).ToString("f3");
     }
     /// <summary>
-    /// Each amount goes through the same mv.bdq formatting, so all three labels share one number
+    /// Each amount goes through the same TextUtility.FormatNumber formatting, so all three labels share one number
     /// style.
     /// </summary>
-    public void hhg(Text p_strDeposit, Text p_strCost, Text p_strWin, long depositAmount, long costAmount, long winAmount)
+    public void SetAmountTexts(Text p_strDeposit, Text p_strCost, Text p_strWin, long depositAmount, long costAmount, long winAmount)
     {
-        p_strDeposit.text = mv.bdq(depositAmount);
-        p_strCost.text = mv.bdq(costAmount);
-        p_strWin.text = mv.bdq(winAmount);
+        p_strDeposit.text = TextUtility.FormatNumber(depositAmount);
+        p_strCost.text = TextUtility.FormatNumber(costAmount);
+        p_strWin.text = TextUtility.FormatNumber(winAmount);
     }
 
     void Start()
@@ -43,7 +43,7 @@ public class WriteAllCoinData : MonoBehaviour
     /// Maps a room type ID to its bet-type label. IDs 0, 1 and any unlisted ID all give "4D/3D/2D",
     /// so an unknown ID looks the same as the standard room.
     /// </summary>
-    public static string hhp(int p_iTypeRoomID)
+    public static string GetForecastType(int p_iTypeRoomID)
     {
         string forecastType = "4D/3D/2D";
         switch (p_iTypeRoomID)
@@ -99,7 +99,7 @@ public class WriteAllCoinData : MonoBehaviour
     /// Maps a LotteryServerType value to its market name. Values without a case give an empty
     /// string, so the label shows blank rather than a default.
     /// </summary>
-    public static string bewo(int iServerType)
+    public static string GetLotteryType(int iServerType)
     {
         string sLotteryType = string.Empty;
         switch (iServerType)
@@ -130,10 +130,10 @@ public class WriteAllCoinData : MonoBehaviour
     }
     
     /// <summary>
-    /// Same room-type table as hhp; both must be edited together or the labels will differ between
+    /// Same room-type table as GetForecastType; both must be edited together or the labels will differ between
     /// screens.
     /// </summary>
-    public static string bewn(int p_iTypeRoomID)
+    public static string GetForecastType_1(int p_iTypeRoomID)
     {
         string forecastType = "4D/3D/2D";
         switch (p_iTypeRoomID)
@@ -187,9 +187,9 @@ public class WriteAllCoinData : MonoBehaviour
     }
 
     /// <summary>
-    /// Same table as bewo; keep both in step when adding a market.
+    /// Same table as GetLotteryType; keep both in step when adding a market.
     /// </summary>
-    public static string hhq(int iServerType)
+    public static string GetLotteryType_1(int iServerType)
     {
         string sLotteryType = string.Empty;
         switch (iServerType)
@@ -221,7 +221,7 @@ public class WriteAllCoinData : MonoBehaviour
     /// 19500 shows "1.95x". Both branches produce the same text, so the length check does not
     /// change the output.
     /// </summary>
-    public static void bewf(Text label, int value)
+    public static void SetOddsText(Text label, int value)
     {
         string ss = (value / 10000f).ToString();
 
@@ -254,17 +254,17 @@ public class WriteAllCoinData : MonoBehaviour
     /// <summary>
     /// Always returns a freshly constructed roomOdds; neither argument is read.
     /// </summary>
-    public static LotteryProto.roomOdds bewk(int iUserRoomID, int roomId)
+    public static LotteryProto.roomOdds GetRoomOdds(int iUserRoomID, int roomId)
     {
         LotteryProto.roomOdds odds = new LotteryProto.roomOdds();
         return odds;
     }
 
-    public void bewe(Text p_strDeposit, Text p_strCost, Text p_strWin, long amount1, long amount2, long amount3)
+    public void SetAmountTexts_1(Text p_strDeposit, Text p_strCost, Text p_strWin, long amount1, long amount2, long amount3)
     {
-        p_strDeposit.text = mv.bdq(amount1);
-        p_strCost.text = mv.bdq(amount2);
-        p_strWin.text = mv.bdq(amount3);
+        p_strDeposit.text = TextUtility.FormatNumber(amount1);
+        p_strCost.text = TextUtility.FormatNumber(amount2);
+        p_strWin.text = TextUtility.FormatNumber(amount3);
     }
 
     public static void bewm()
@@ -272,9 +272,9 @@ public class WriteAllCoinData : MonoBehaviour
     }
 
     /// <summary>
-    /// Same behaviour as bewf.
+    /// Same behaviour as SetOddsText.
     /// </summary>
-    public static void hhh(Text label, int value)
+    public static void SetOddsText_1(Text label, int value)
     {
         string ss = (value / 10000f).ToString();
 
@@ -290,14 +290,14 @@ public class WriteAllCoinData : MonoBehaviour
         label.alignment = TextAnchor.MiddleCenter;
     }
 
-    public static void bewh(Text Hardwood, long longValue)
+    public static void SetAmountText(Text Hardwood, long longValue)
     {
-        Hardwood.text = mv.bdq(longValue);
+        Hardwood.text = TextUtility.FormatNumber(longValue);
     }
 
-    public static void bewi(Text Hardwood, long longValue)
+    public static void SetAmountText_1(Text Hardwood, long longValue)
     {
-        Hardwood.text = mv.bdq(longValue);
+        Hardwood.text = TextUtility.FormatNumber(longValue);
     }
 
     public static void bewj()
@@ -305,9 +305,9 @@ public class WriteAllCoinData : MonoBehaviour
     }
 
     /// <summary>
-    /// Same four-decimal scaling as bewg, shown with three decimals.
+    /// Same four-decimal scaling as SetDecimalText, shown with three decimals.
     /// </summary>
-    public static void hhi(Text label, int value)
+    public static void SetDecimalText_1(Text label, int value)
     {
         label.text = (value / 10000f).ToString("f3");
     }
@@ -316,20 +316,20 @@ public class WriteAllCoinData : MonoBehaviour
     {
     }
 
-    public static void hhj(Text Hardwood, long longValue)
+    public static void SetAmountText_2(Text Hardwood, long longValue)
     {
-        Hardwood.text = mv.bdq(longValue);
+        Hardwood.text = TextUtility.FormatNumber(longValue);
     }
 
-    public static void hhk(Text Hardwood, long longValue)
+    public static void SetAmountText_3(Text Hardwood, long longValue)
     {
-        Hardwood.text = mv.bdq(longValue);
+        Hardwood.text = TextUtility.FormatNumber(longValue);
     }
 
     /// <summary>
-    /// Like bewk, always returns a new roomOdds and ignores both IDs.
+    /// Like GetRoomOdds, always returns a new roomOdds and ignores both IDs.
     /// </summary>
-    public static LotteryProto.roomOdds hhm(int iUserRoomID, int roomId)
+    public static LotteryProto.roomOdds GetRoomOdds_1(int iUserRoomID, int roomId)
     {
         LotteryProto.roomOdds odds = new LotteryProto.roomOdds();
         return odds;

@@ -19,10 +19,10 @@ static class Program
         Console.WriteLine("Server list: " + Environment.GetEnvironmentVariable("SERVER_LIST_URL"));
 
         Object.Instantiate(Resources.Load<GameObject>("Boot"));
-        bool loggedIn = EngineHost.RunUntil(() => ms.curState == "CStateHome", 30f);
+        bool loggedIn = EngineHost.RunUntil(() => StateMachine.curState == "CStateHome", 30f);
 
         var account = LoginManager.GetInstanceWithoutCreate()?.GetOwnerAccount();
-        Console.WriteLine("State reached: " + ms.curState + (account != null ? " as " + account.name + ", " + account.coin + " coins" : string.Empty));
+        Console.WriteLine("State reached: " + StateMachine.curState + (account != null ? " as " + account.name + ", " + account.coin + " coins" : string.Empty));
         server?.Dispose();
         return loggedIn ? 0 : 1;
     }

@@ -10,7 +10,7 @@ namespace Game17
     /// </summary>
     internal class UIGame17ScrollWhirlScp : MonoBehaviour
     {
-        internal enum a
+        internal enum ScrollState
         {
             Scrolling,
             ScrollEnd,
@@ -19,11 +19,11 @@ namespace Game17
 
         [SerializeField] Image[] mSymbols;
 
-        private a _state = a.Settlement;
+        private ScrollState _state = ScrollState.Settlement;
         private int[] _result = new int[0];
         private float _stopAt;
 
-        internal a jdq()
+        internal ScrollState GetState()
         {
             return _state;
         }
@@ -32,20 +32,20 @@ namespace Game17
         internal void Roll(int[] symbols)
         {
             _result = symbols;
-            _state = a.Scrolling;
+            _state = ScrollState.Scrolling;
             _stopAt = Time.time + 1f;
         }
 
         /// <summary>Stops at once and goes back to rest.</summary>
-        internal void jdw()
+        internal void ResetState()
         {
-            _state = a.Settlement;
+            _state = ScrollState.Settlement;
         }
 
         /// <summary>Stops the scroll at once, showing the result.</summary>
-        internal void jdx()
+        internal void StopScroll()
         {
-            if (_state != a.Scrolling)
+            if (_state != ScrollState.Scrolling)
             {
                 return;
             }
@@ -53,18 +53,18 @@ namespace Game17
             {
                 mSymbols[i].sprite = Resources.Load<Sprite>("Game17/symbol_" + _result[i]);
             }
-            _state = a.ScrollEnd;
+            _state = ScrollState.ScrollEnd;
             _stopAt = Time.time + 0.5f;
         }
 
         /// <summary>Ends the shown result: the root settles the win.</summary>
-        internal void jdy()
+        internal void FinishScroll()
         {
-            if (_state != a.ScrollEnd)
+            if (_state != ScrollState.ScrollEnd)
             {
                 return;
             }
-            _state = a.Settlement;
+            _state = ScrollState.Settlement;
             if (UIGame17Root.GetInstance() != null)
             {
                 UIGame17Root.GetInstance().OnReelsSettled(this);
@@ -72,7 +72,7 @@ namespace Game17
         }
 
         /// <summary>At rest, the reels show the last result.</summary>
-        internal void jdz()
+        internal void ShowResult()
         {
             for (int i = 0; i < mSymbols.Length && i < _result.Length; i++)
             {
@@ -82,13 +82,13 @@ namespace Game17
 
         void Update()
         {
-            if (_state == a.Scrolling && Time.time >= _stopAt)
+            if (_state == ScrollState.Scrolling && Time.time >= _stopAt)
             {
-                jdx();
+                StopScroll();
             }
-            else if (_state == a.ScrollEnd && Time.time >= _stopAt)
+            else if (_state == ScrollState.ScrollEnd && Time.time >= _stopAt)
             {
-                jdy();
+                FinishScroll();
             }
         }
     }
@@ -99,7 +99,7 @@ namespace Game17
     /// </summary>
     internal class UIGame17SpinButton : MonoBehaviour
     {
-        internal enum b
+        internal enum ButtonStatus
         {
             ShortStatus,
             LongStatus,
@@ -107,7 +107,7 @@ namespace Game17
 
         [SerializeField] Button mButton;
 
-        private b _status = b.ShortStatus;
+        private ButtonStatus _status = ButtonStatus.ShortStatus;
 
         void Start()
         {
@@ -127,12 +127,12 @@ namespace Game17
             }
         }
 
-        internal b jfi()
+        internal ButtonStatus GetStatus()
         {
             return _status;
         }
 
-        internal void jfl(b status)
+        internal void SetStatus(ButtonStatus status)
         {
             _status = status;
         }
@@ -164,18 +164,18 @@ namespace Game17
         internal void SetPools(long grand, long major, long minor, long mini)
         {
             _pools = new long[] { grand, major, minor, mini };
-            ixh();
+            RefreshPools();
         }
 
-        internal void ixh()
+        internal void RefreshPools()
         {
             for (int i = 0; i < mPoolTexts.Length && i < _pools.Length; i++)
             {
-                mPoolTexts[i].text = mv.bdq(_pools[i]);
+                mPoolTexts[i].text = TextUtility.FormatNumber(_pools[i]);
             }
         }
 
-        internal void iws()
+        internal void ResetDragons()
         {
             _turned = 0;
             mAwardRoot.SetActive(false);
@@ -185,14 +185,14 @@ namespace Game17
             }
         }
 
-        internal void ixc(int posX, int dragonSeqIndex, int dragon)
+        internal void ShowDragon(int posX, int dragonSeqIndex, int dragon)
         {
             _turned = dragonSeqIndex + 1;
             mDragonImages[posX].gameObject.SetActive(true);
             mDragonImages[posX].sprite = Resources.Load<Sprite>("Game17/dragon_" + dragon);
         }
 
-        internal void ixe(int jackPotDragon)
+        internal void ShowAward(int jackPotDragon)
         {
             mAwardRoot.SetActive(true);
         }
@@ -213,50 +213,50 @@ namespace Game17
             mAutoButton.onClick.AddListener(() => UIGame17Root.GetInstance().SendSetAutoTimes());
         }
 
-        internal void ish(bool soundOn)
+        internal void SetSoundOn(bool soundOn)
         {
             mSoundOnRoot.SetActive(soundOn);
         }
 
-        internal void isf(bool enable)
+        internal void SetAutoEnable(bool enable)
         {
             mAutoButton.interactable = enable;
         }
 
-        internal void ise(bool isAuto, int autoTimes, bool anim)
+        internal void SetAutoTimes(bool isAuto, int autoTimes, bool anim)
         {
             mAutoTimesText.text = isAuto ? autoTimes.ToString() : string.Empty;
         }
 
         /// <summary>After a manual spin the auto button waits for the next bet.</summary>
-        internal void isj()
+        internal void DisableAuto()
         {
             mAutoButton.interactable = false;
         }
 
-        internal void isg()
+        internal void EnableAuto()
         {
             mAutoButton.interactable = true;
         }
 
-        internal void irk()
+        internal void ShowPlayRoot()
         {
             mPlayRoot.SetActive(true);
         }
 
-        internal void irl()
+        internal void HidePlayRoot()
         {
             mPlayRoot.SetActive(false);
         }
 
-        internal void irm(bool isMyPlay)
+        internal void SetAutoVisible(bool isMyPlay)
         {
             mAutoButton.gameObject.SetActive(isMyPlay);
         }
     }
 
     /// <summary>
-    /// The player's balance: the server's value is kept, and shown on ixo in the win's units.
+    /// The player's balance: the server's value is kept, and shown on ShowBalance in the win's units.
     /// </summary>
     internal class UIGame17PlayerInfoScp : MonoBehaviour
     {
@@ -266,38 +266,38 @@ namespace Game17
 
         private long _jetton;
 
-        internal void ixk()
+        internal void ClearBalance()
         {
             _jetton = 0;
             mBalanceText.text = string.Empty;
         }
 
-        internal void ixp(bool anim)
+        internal void RefreshBalance(bool anim)
         {
-            ixo(anim);
+            ShowBalance(anim);
         }
 
-        internal void ixn(long jetton)
+        internal void SetJetton(long jetton)
         {
             _jetton = jetton;
         }
 
-        internal void ixo(bool anim)
+        internal void ShowBalance(bool anim)
         {
-            mBalanceText.text = mv.bdq(on.itn(_jetton / UIGame17Root.GetInstance().iyv()));
+            mBalanceText.text = TextUtility.FormatNumber(Game17Config.ToDisplayAmount(_jetton / UIGame17Root.GetInstance().GetAmountScale()));
         }
 
-        internal void ixt(long gambleAmount)
+        internal void ShowGambleAmount(long gambleAmount)
         {
-            mGambleText.text = mv.bdq(on.itn(gambleAmount / UIGame17Root.GetInstance().iyv()));
+            mGambleText.text = TextUtility.FormatNumber(Game17Config.ToDisplayAmount(gambleAmount / UIGame17Root.GetInstance().GetAmountScale()));
         }
 
-        internal bool ixu(long cost)
+        internal bool HasJetton(long cost)
         {
             return _jetton >= cost;
         }
 
-        internal void ixj(bool isMyPlay)
+        internal void SetPlayerVisible(bool isMyPlay)
         {
             mPlayerRoot.SetActive(isMyPlay);
         }
@@ -315,39 +315,39 @@ namespace Game17
         [SerializeField] Text mFreeTimesText;
         [SerializeField] Text mWinText;
 
-        internal void jgf()
+        internal void ClearWin()
         {
             mWinText.text = string.Empty;
         }
 
-        internal void jgz(float bet, int lines)
+        internal void SetBet(float bet, int lines)
         {
             mBetText.text = bet + " x " + lines;
         }
 
-        internal void jgn(long totalBet)
+        internal void SetTotalBet(long totalBet)
         {
-            mTotalBetText.text = mv.bdq(totalBet);
+            mTotalBetText.text = TextUtility.FormatNumber(totalBet);
         }
 
-        internal void jgm(int payLines)
+        internal void SetPayLines(int payLines)
         {
             mPayLinesText.text = payLines.ToString();
         }
 
-        internal void jgw(int remainSelectTimes)
+        internal void SetSelectTimes(int remainSelectTimes)
         {
             mSelectTimesText.text = remainSelectTimes.ToString();
         }
 
-        internal void jgv(int cur, int total)
+        internal void SetFreeTimes(int cur, int total)
         {
             mFreeTimesText.text = cur + "/" + total;
         }
 
-        internal void jgp(long win)
+        internal void SetWin(long win)
         {
-            mWinText.text = mv.bdq(win);
+            mWinText.text = TextUtility.FormatNumber(win);
         }
     }
 
@@ -369,12 +369,12 @@ namespace Game17
             mGambleButton.onClick.AddListener(() => UIGame17Root.GetInstance().SendGambleSelect());
         }
 
-        internal void ivh()
+        internal void HideCard()
         {
             mCardImage.gameObject.SetActive(false);
         }
 
-        internal void ivi(int[] cardColorHistory)
+        internal void SetHistory(int[] cardColorHistory)
         {
             for (int i = 0; i < mHistoryImages.Length; i++)
             {
@@ -387,28 +387,28 @@ namespace Game17
             }
         }
 
-        internal void ivk(int haveShowCard)
+        internal void ShowCard(int haveShowCard)
         {
             mCardImage.gameObject.SetActive(true);
             mCardImage.sprite = Resources.Load<Sprite>("Game17/card_" + haveShowCard);
         }
 
-        internal void ivo(long amount)
+        internal void SetAmount(long amount)
         {
-            mAmountText.text = mv.bdq(amount);
+            mAmountText.text = TextUtility.FormatNumber(amount);
         }
 
-        internal void ivq(long suitPayout)
+        internal void SetSuitPayout(long suitPayout)
         {
-            mSuitText.text = mv.bdq(suitPayout);
+            mSuitText.text = TextUtility.FormatNumber(suitPayout);
         }
 
-        internal void ivs(long colorPayout)
+        internal void SetColorPayout(long colorPayout)
         {
-            mColorText.text = mv.bdq(colorPayout);
+            mColorText.text = TextUtility.FormatNumber(colorPayout);
         }
 
-        internal void ivn(bool isMyPlay)
+        internal void SetSelectVisible(bool isMyPlay)
         {
             mSelectRoot.SetActive(isMyPlay);
         }
@@ -421,12 +421,12 @@ namespace Game17
     {
         [SerializeField] Button[] mDragonButtons;
 
-        internal void itb()
+        internal void Hide()
         {
             gameObject.SetActive(false);
         }
 
-        internal void itc(int selectWildName, Action<int> onSelect)
+        internal void Show(int selectWildName, Action<int> onSelect)
         {
             gameObject.SetActive(true);
             for (int i = 0; i < mDragonButtons.Length; i++)
@@ -443,7 +443,7 @@ namespace Game17
     /// </summary>
     internal class UIGame17FrameAniScp : MonoBehaviour
     {
-        internal void iuq()
+        internal void Hide()
         {
             gameObject.SetActive(false);
         }

@@ -12,8 +12,8 @@ namespace Game17
         int _iLineCount = 30;
         float _roomType = 1;
 
-        jl _curGameStatus = jl.enGameState_Init;
-        jm _curPlayerStatus = jm.enPlayerState_Init;
+        Game17State _curGameStatus = Game17State.enGameState_Init;
+        Game17PlayerState _curPlayerStatus = Game17PlayerState.enPlayerState_Init;
         float _fLocalResendOrRecetStartTime = -1;
 
         int lineNume = 1;
@@ -24,7 +24,7 @@ namespace Game17
 
         /// <summary>
         /// Refreshes the jackpot and button state of whichever layout just became active, then runs
-        /// iyz for both cases.
+        /// RefreshBetText for both cases.
         /// </summary>
         private void ProcessWhirlModeChanged(UIWhirlScp.Direction mode)
         {
@@ -32,28 +32,28 @@ namespace Game17
             {
                 if (m_JackpotScp != null)
                 {
-                    m_JackpotScp.ixh();
+                    m_JackpotScp.RefreshPools();
                 }
 
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.ish(!SoundManager.GetInstance().cbk());
+                    m_GameButtonScp.SetSoundOn(!SoundManager.GetInstance().IsSoundOff());
                 }
             }
             else if (mode == UIWhirlScp.Direction.Vertical)
             {
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.ixh();
+                    m_JackpotScpV.RefreshPools();
                 }
 
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ish(!SoundManager.GetInstance().cbk());
+                    m_GameButtonScpV.SetSoundOn(!SoundManager.GetInstance().IsSoundOff());
                 }
             }
 
-            iyz();
+            RefreshBetText();
         }
 
         private void ProcessFromPlayEventId(UIWhirlScp.Direction mode)
@@ -62,12 +62,12 @@ namespace Game17
             {
                 if (m_JackpotScp != null)
                 {
-                    m_JackpotScp.ixh();
+                    m_JackpotScp.RefreshPools();
                 }
 
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.ish(!SoundManager.GetInstance().cbk());
+                    m_GameButtonScp.SetSoundOn(!SoundManager.GetInstance().IsSoundOff());
                 }
 
             }
@@ -75,16 +75,16 @@ namespace Game17
             {
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.ixh();
+                    m_JackpotScpV.RefreshPools();
                 }
 
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ish(!SoundManager.GetInstance().cbk());
+                    m_GameButtonScpV.SetSoundOn(!SoundManager.GetInstance().IsSoundOff());
                 }
             }
 
-            iyz();
+            RefreshBetText();
         }
 
         private void ProcessFromAutoState(bool bAuto)
@@ -99,13 +99,13 @@ namespace Game17
         /// </summary>
         internal void RestoreAutoButtons()
         {
-            m_GameButtonScp.isf(true);
-            m_GameButtonScp.ise(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetAutoEnable(true);
+            m_GameButtonScp.SetAutoTimes(_bIsAuto, _iAutoTimes, false);
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.isf(true);
-                m_GameButtonScpV.ise(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.SetAutoEnable(true);
+                m_GameButtonScpV.SetAutoTimes(_bIsAuto, _iAutoTimes, false);
             }
 
             if (_iAutoTimes > 0)
@@ -113,7 +113,7 @@ namespace Game17
                 ProcessFromAutoState(false);
             }
 
-            if (m_SpinButton != null && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
             {
                 ProcessFromAutoState1(false);
             }
@@ -133,7 +133,7 @@ namespace Game17
 
             var yy = UnityEngine.JsonUtility.ToJson(cS_Balance_AUTO);
             int cmd = 12;
-            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
 
             IncreaseSequence();
         }
@@ -142,7 +142,7 @@ namespace Game17
         /// Applies the player state reported by the server and moves the screen into the matching
         /// game phase. Nothing happens until the player info panel exists.
         /// </summary>
-        void ProcessGameInfo(jm bPlayerState, string szGameInfo)
+        void ProcessGameInfo(Game17PlayerState bPlayerState, string szGameInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -155,51 +155,51 @@ namespace Game17
             switch (bPlayerState)
             {
                 // A zero-valued state is handled like Init.
-                case default(jm):
-                case jm.enPlayerState_Init:
+                case default(Game17PlayerState):
+                case Game17PlayerState.enPlayerState_Init:
                     {
-                        m_PlayerInfoScp.ixk();
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.ClearBalance();
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         break;
                     }
-                case jm.enPlayerState_Sit:
+                case Game17PlayerState.enPlayerState_Sit:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         break;
                     }
-                case jm.enPlayerState_Playing_CommonGame_Show:
+                case Game17PlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         ProcessScCommonGameShow(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_Playing_Small_Game_Show:
+                case Game17PlayerState.enPlayerState_Playing_Small_Game_Show:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_SmallGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_SmallGame);
                         ProcessSmallGameShow(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_TurnOver_Dragon:
+                case Game17PlayerState.enPlayerState_TurnOver_Dragon:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_TURNOVER_DRAGON);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_TURNOVER_DRAGON);
                         ProcessPlayer_TurnOverDragonSceneFromGameInfo(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_Gamble:
+                case Game17PlayerState.enPlayerState_Gamble:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_GAMBLE);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_GAMBLE);
                         ProcessSC_GambleSceneFromGameInfo(szGameInfo);
                         break;
                     }
                 // An offline player only gets the panel reset; the game phase is kept.
-                case jm.enPlayerState_OffLine:
+                case Game17PlayerState.enPlayerState_OffLine:
                     {
-                        m_PlayerInfoScp.ixk();
+                        m_PlayerInfoScp.ClearBalance();
                         break;
                     }
                 default:
@@ -239,12 +239,12 @@ namespace Game17
             _gambleLeaveCor = null;
             if (m_GameTextScp != null)
             {
-                m_GameTextScp.jgf();
+                m_GameTextScp.ClearWin();
             }
 
             if (m_GambleScp != null)
             {
-                m_GambleScp.ivh();
+                m_GambleScp.HideCard();
             }
 
             if (_jackpotTriggerCor != null)
@@ -260,39 +260,39 @@ namespace Game17
 
             if (m_JackpotScp != null)
             {
-                m_JackpotScp.iws();
+                m_JackpotScp.ResetDragons();
             }
 
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.iws();
+                m_JackpotScpV.ResetDragons();
             }
 
 
             // The fixed and vertical layouts are always reset together so they stay in step.
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.jdw();
+                m_ScrollWhirlScp.ResetState();
             }
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.jdw();
+                m_ScrollWhirlScpV.ResetState();
             }
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.itb();
+                m_SelectDragonPage.Hide();
             }
 
 
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.iuq();
+                m_FrameAniScp.Hide();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.iuq();
+                m_FrameAniScpV.Hide();
             }
 
 
@@ -302,19 +302,19 @@ namespace Game17
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.iuq();
+                m_FrameAniScp.Hide();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.iuq();
+                m_FrameAniScpV.Hide();
             }
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         internal string GetSessionName()
         {
-            return atj;
+            return _sSessionName;
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Game17
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes;
-                Debug.Log(mx.beb(4, "change auto bool to true" + _iAutoTimes));
+                Debug.Log(GameConst.LogLine(4, "change auto bool to true" + _iAutoTimes));
             }
         }
 
@@ -340,22 +340,22 @@ namespace Game17
         /// Ignored outside the common game, so the spin button cannot start a spin during free,
         /// gamble or jackpot phases.
         /// </summary>
-        internal void SetSpinButtonStatus(UIGame17SpinButton.b status)
+        internal void SetSpinButtonStatus(UIGame17SpinButton.ButtonStatus status)
         {
-            if (_curGameStatus == jl.enGameState_In_CommonGame)
+            if (_curGameStatus == Game17State.enGameState_In_CommonGame)
             {
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.jfl(status);
+                    m_SpinButton.SetStatus(status);
                 }
 
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.jfl(status);
+                    m_SpinButtonV.SetStatus(status);
                 }
 
 
-                if (status == UIGame17SpinButton.b.LongStatus)
+                if (status == UIGame17SpinButton.ButtonStatus.LongStatus)
                 {
                     ProcessButtonClickLongStatus();
                 }
@@ -364,8 +364,8 @@ namespace Game17
 
         void ProcessDanTanScene(SC_SUBS_REFRESH_BALANCE balance)
         {
-            m_PlayerInfoScp.ixn(balance.allPacketJetton);
-            m_PlayerInfoScp.ixo(false);
+            m_PlayerInfoScp.SetJetton(balance.allPacketJetton);
+            m_PlayerInfoScp.ShowBalance(false);
         }
 
         /// <summary>
@@ -374,41 +374,41 @@ namespace Game17
         /// </summary>
         internal void ProcessWhirlButton()
         {
-            if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Scrolling)
+            if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdx();
+                    m_ScrollWhirlScp.StopScroll();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdx();
+                    m_ScrollWhirlScpV.StopScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdy();
+                    m_ScrollWhirlScp.FinishScroll();
 
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdy();
+                    m_ScrollWhirlScpV.FinishScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.iuq();
+                    m_FrameAniScp.Hide();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.iuq();
+                    m_FrameAniScpV.Hide();
                 }
 
 
@@ -416,12 +416,12 @@ namespace Game17
                 // state.
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdz();
+                    m_ScrollWhirlScp.ShowResult();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdz();
+                    m_ScrollWhirlScpV.ShowResult();
                 }
             }
         }
@@ -441,7 +441,7 @@ namespace Game17
                 CS_SUBS_GAMBLE_SELECT cS_GAMBLE_CARD = new CS_SUBS_GAMBLE_SELECT();
                 var yy = UnityEngine.JsonUtility.ToJson(cS_GAMBLE_CARD);
                 int mainCmd = 14;
-                mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
+                UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Game17
             {
                 StopCoroutine(_freeGameTriggerCor);
             }
-            _freeGameTriggerCor = StartCoroutine(jaq(bTrigger));
+            _freeGameTriggerCor = StartCoroutine(FreeGameTrigger(bTrigger));
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace Game17
             };
             var yy = UnityEngine.JsonUtility.ToJson(cS_TURNOVER_DRAGON);
             int cmd = 5;
-            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
             IncreaseSequence();
             return true;
         }
@@ -492,12 +492,12 @@ namespace Game17
         /// </summary>
         private void IncreaseSequence()
         {
-            iyi(iyj() + 1);
+            SetLocalSequence(GetSequence() + 1);
         }
 
         internal void ProcessOpenHintPage(string message)
         {
-            GameObject gHintBox = mt.bav(mt.zv(), false);
+            GameObject gHintBox = UIManager.ShowWindow(UIManager.GetTipsWindow(), false);
 
             if (gHintBox != null)
             {
@@ -516,51 +516,51 @@ namespace Game17
         /// </summary>
         internal void ProcessMaintenanceClosed()
         {
-            if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Scrolling)
+            if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdx();
+                    m_ScrollWhirlScp.StopScroll();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdx();
+                    m_ScrollWhirlScpV.StopScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdy();
+                    m_ScrollWhirlScp.FinishScroll();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdy();
+                    m_ScrollWhirlScpV.FinishScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.jdq() == UIGame17ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.GetState() == UIGame17ScrollWhirlScp.ScrollState.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.iuq();
+                    m_FrameAniScp.Hide();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.iuq();
+                    m_FrameAniScpV.Hide();
                 }
 
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jdz();
+                    m_ScrollWhirlScp.ShowResult();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jdz();
+                    m_ScrollWhirlScpV.ShowResult();
                 }
             }
 
@@ -569,7 +569,7 @@ namespace Game17
         /// <summary>
         /// Same handling as ProcessGameInfo, so a change to one state mapping belongs in both.
         /// </summary>
-        private void ProcessPlayerGameInfo(jm bPlayerState, string szGameInfo)
+        private void ProcessPlayerGameInfo(Game17PlayerState bPlayerState, string szGameInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -578,50 +578,50 @@ namespace Game17
             _curPlayerStatus = bPlayerState;
             switch (bPlayerState)
             {
-                case default(jm):
-                case jm.enPlayerState_Init:
+                case default(Game17PlayerState):
+                case Game17PlayerState.enPlayerState_Init:
                     {
-                        m_PlayerInfoScp.ixk();
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.ClearBalance();
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         break;
                     }
-                case jm.enPlayerState_Sit:
+                case Game17PlayerState.enPlayerState_Sit:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         break;
                     }
-                case jm.enPlayerState_Playing_CommonGame_Show:
+                case Game17PlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_CommonGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_CommonGame);
                         ProcessScCommonGameShow(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_Playing_Small_Game_Show:
+                case Game17PlayerState.enPlayerState_Playing_Small_Game_Show:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_SmallGame);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_SmallGame);
                         ProcessSmallGameShow(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_TurnOver_Dragon:
+                case Game17PlayerState.enPlayerState_TurnOver_Dragon:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_TURNOVER_DRAGON);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_TURNOVER_DRAGON);
                         ProcessPlayer_TurnOverDragonSceneFromGameInfo(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_Gamble:
+                case Game17PlayerState.enPlayerState_Gamble:
                     {
-                        m_PlayerInfoScp.ixp(false);
-                        ProcessGameState(jl.enGameState_In_GAMBLE);
+                        m_PlayerInfoScp.RefreshBalance(false);
+                        ProcessGameState(Game17State.enGameState_In_GAMBLE);
                         ProcessSC_GambleSceneFromGameInfo(szGameInfo);
                         break;
                     }
-                case jm.enPlayerState_OffLine:
+                case Game17PlayerState.enPlayerState_OffLine:
                     {
-                        m_PlayerInfoScp.ixk();
+                        m_PlayerInfoScp.ClearBalance();
                         break;
                     }
                 default:
@@ -635,7 +635,7 @@ namespace Game17
             // ended and no request is awaiting its reply window.
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !IsCDTims() && _fLocalResendOrRecetStartTime == -1)
             {
-                if (_curGameStatus == jl.enGameState_In_CommonGame || _curGameStatus == jl.enGameState_Init)
+                if (_curGameStatus == Game17State.enGameState_In_CommonGame || _curGameStatus == Game17State.enGameState_Init)
                 {
                     if (_bIsAuto)
                     {
@@ -647,7 +647,7 @@ namespace Game17
                     {
                         if (m_SpinButton != null)
                         {
-                            if (m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+                            if (m_SpinButton.GetStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
                             {
                                 _fAutoNextTime = -1;
                                 ProcessButtonClickLongStatus();
@@ -656,7 +656,7 @@ namespace Game17
 
                     }
                 }
-                else if (_curGameStatus == jl.enGameState_In_SmallGame)
+                else if (_curGameStatus == Game17State.enGameState_In_SmallGame)
                 {
                     // In the free game a spin is scheduled only while free spins remain.
                     if (_iFreeTimes > 0)
@@ -667,22 +667,22 @@ namespace Game17
                 }
             }
 
-            // The jackpot pool check runs at most once per on.caa seconds of scaled game time.
+            // The jackpot pool check runs at most once per Game17Config.REPLY_TIMEOUT seconds of scaled game time.
             if (_fUpdateJackpotPoolTime < Time.time)
             {
                 ProcessSpinForCheckJackpotResetPool();
-                _fUpdateJackpotPoolTime = Time.time + on.caa;
+                _fUpdateJackpotPoolTime = Time.time + Game17Config.REPLY_TIMEOUT;
             }
 
             // While the reply window is open and has expired, the pending auto trigger is
             // cancelled rather than fired.
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == jl.enGameState_In_CommonGame || _curGameStatus == jl.enGameState_Init)
+                if (_curGameStatus == Game17State.enGameState_In_CommonGame || _curGameStatus == Game17State.enGameState_Init)
                 {
                     _fAutoNextTime = -1;
                 }
-                else if (_curGameStatus == jl.enGameState_In_SmallGame)
+                else if (_curGameStatus == Game17State.enGameState_In_SmallGame)
                 {
                     if (_iFreeTimes > 0)
                     {
@@ -694,7 +694,7 @@ namespace Game17
             // Escape follows the same path as the back action.
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                jbx();
+                OnBackKey();
             }
 
         }
@@ -705,16 +705,16 @@ namespace Game17
 
             if (m_GambleScp != null)
             {
-                m_GambleScp.ivi(gamble_scene.cardColorHistory);
-                m_GambleScp.ivk(gamble_scene.haveShowCard);
-                // The gamble amount is scaled down by iyv() before display; an amount of 5000 with
-                // iyv() at 100 gives 50, then 200 and 100 for the two derived fields below.
-                var l_Count = on.itn(gamble_scene.GambleAmount / iyv());
-                m_GambleScp.ivo(l_Count);
-                m_GambleScp.ivq(l_Count * 4);
-                m_GambleScp.ivs(l_Count * 2);
+                m_GambleScp.SetHistory(gamble_scene.cardColorHistory);
+                m_GambleScp.ShowCard(gamble_scene.haveShowCard);
+                // The gamble amount is scaled down by GetAmountScale() before display; an amount of 5000 with
+                // GetAmountScale() at 100 gives 50, then 200 and 100 for the two derived fields below.
+                var l_Count = Game17Config.ToDisplayAmount(gamble_scene.GambleAmount / GetAmountScale());
+                m_GambleScp.SetAmount(l_Count);
+                m_GambleScp.SetSuitPayout(l_Count * 4);
+                m_GambleScp.SetColorPayout(l_Count * 2);
             }
-            m_PlayerInfoScp.ixt(gamble_scene.GambleAmount);
+            m_PlayerInfoScp.ShowGambleAmount(gamble_scene.GambleAmount);
             _lGambleAmount = gamble_scene.GambleAmount;
 
         }
@@ -722,7 +722,7 @@ namespace Game17
         [System.Runtime.CompilerServices.SpecialName]
         internal string GetSessionKey()
         {
-            return ati;
+            return _sSessionKey;
         }
 
         /// <summary>
@@ -752,18 +752,18 @@ namespace Game17
                 return false;
             }
 
-            // Cost is bet × lines × iyv(); a bet of 2.5 on 30 lines with iyv() at 100 needs 7500.
-            if (!m_PlayerInfoScp.ixu(Convert.ToInt64(_iBetCount * _iLineCount * iyv())))
+            // Cost is bet × lines × GetAmountScale(); a bet of 2.5 on 30 lines with GetAmountScale() at 100 needs 7500.
+            if (!m_PlayerInfoScp.HasJetton(Convert.ToInt64(_iBetCount * _iLineCount * GetAmountScale())))
             {
-                // A shortfall during auto play goes through jbu; a manual spin shows the coin
+                // A shortfall during auto play goes through StopAutoForCoinShortage; a manual spin shows the coin
                 // shortage tip instead.
                 if (_bIsAuto)
                 {
-                    jbu();
+                    StopAutoForCoinShortage();
                 }
                 else
                 {
-                    jby(LocManager.GetInstance().buq(m.KEY_GAME17_TIPS_COIN_SHORTAGE));
+                    ShowTip(LocManager.GetInstance().GetText(Game17TextKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -776,21 +776,21 @@ namespace Game17
             };
             var yy = UnityEngine.JsonUtility.ToJson(cS_GAME_START);
             int cmd = 1;
-            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
             IncreaseSequence();
 
             if (!_bIsAuto)
             {
-                m_GameButtonScp.isj();
+                m_GameButtonScp.DisableAuto();
 
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.isj();
+                    m_GameButtonScpV.DisableAuto();
                 }
             }
 
             // Opens the reply window that Update uses to hold further auto spins.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + on.caa;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Game17Config.REPLY_TIMEOUT;
             return true;
         }
 
@@ -803,7 +803,7 @@ namespace Game17
             {
                 StopCoroutine(_freeGameWinCor);
             }
-            _freeGameWinCor = StartCoroutine(jar());
+            _freeGameWinCor = StartCoroutine(FreeGameWin());
         }
 
         [System.Runtime.CompilerServices.SpecialName]
@@ -828,15 +828,15 @@ namespace Game17
         /// Leaves only on OK; otherwise the confirm box is closed and its handle cleared so the
         /// next request opens a new one.
         /// </summary>
-        private void PerformTuichu(nn bResult)
+        private void PerformTuichu(MessageBoxResult bResult)
         {
-            if (bResult == nn.OK)
+            if (bResult == MessageBoxResult.OK)
             {
                 ProcessTuichu();
             }
             else
             {
-                mt.baq(mt.zr());
+                UIManager.HideWindow(UIManager.GetMessageBoxWindow());
                 _gTuichuBox = null;
             }
         }
@@ -847,24 +847,24 @@ namespace Game17
         /// </summary>
         internal void ProcessExitRequest()
         {
-            if (CantMove() && iyo() == jl.enGameState_In_SmallGame)
+            if (CantMove() && GetCurGameStatus() == Game17State.enGameState_In_SmallGame)
             {
-                jby(LocManager.GetInstance().buq(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                ShowTip(LocManager.GetInstance().GetText(Game17TextKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)
             {
-                mt.baq(mt.zr());
+                UIManager.HideWindow(UIManager.GetMessageBoxWindow());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mt.bav(mt.zr(), false);
+                _gTuichuBox = UIManager.ShowWindow(UIManager.GetMessageBoxWindow(), false);
                 UIMessageBoxPage UI_MessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (UI_MessageBoxPage != null)
                 {
-                    UI_MessageBoxPage.cdc(nm.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().buf(global::a.KEY_NOTICE_TITLE),
-                        LocManager.GetInstance().buf(global::a.KEY_BACKPAGE_BACK_MAKESURE), PerformTuichu);
+                    UI_MessageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(global::CommonTextKey.KEY_NOTICE_TITLE),
+                        LocManager.GetInstance().GetText(global::CommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), PerformTuichu);
 
                 }
             }
@@ -873,13 +873,13 @@ namespace Game17
         [System.Runtime.CompilerServices.SpecialName]
         private void SetSequence(int value)
         {
-            ath = value;
+            _iSequence = value;
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        private void iyi(int value)
+        private void SetLocalSequence(int value)
         {
-            ath = value;
+            _iSequence = value;
         }
 
         /// <summary>
@@ -889,25 +889,25 @@ namespace Game17
         /// </summary>
         private bool ProcessSequenceCheck(int sequence)
         {
-            Debug.LogError("ISEQ:" + sequence + ":" + iyj());
+            Debug.LogError("ISEQ:" + sequence + ":" + GetSequence());
             // The three comparisons are the window check; widening it means allowing more requests
             // in flight before the round is treated as out of sync.
-            if (iyj() != sequence && iyj() != sequence - 1 && iyj() != sequence - 2)
+            if (GetSequence() != sequence && GetSequence() != sequence - 1 && GetSequence() != sequence - 2)
             {
-                Debug.LogError("ProcessNeedRevertGame:" + sequence + ":" + iyj());
+                Debug.LogError("ProcessNeedRevertGame:" + sequence + ":" + GetSequence());
                 // Marks the local sequence as invalid so no later reply can match it until a fresh
                 // value is set.
-                iyi(-1);
+                SetLocalSequence(-1);
 
-                ng.bzd(Time.realtimeSinceStartup + 2f);
-                ng.bzu();
+                NetClient.ReconnectAt(Time.realtimeSinceStartup + 2f);
+                NetClient.Disconnect();
 
                 // True means the caller should abandon handling of this message.
                 return true;
             }
             // On success the local counter adopts the server value, so a reply two ahead moves the
             // counter forward by two.
-            iyi(sequence);
+            SetLocalSequence(sequence);
             return false;
         }
 
@@ -917,29 +917,29 @@ namespace Game17
         /// </summary>
         void ProcessJackpotThreeChange(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
         {
-            m_JackpotScp.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//fix
+            m_JackpotScp.ShowDragon(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//fix
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//vertical
+                m_JackpotScpV.ShowDragon(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);//vertical
             }
 
 
-            m_PlayerInfoScp.ixn(turnOver.curJetton);
+            m_PlayerInfoScp.SetJetton(turnOver.curJetton);
 
             if (turnOver.bAward)
             {
-                m_JackpotScp.ixe(turnOver.JackPotDragon);
+                m_JackpotScp.ShowAward(turnOver.JackPotDragon);
 
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.ixe(turnOver.JackPotDragon);
+                    m_JackpotScpV.ShowAward(turnOver.JackPotDragon);
                 }
                 ProcessJackpotWin(turnOver.totalWin, turnOver.jackPotScore);
                 
             }
             else
             {
-                m_PlayerInfoScp.ixo(false);
+                m_PlayerInfoScp.ShowBalance(false);
             }
 
             // Gamble availability is refreshed from every turnover reply.
@@ -955,7 +955,7 @@ namespace Game17
             _bIsMyPlayNow = bIsMyPlayNow;
             if (m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp.ixj(_bIsMyPlayNow);
+                m_PlayerInfoScp.SetPlayerVisible(_bIsMyPlayNow);
             }
 
             if (m_PlayerHaveMainGameBetRoot != null)
@@ -991,51 +991,51 @@ namespace Game17
 
             if (m_GambleScp != null)
             {
-                m_GambleScp.ivn(_bIsMyPlayNow);
+                m_GambleScp.SetSelectVisible(_bIsMyPlayNow);
             }
 
             if (m_GameButtonScp != null)
             {
                 if (_bIsMyPlayNow)
                 {
-                    m_GameButtonScp.irk();
+                    m_GameButtonScp.ShowPlayRoot();
 
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.irk();
+                        m_GameButtonScpV.ShowPlayRoot();
                     }
                 }
                 else
                 {
-                    m_GameButtonScp.irl();
+                    m_GameButtonScp.HidePlayRoot();
 
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.irl();
+                        m_GameButtonScpV.HidePlayRoot();
                     }
                 }
 
-                m_GameButtonScp.irm(_bIsMyPlayNow);
+                m_GameButtonScp.SetAutoVisible(_bIsMyPlayNow);
             }
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.irm(_bIsMyPlayNow);
+                m_GameButtonScpV.SetAutoVisible(_bIsMyPlayNow);
             }
         }
 
         private void ProcessChangeBet(SC_SUBS_BROAD_CHANGE_BET changeBet)
         {
-            SoundManager.GetInstance().PlayAudioSource(LocManager.GetInstance().bvi(bg.FIVEDRAGON_CREDIT_CHANGE));
+            SoundManager.GetInstance().PlayAudioSource(LocManager.GetInstance().GetSoundName(Game17SoundKey.FIVEDRAGON_CREDIT_CHANGE));
             // Inverse of the ×10 sent in a spin request: a broadcast bet of 25 becomes 2.5.
             _iBetCount = changeBet.bet / 10f;
-            m_GameTextScp.jgz(_iBetCount, _iLineCount);
-            m_GameTextScp.jgn(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameButtonScp.isg();
+            m_GameTextScp.SetBet(_iBetCount, _iLineCount);
+            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.EnableAuto();
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.isg();
+                m_GameButtonScpV.EnableAuto();
             }
         }
 
@@ -1044,10 +1044,10 @@ namespace Game17
         /// </summary>
         void ExitTheGame()
         {
-            if (ms.curState == "CStateGame")
+            if (StateMachine.curState == "CStateGame")
             {
-                ms.yl("CStateHome", false);
-                LobbyManager.GetInstance().bkm(GameManager.bfx(_sKnickReason));//向HOME Lobby发送离开
+                StateMachine.ChangeState("CStateHome", false);
+                LobbyManager.GetInstance().SendLeaveGame(GameManager.GetLeaveReason(_sKnickReason));//向HOME Lobby发送离开
             }
         }
 
@@ -1061,11 +1061,11 @@ namespace Game17
             ProcessAutoButtonTimes(common_Scene.remaindAutoTimes);
 
             ProcessFromAutoState(false);
-            m_GameButtonScp.ise(_bIsAuto, common_Scene.remaindAutoTimes, false);
+            m_GameButtonScp.SetAutoTimes(_bIsAuto, common_Scene.remaindAutoTimes, false);
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ise(_bIsAuto, common_Scene.remaindAutoTimes, false);
+                m_GameButtonScpV.SetAutoTimes(_bIsAuto, common_Scene.remaindAutoTimes, false);
             }
 
         }
@@ -1077,13 +1077,13 @@ namespace Game17
         {
             ProcessAutoButtonTimes(autoTimes.autoTimes);
 
-            m_GameButtonScp.ise(_bIsAuto, autoTimes.autoTimes, false);
-            m_GameButtonScp.isf(true);
+            m_GameButtonScp.SetAutoTimes(_bIsAuto, autoTimes.autoTimes, false);
+            m_GameButtonScp.SetAutoEnable(true);
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ise(_bIsAuto, autoTimes.autoTimes, false);
-                m_GameButtonScpV.isf(true);
+                m_GameButtonScpV.SetAutoTimes(_bIsAuto, autoTimes.autoTimes, false);
+                m_GameButtonScpV.SetAutoEnable(true);
             }
 
             ProcessFromAutoState(true);
@@ -1107,21 +1107,21 @@ namespace Game17
         void ProcessSmallGameSelectDragon(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON qpr)
         {
             StopAllActionsWhenSwitch();
-            ProcessGameState(jl.enGameState_In_Select_Dragons);
+            ProcessGameState(Game17State.enGameState_In_Select_Dragons);
 
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.itc(qpr.SelectWildName, ProcessFreeGameSelectDragon);
+                m_SelectDragonPage.Show(qpr.SelectWildName, ProcessFreeGameSelectDragon);
             }
 
-            m_GameTextScp.jgm(qpr.PayLineNum);
-            m_GameTextScp.jgw(qpr.rmaindSelectDragonTimes);
-            m_GameTextScp.jgz(qpr.iBet / 10f, _iLineCount);
+            m_GameTextScp.SetPayLines(qpr.PayLineNum);
+            m_GameTextScp.SetSelectTimes(qpr.rmaindSelectDragonTimes);
+            m_GameTextScp.SetBet(qpr.iBet / 10f, _iLineCount);
             ProcessJackpotPoolChange(qpr.GrandScore, qpr.MajorScore, qpr.MinorScore, qpr.MiniScore, false);
-            m_GameTextScp.jgv(qpr.curFreeTimes, qpr.curTotalFreeTimes);
-            // The total win is scaled by iyv() for display, as with the gamble amount.
-            m_GameTextScp.jgp(on.itn(_lFreeGameTotalWin / iyv()));
-            iym(qpr.SelectWildName);
+            m_GameTextScp.SetFreeTimes(qpr.curFreeTimes, qpr.curTotalFreeTimes);
+            // The total win is scaled by GetAmountScale() for display, as with the gamble amount.
+            m_GameTextScp.SetWin(Game17Config.ToDisplayAmount(_lFreeGameTotalWin / GetAmountScale()));
+            SetSelectWildName(qpr.SelectWildName);
             _iFreeGameAllowTimes = qpr.rmaindSelectDragonTimes;
             _bOpenGamble = qpr.bOpenGamble;
         }
@@ -1132,13 +1132,13 @@ namespace Game17
         internal void ProcessBackToDragon()
         {
             StopAllActionsWhenSwitch();
-            ProcessGameState(jl.enGameState_In_CommonGame);
+            ProcessGameState(Game17State.enGameState_In_CommonGame);
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         internal bool GetSessionFlag()
         {
-            return atk;
+            return _bSessionFlag;
         }
 
     }

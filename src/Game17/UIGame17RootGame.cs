@@ -35,11 +35,11 @@ namespace Game17
         [SerializeField] GameObject m_ViewRootGoV;
 
         /// <summary>The sequence of the last request, matched against the server's replies.</summary>
-        int ath;
+        int _iSequence;
         /// <summary>The session key, name and flag from the game info.</summary>
-        string ati = string.Empty;
-        string atj = string.Empty;
-        bool atk;
+        string _sSessionKey = string.Empty;
+        string _sSessionName = string.Empty;
+        bool _bSessionFlag;
 
         bool _bIsAuto;
         bool _bIsAutoPasume;
@@ -69,7 +69,7 @@ namespace Game17
         void Awake()
         {
             _instance = this;
-            ng.SetHandler((int)Cmd.CMD_Sent.CMD_GAME_MESSAGE, OnGameMessage);
+            NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_GAME_MESSAGE, OnGameMessage);
             if (m_WhirlScp != null)
             {
                 m_WhirlScp.AddPicsClickEvent(ProcessWhirlModeChanged);
@@ -95,23 +95,23 @@ namespace Game17
             {
                 case SUB_GAME_INFO:
                     SC_SUBS_GAME_INFO info = JsonUtility.FromJson<SC_SUBS_GAME_INFO>(message.body);
-                    ati = info.sessionKey;
-                    atj = info.sessionName;
-                    atk = true;
-                    ms.yl("CStateGame", true);
+                    _sSessionKey = info.sessionKey;
+                    _sSessionName = info.sessionName;
+                    _bSessionFlag = true;
+                    StateMachine.ChangeState("CStateGame", true);
                     SetMyPlayNow(info.bIsMyPlay);
                     _iBetCount = info.bet / 10f;
-                    m_GameTextScp.jgz(_iBetCount, _iLineCount);
-                    m_GameTextScp.jgn(System.Convert.ToInt64(_iBetCount * _iLineCount));
-                    m_PlayerInfoScp.ixn(info.jetton);
+                    m_GameTextScp.SetBet(_iBetCount, _iLineCount);
+                    m_GameTextScp.SetTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+                    m_PlayerInfoScp.SetJetton(info.jetton);
                     ProcessJackpotPoolChange(info.GrandScore, info.MajorScore, info.MinorScore, info.MiniScore, false);
                     ProcessGameInfo(info.playerState, info.gameInfo);
                     break;
                 case SUB_GAME_START:
                     SC_SUBS_GAME_START spin = JsonUtility.FromJson<SC_SUBS_GAME_START>(message.body);
                     _lLastWin = spin.totalWin;
-                    m_PlayerInfoScp.ixn(spin.curJetton);
-                    m_GameTextScp.jgf();
+                    m_PlayerInfoScp.SetJetton(spin.curJetton);
+                    m_GameTextScp.ClearWin();
                     m_ScrollWhirlScp.Roll(spin.symbols);
                     if (m_ScrollWhirlScpV != null)
                     {
@@ -125,7 +125,7 @@ namespace Game17
                     ProcessButtonAutoGame(JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(message.body));
                     break;
                 case SUB_GAMBLE_SELECT:
-                    ProcessGameState(jl.enGameState_In_GAMBLE);
+                    ProcessGameState(Game17State.enGameState_In_GAMBLE);
                     ProcessSC_GambleSceneFromGameInfo(message.body);
                     break;
                 case SUB_JACKPOT_POOL:
@@ -153,9 +153,9 @@ namespace Game17
             {
                 return;
             }
-            m_GameTextScp.jgp(on.itn(_lLastWin / iyv()));
-            m_PlayerInfoScp.ixo(true);
-            if (_curGameStatus == jl.enGameState_In_SmallGame)
+            m_GameTextScp.SetWin(Game17Config.ToDisplayAmount(_lLastWin / GetAmountScale()));
+            m_PlayerInfoScp.ShowBalance(true);
+            if (_curGameStatus == Game17State.enGameState_In_SmallGame)
             {
                 _lFreeGameTotalWin += _lLastWin;
                 _iFreeTimes--;
@@ -192,17 +192,17 @@ namespace Game17
         /// <summary>True while the reels have not come to rest.</summary>
         internal bool IsCDTims()
         {
-            return m_ScrollWhirlScp != null && m_ScrollWhirlScp.jdq() != UIGame17ScrollWhirlScp.a.Settlement;
+            return m_ScrollWhirlScp != null && m_ScrollWhirlScp.GetState() != UIGame17ScrollWhirlScp.ScrollState.Settlement;
         }
 
         /// <summary>Sets the auto spins left and shows them.</summary>
         void ProcessAutoButtonTimes(int autoTimes)
         {
             ProcessAutoInfo(autoTimes);
-            m_GameButtonScp.ise(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetAutoTimes(_bIsAuto, _iAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ise(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.SetAutoTimes(_bIsAuto, _iAutoTimes, false);
             }
         }
 
@@ -216,26 +216,26 @@ namespace Game17
             CS_SUBS_GAME_START start = new CS_SUBS_GAME_START();
             start.LineCount = _iLineCount;
             start.iBet = System.Convert.ToInt32(_iBetCount * 10f);
-            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_GAME_START, JsonUtility.ToJson(start));
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_GAME_START, JsonUtility.ToJson(start));
             IncreaseSequence();
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + on.caa;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Game17Config.REPLY_TIMEOUT;
         }
 
         /// <summary>Enters the auto state: the next auto spin comes at once, or after a pause.</summary>
         void ProcessFromAutoState1(bool now)
         {
-            if (_bIsAuto || (m_SpinButton != null && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus))
+            if (_bIsAuto || (m_SpinButton != null && m_SpinButton.GetStatus() == UIGame17SpinButton.ButtonStatus.LongStatus))
             {
                 _fAutoNextTime = Time.realtimeSinceStartup + (now ? 0f : 0.5f);
             }
         }
 
-        void ProcessGameState(jl state)
+        void ProcessGameState(Game17State state)
         {
             _curGameStatus = state;
-            if (m_SelectDragonPage != null && state != jl.enGameState_In_Select_Dragons)
+            if (m_SelectDragonPage != null && state != Game17State.enGameState_In_Select_Dragons)
             {
-                m_SelectDragonPage.itb();
+                m_SelectDragonPage.Hide();
             }
         }
 
@@ -251,8 +251,8 @@ namespace Game17
         void ProcessJackpotWin(long totalWin, long jackPotScore)
         {
             _bIsJackpotWIll = false;
-            m_GameTextScp.jgp(on.itn(totalWin / iyv()));
-            m_PlayerInfoScp.ixo(true);
+            m_GameTextScp.SetWin(Game17Config.ToDisplayAmount(totalWin / GetAmountScale()));
+            m_PlayerInfoScp.ShowBalance(true);
         }
 
         void ProcessSmallGameShow(string szGameInfo)
@@ -260,7 +260,7 @@ namespace Game17
             SmallGame_Show_Scene scene = JsonUtility.FromJson<SmallGame_Show_Scene>(szGameInfo);
             _iFreeTimes = scene.curTotalFreeTimes - scene.curFreeTimes;
             _lFreeGameTotalWin = scene.totalWin;
-            m_GameTextScp.jgv(scene.curFreeTimes, scene.curTotalFreeTimes);
+            m_GameTextScp.SetFreeTimes(scene.curFreeTimes, scene.curTotalFreeTimes);
             _fAutoNextTime = Time.realtimeSinceStartup;
         }
 
@@ -269,10 +269,10 @@ namespace Game17
             TurnOverDragon_Scene scene = JsonUtility.FromJson<TurnOverDragon_Scene>(szGameInfo);
             for (int i = 0; scene.posX != null && i < scene.posX.Length; i++)
             {
-                m_JackpotScp.ixc(scene.posX[i], i, scene.dragons[i]);
+                m_JackpotScp.ShowDragon(scene.posX[i], i, scene.dragons[i]);
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.ixc(scene.posX[i], i, scene.dragons[i]);
+                    m_JackpotScpV.ShowDragon(scene.posX[i], i, scene.dragons[i]);
                 }
             }
         }
@@ -280,16 +280,16 @@ namespace Game17
         /// <summary>Asks the server for the jackpot pools.</summary>
         void ProcessSpinForCheckJackpotResetPool()
         {
-            if (!string.IsNullOrEmpty(ati))
+            if (!string.IsNullOrEmpty(_sSessionKey))
             {
-                mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_JACKPOT_POOL_QUERY, string.Empty);
+                UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_JACKPOT_POOL_QUERY, string.Empty);
             }
         }
 
         /// <summary>Leaves the game after the player confirmed.</summary>
         void ProcessTuichu()
         {
-            mt.baq(mt.zr());
+            UIManager.HideWindow(UIManager.GetMessageBoxWindow());
             _gTuichuBox = null;
             ExitTheGame();
         }
@@ -299,71 +299,71 @@ namespace Game17
         {
             CS_SUBS_SELECT_DRAGON select = new CS_SUBS_SELECT_DRAGON();
             select.dragon = dragon;
-            mt.baz(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_SELECT_DRAGON, JsonUtility.ToJson(select));
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_SELECT_DRAGON, JsonUtility.ToJson(select));
             StartFreeGameTrigger(true);
         }
 
-        jl iyo()
+        Game17State GetCurGameStatus()
         {
             return _curGameStatus;
         }
 
-        void iym(int selectWildName)
+        void SetSelectWildName(int selectWildName)
         {
             _iSelectWildName = selectWildName;
         }
 
         /// <summary>The server's amounts are in hundredths of a coin.</summary>
-        internal float iyv()
+        internal float GetAmountScale()
         {
             return 100f;
         }
 
         /// <summary>After a turn of the screen the texts show again.</summary>
-        void iyz()
+        void RefreshBetText()
         {
-            m_GameTextScp.jgz(_iBetCount, _iLineCount);
+            m_GameTextScp.SetBet(_iBetCount, _iLineCount);
         }
 
-        int iyj()
+        int GetSequence()
         {
-            return ath;
+            return _iSequence;
         }
 
         /// <summary>The free games begin: a pause, then the free spins run.</summary>
-        IEnumerator jaq(bool trigger)
+        IEnumerator FreeGameTrigger(bool trigger)
         {
             _bIsFreeGameWill = trigger;
             _iFreeTimes = _iFreeGameAllowTimes;
             _lFreeGameTotalWin = 0;
             yield return new WaitForSeconds(1f);
-            ProcessGameState(jl.enGameState_In_SmallGame);
+            ProcessGameState(Game17State.enGameState_In_SmallGame);
             _bIsFreeGameWill = false;
             _fAutoNextTime = Time.realtimeSinceStartup;
         }
 
         /// <summary>The free games are over: their total shows, then the common game returns.</summary>
-        IEnumerator jar()
+        IEnumerator FreeGameWin()
         {
-            m_GameTextScp.jgp(on.itn(_lFreeGameTotalWin / iyv()));
+            m_GameTextScp.SetWin(Game17Config.ToDisplayAmount(_lFreeGameTotalWin / GetAmountScale()));
             yield return new WaitForSeconds(2f);
             ProcessBackToDragon();
         }
 
         /// <summary>Auto play runs out of coins: it stops and says so.</summary>
-        void jbu()
+        void StopAutoForCoinShortage()
         {
             ProcessAutoButtonTimes(0);
-            jby(LocManager.GetInstance().buq(m.KEY_GAME17_TIPS_COIN_SHORTAGE));
+            ShowTip(LocManager.GetInstance().GetText(Game17TextKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
         }
 
         /// <summary>The back key asks to leave.</summary>
-        void jbx()
+        void OnBackKey()
         {
             ProcessExitRequest();
         }
 
-        void jby(string tip)
+        void ShowTip(string tip)
         {
             ProcessOpenHintPage(tip);
         }

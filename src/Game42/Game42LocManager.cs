@@ -17,9 +17,9 @@ namespace Game42
         /// Returns null if the tables are not loaded, the id has no row, or the language is not
         /// English, Thai or Indonesian. Callers must handle null.
         /// </summary>
-        public string GetText(o type)
+        public string GetText(Game42TextKey type)
         {
-            u language = LMMonoSingleton<LocManager>.GetInstance().buv();
+            LanguageType language = LMMonoSingleton<LocManager>.GetInstance().GetLanguage();
             if (this.languageItems != null && this.languageItems.Count != 0)
             {
                 int index = this.languageItems.FindIndex(delegate (LMGame.Language_GapleItem item)
@@ -32,13 +32,13 @@ namespace Game42
                 {
                     switch (language)
                     {
-                        case u.KEY_EN:
+                        case LanguageType.KEY_EN:
                             return this.languageItems[index].enValue;
 
-                        case u.KEY_TH:
+                        case LanguageType.KEY_TH:
                             return this.languageItems[index].thValue;
 
-                        case u.KEY_IN:
+                        case LanguageType.KEY_IN:
                             return this.languageItems[index].inValue;
                     }
                 }
@@ -52,7 +52,7 @@ namespace Game42
         /// Out-of-range values fall back to the name "xx". A negative value passes this check and
         /// throws.
         /// </summary>
-        internal string GetSoundName(br sound)
+        internal string GetSoundName(Game42SoundKey sound)
         {
             if ((int)sound < this.soundItems.Count)
             {
@@ -66,9 +66,9 @@ namespace Game42
         {
         }
 
-        public string GetLocalizedText(o type)
+        public string GetLocalizedText(Game42TextKey type)
         {
-            u language = LMMonoSingleton<LocManager>.GetInstance().buv();
+            LanguageType language = LMMonoSingleton<LocManager>.GetInstance().GetLanguage();
             if (this.languageItems != null && this.languageItems.Count != 0)
             {
                 int index = this.languageItems.FindIndex(delegate (LMGame.Language_GapleItem item)
@@ -80,13 +80,13 @@ namespace Game42
                 {
                     switch (language)
                     {
-                        case u.KEY_EN:
+                        case LanguageType.KEY_EN:
                             return this.languageItems[index].enValue;
 
-                        case u.KEY_TH:
+                        case LanguageType.KEY_TH:
                             return this.languageItems[index].thValue;
 
-                        case u.KEY_IN:
+                        case LanguageType.KEY_IN:
                             return this.languageItems[index].inValue;
                     }
                 }
@@ -96,18 +96,18 @@ namespace Game42
         }
 
         /// <summary>
-        /// Each te call loads one table and the following tf call returns its rows. The load must
+        /// Each LoadTable call loads one table and the following GetRows call returns its rows. The load must
         /// come before the read, and each pair must stay together.
         /// </summary>
         internal void LoadTables()
         {
-            LMMonoSingleton<GameRes>.GetInstance().te<LMGame.Sound_Gaple, LMGame.Sound_GapleItem>("GapleSound", false, false);
-            this.soundItems = LMMonoSingleton<GameRes>.GetInstance().tf<LMGame.Sound_GapleItem>();
-            LMMonoSingleton<GameRes>.GetInstance().te<LMGame.Language_Gaple, LMGame.Language_GapleItem>("Language_gaple", false, false);
-            this.languageItems = LMMonoSingleton<GameRes>.GetInstance().tf<LMGame.Language_GapleItem>();
+            LMMonoSingleton<GameRes>.GetInstance().LoadTable<LMGame.Sound_Gaple, LMGame.Sound_GapleItem>("GapleSound", false, false);
+            this.soundItems = LMMonoSingleton<GameRes>.GetInstance().GetRows<LMGame.Sound_GapleItem>();
+            LMMonoSingleton<GameRes>.GetInstance().LoadTable<LMGame.Language_Gaple, LMGame.Language_GapleItem>("Language_gaple", false, false);
+            this.languageItems = LMMonoSingleton<GameRes>.GetInstance().GetRows<LMGame.Language_GapleItem>();
         }
 
-        internal string FindSoundName(br sound)
+        internal string FindSoundName(Game42SoundKey sound)
         {
             if ((int)sound < this.soundItems.Count)
             {
@@ -122,10 +122,10 @@ namespace Game42
         /// </summary>
         internal void Init()
         {
-            LMMonoSingleton<GameRes>.GetInstance().te<LMGame.Sound_Gaple, LMGame.Sound_GapleItem>("GapleSound", false, false);
-            this.soundItems = LMMonoSingleton<GameRes>.GetInstance().tf<LMGame.Sound_GapleItem>();
-            LMMonoSingleton<GameRes>.GetInstance().te<LMGame.Language_Gaple, LMGame.Language_GapleItem>("Language_gaple", false, false);
-            this.languageItems = LMMonoSingleton<GameRes>.GetInstance().tf<LMGame.Language_GapleItem>();
+            LMMonoSingleton<GameRes>.GetInstance().LoadTable<LMGame.Sound_Gaple, LMGame.Sound_GapleItem>("GapleSound", false, false);
+            this.soundItems = LMMonoSingleton<GameRes>.GetInstance().GetRows<LMGame.Sound_GapleItem>();
+            LMMonoSingleton<GameRes>.GetInstance().LoadTable<LMGame.Language_Gaple, LMGame.Language_GapleItem>("Language_gaple", false, false);
+            this.languageItems = LMMonoSingleton<GameRes>.GetInstance().GetRows<LMGame.Language_GapleItem>();
         }
 
         internal void Shutdown()

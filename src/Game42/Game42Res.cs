@@ -43,7 +43,7 @@ namespace LMGame
 }
 
 /// <summary>
-/// Loads the data tables: te loads a table from Resources, the following tf returns its rows.
+/// Loads the data tables: LoadTable loads a table from Resources, the following GetRows returns its rows.
 /// </summary>
 public class GameRes : LMMonoSingleton<GameRes>
 {
@@ -51,13 +51,13 @@ public class GameRes : LMMonoSingleton<GameRes>
 
     /// <summary>Tables load at once from the client's Resources, whether or not the caller asks
     /// for loading in the background or from a download.</summary>
-    public void te<TTable, TRow>(string tableName, bool async, bool fromDownload) where TTable : LMGame.Table<TRow>
+    public void LoadTable<TTable, TRow>(string tableName, bool async, bool fromDownload) where TTable : LMGame.Table<TRow>
     {
         TextAsset text = Resources.Load<TextAsset>(tableName);
         _rows = text == null ? new List<TRow>() : JsonUtility.FromJson<TTable>(text.text).rows;
     }
 
-    public List<TRow> tf<TRow>()
+    public List<TRow> GetRows<TRow>()
     {
         return (List<TRow>)_rows;
     }
@@ -68,14 +68,14 @@ namespace Game42
     /// <summary>
     /// Gaple text keys; the value is the row's mID in Resources/Language_gaple.json.
     /// </summary>
-    public enum o
+    public enum Game42TextKey
     {
     }
 
     /// <summary>
     /// Gaple sounds; the value is the row number in Resources/GapleSound.json.
     /// </summary>
-    public enum br
+    public enum Game42SoundKey
     {
         CLICK = 0,
         UICLOSE = 1,
@@ -134,7 +134,7 @@ namespace Game42
             GAPLEProto.CS_GAPLE_GLA body = new GAPLEProto.CS_GAPLE_GLA();
             body.cmd = cmd;
             body.chair = chairId;
-            ng.Send((int)Cmd.CMD_Sent.CMD_GAPLE_GLA, body);
+            NetClient.Send((int)Cmd.CMD_Sent.CMD_GAPLE_GLA, body);
         }
 
         /// <summary>Ends the auto-play of the own seat.</summary>
@@ -188,7 +188,7 @@ namespace Game42
             GAPLEProto.CS_GAPLE_PLAY body = new GAPLEProto.CS_GAPLE_PLAY();
             body.card = cardValue;
             body.side = (int)type;
-            ng.Send((int)Cmd.CMD_Sent.CMD_GAPLE_PLAY, body);
+            NetClient.Send((int)Cmd.CMD_Sent.CMD_GAPLE_PLAY, body);
         }
 
         internal void OnCardDragCancel()

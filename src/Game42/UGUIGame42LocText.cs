@@ -15,9 +15,9 @@ namespace Game42
         /// </summary>
         public int locID;
 
-        public o locType;
+        public Game42TextKey locType;
 
-        public void SetType(o type)
+        public void SetType(Game42TextKey type)
         {
             this.locID = (int)type;
             this.RefreshText();
@@ -39,7 +39,7 @@ namespace Game42
             string text = string.Empty;
             if (this.locID > 0)
             {
-                text = LMMonoSingleton<Game42LocManager>.GetInstance().GetLocalizedText((o)this.locID);
+                text = LMMonoSingleton<Game42LocManager>.GetInstance().GetLocalizedText((Game42TextKey)this.locID);
             }
             else
             {
@@ -79,7 +79,7 @@ namespace Game42
                 // Removal uses a new delegate over the same method, which matches the instance
                 // added in Awake. The check without creating avoids building the notifier during
                 // shutdown.
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new gq(this.OnLanguageChanged));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new GlobalEventHandler(this.OnLanguageChanged));
             }
         }
 
@@ -107,7 +107,7 @@ namespace Game42
                 LMMonoSingleton<Game42LocManager>.GetInstance().Init();
             }
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new gq(this.OnLanguageChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new GlobalEventHandler(this.OnLanguageChanged));
         }
 
         public void RefreshText()
@@ -115,7 +115,7 @@ namespace Game42
             string text = string.Empty;
             if (this.locID > 0)
             {
-                text = LMMonoSingleton<Game42LocManager>.GetInstance().GetLocalizedText((o)this.locID);
+                text = LMMonoSingleton<Game42LocManager>.GetInstance().GetLocalizedText((Game42TextKey)this.locID);
             }
             else
             {
@@ -158,11 +158,11 @@ namespace Game42
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new gq(this.OnLanguageChanged));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventLis(5, new GlobalEventHandler(this.OnLanguageChanged));
             }
         }
 
-        public void ApplyType(o type)
+        public void ApplyType(Game42TextKey type)
         {
             this.locID = (int)type;
             this.RefreshText();
@@ -179,7 +179,7 @@ namespace Game42
                 LMMonoSingleton<Game42LocManager>.GetInstance().Init();
             }
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new gq(this.OnLanguageChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventLis(5, new GlobalEventHandler(this.OnLanguageChanged));
         }
     }
 }

@@ -167,7 +167,7 @@ namespace Game42
     /// </summary>
     private void OnClickBack()
     {
-      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
+      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.CLICK));
       UIGame42BackPage.PageOpen();
     }
 
@@ -180,7 +180,7 @@ namespace Game42
     /// </summary>
     private void OnClickChat()
     {
-      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
+      LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.CLICK));
       UIGame42ChatPage.PageOpen();
     }
 
@@ -251,7 +251,7 @@ namespace Game42
     /// </summary>
     internal void SetBetPointNum(int num)
     {
-      var str = "<color=#ECABFFFF>Bind: </color>" + mv.bdq(num);
+      var str = "<color=#ECABFFFF>Bind: </color>" + TextUtility.FormatNumber(num);
       UIHelper.SetText(m_BindTxtH, str, 22);
       UIHelper.SetText(m_BindTxtV, str, 22);
     }
@@ -298,7 +298,7 @@ namespace Game42
         }
         // Appended steps go after the sequence's current end, so each tick's sound and 0.8 second
         // gap extend the total length.
-        _countdownTwSeq.AppendCallback(() => LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.START_COUNTDOWN)));
+        _countdownTwSeq.AppendCallback(() => LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.START_COUNTDOWN)));
         _countdownTwSeq.AppendInterval(0.8f);
       }
       // The panels hide only when the sequence runs to its end, not when it is killed.

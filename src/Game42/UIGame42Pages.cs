@@ -52,7 +52,7 @@ namespace Game42
     {
         internal static void PageOpen()
         {
-            mt.bau("UIGame42BackPage", mx.a.Gaple.ToString());
+            UIManager.ShowGameWindow("UIGame42BackPage", GameConst.GameName.Gaple.ToString());
         }
     }
 
@@ -63,7 +63,7 @@ namespace Game42
     {
         internal static void PageOpen()
         {
-            mt.bau("UIGame42ChatPage", mx.a.Gaple.ToString());
+            UIManager.ShowGameWindow("UIGame42ChatPage", GameConst.GameName.Gaple.ToString());
         }
     }
 }

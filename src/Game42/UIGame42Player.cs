@@ -624,7 +624,7 @@ namespace Game42
                     // in play also get a gray head icon.
                     m_UIScpH.ShowWaitRoot(!_data.isPlaying && _isMySeat);
                     var color = _data.isPlaying ? Color.white : Color.gray;
-                    var icon = mt.bax(_headIcon);
+                    var icon = UIManager.GetHeadIcon(_headIcon);
                     m_UIScpH.SetHeadImg(icon, color);
                 }
                 m_UIScpH.SetWaitTime(0f, 0f);
@@ -639,7 +639,7 @@ namespace Game42
                     m_UIScpV.SetChipsTxtBuy(_data.totalJetton);
                     m_UIScpV.ShowWaitRoot(!_data.isPlaying && _isMySeat);
                     var color = _data.isPlaying ? Color.white : Color.gray;
-                    var icon = mt.bax(_headIcon);
+                    var icon = UIManager.GetHeadIcon(_headIcon);
                     m_UIScpV.SetHeadImg(icon, color);
                 }
                 m_UIScpV.SetWaitTime(0f, 0f);
@@ -998,7 +998,7 @@ namespace Game42
                     if (rt > 0 && rt <= 3 && !isPlay)
                     {
                         isPlay = true;
-                        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.PLAYER_LAST5S));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.PLAYER_LAST5S));
                     }
                 }, 0f, rt)
                 .OnComplete(() =>
@@ -1017,7 +1017,7 @@ namespace Game42
                         m_CardScpV.StopCardDotLight();
                         m_CardScpV.ProtectedResetAllCardStandLookPos();
                     }
-                    LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.PLAYER_LAST5S));
+                    LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.PLAYER_LAST5S));
                 })
                 .SetEase(Ease.Linear);
         }

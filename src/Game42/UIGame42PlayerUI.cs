@@ -469,7 +469,7 @@ namespace Game42
             {
                 // Non-negative results get a leading "+" and the win color; negative ones use the
                 // grey lose color, and BalanceFormat is expected to supply the minus sign.
-                var txt = (chips >= 0 ? "+" : string.Empty) + (mv.bdq(chips));
+                var txt = (chips >= 0 ? "+" : string.Empty) + (TextUtility.FormatNumber(chips));
                 var col = chips >= 0 ? _winTextWinCol : _winTextLoseCol;
                 var beforeCol = col; beforeCol.a = 1;
                 var afterCol = col; afterCol.a = 0;
@@ -591,13 +591,13 @@ namespace Game42
         {
             // The click sound plays before the handler is raised, so it is heard even when nothing
             // is subscribed.
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.CLICK));
             if (onHeadBtnClick != null) onHeadBtnClick();
         }
 
         void _HandleOnNoSeatBtnClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.CLICK));
             if (onNoSeatBtnClick != null) onNoSeatBtnClick();
         }
 

@@ -49,7 +49,7 @@ namespace Game42
 
         private void RefreshInfo(int headId, string playerName, long curChips, long totalChips, bool showTotal)
         {
-            Sprite avatar = mt.bax(headId);
+            Sprite avatar = UIManager.GetHeadIcon(headId);
             if (m_HeadImgH != null)
                 m_HeadImgH.sprite = avatar;
 
@@ -136,7 +136,7 @@ namespace Game42
                 _ptr.RefreshInfo(headId, playerName, curChips, totalChips, showTotal);
                 return;
             }
-            GameObject obj2 = mt.bau(mt.wl, mx.a.Gaple.ToString());
+            GameObject obj2 = UIManager.ShowGameWindow(UIManager.UIGame42ProfilePage, GameConst.GameName.Gaple.ToString());
             if (obj2 != null)
             {
                 _ptr = obj2.GetComponent<UIGame42ProfilePage>();
@@ -153,7 +153,7 @@ namespace Game42
         private void PlayCloseAnim()
         {
 
-            SoundManager.GetInstance().PlayAudioSource(Game42LocManager.GetInstance().GetSoundName(br.UICLOSE));
+            SoundManager.GetInstance().PlayAudioSource(Game42LocManager.GetInstance().GetSoundName(Game42SoundKey.UICLOSE));
 
 
             m_RootH.DOAnchorPosX(555, 0.4f)
@@ -176,7 +176,7 @@ namespace Game42
                     {
                         _ptr = null;
                     }
-                    mt.ClosePage(gameObject);
+                    UIManager.ClosePage(gameObject);
                 });
             m_CloseMaskBtnV.image.DOColor(to, 0.2f).SetDelay(0.3f);
         }
@@ -250,7 +250,7 @@ namespace Game42
                 _ptr.RefreshInfo(headId, playerName, curChips, totalChips, showTotal);
                 return;
             }
-            GameObject playerHandObject = mt.bau(mt.wl, mx.a.Gaple.ToString());
+            GameObject playerHandObject = UIManager.ShowGameWindow(UIManager.UIGame42ProfilePage, GameConst.GameName.Gaple.ToString());
             if (playerHandObject != null)
             {
                 _ptr = playerHandObject.GetComponent<UIGame42ProfilePage>();
@@ -276,7 +276,7 @@ namespace Game42
         private void OnClickClose()
         {
 
-            SoundManager.GetInstance().cbo(mz.yb);
+            SoundManager.GetInstance().PlayAudioSource(LobbySoundKey.yb);
 
             PlayCloseAnim();
         }

@@ -48,7 +48,7 @@ namespace Game42
                     child.GetComponent<Text>().color = _textUnChooseWhite;
             }
         }
-        internal static void hbz(string gameId)
+        internal static void ShowPage(string gameId)
         {
             if (_ptr != null)
             {
@@ -60,7 +60,7 @@ namespace Game42
                 // First open instantiates the page and caches its component in _ptr; later opens
                 // reuse and reactivate it. If the component is missing, _ptr stays null and the
                 // next call instantiates again.
-                var go = mt.bau(mt.wh, mx.a.Gaple.ToString());
+                var go = UIManager.ShowGameWindow(UIManager.UIGame42QuickSeatPage, GameConst.GameName.Gaple.ToString());
                 if (go != null)
                 {
                     _ptr = go.GetComponent<UIGame42QuickSeatPage>();
@@ -125,10 +125,10 @@ namespace Game42
             // With no cached quick-seat info, or info for another game, a fresh request is sent
             // and the speed options refresh later through event 19; otherwise the cached info is
             // applied at once.
-            if (LMMonoSingleton<LobbyManager>.GetInstance().bkf() == null || LMMonoSingleton<LobbyManager>.GetInstance().bkh().CompareTo(gameId) != 0)
+            if (LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo() == null || LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatGameId().CompareTo(gameId) != 0)
             {
-                LMMonoSingleton<LobbyManager>.GetInstance().bps(gameId);
-                LMMonoSingleton<LobbyManager>.GetInstance().bki(_gameId);
+                LMMonoSingleton<LobbyManager>.GetInstance().SetQuickSeatGameId(gameId);
+                LMMonoSingleton<LobbyManager>.GetInstance().QueryQuickSeatInfo(_gameId);
             }
             else
             {
@@ -138,7 +138,7 @@ namespace Game42
         void OnTableLimitClick(int idx)
         {
             Debug.LogError("onClick:" + idx);
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             // Selection indices live in statics on UIQuickSeatPage, so they persist across
             // openings and are shared with that page.
             UIQuickSeatPage.sTableLimitIndex = idx;
@@ -149,7 +149,7 @@ namespace Game42
         }
         void UpdateSpeedLimitOptions()
         {
-            ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LMMonoSingleton<LobbyManager>.GetInstance().bkf();
+            ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo();
             if (body != null)
             {
                 bool inMaxPlayer = false;
@@ -238,8 +238,8 @@ namespace Game42
         }
         void OnCloseClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.yb);
-            mt.baq(mt.wh);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.yb);
+            UIManager.HideWindow(UIManager.UIGame42QuickSeatPage);
         }
         void OnSearchClick()
         {
@@ -248,10 +248,10 @@ namespace Game42
             m_SearchBtnH.enabled = false;
             m_SearchBtnV.enabled = false;
             _nextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             // The request sends server-side values, so table and player indices get the same +2
             // offset used when matching openThings; speed goes as is.
-            LMMonoSingleton<LobbyManager>.GetInstance().bpw(_gameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+            LMMonoSingleton<LobbyManager>.GetInstance().SendQuickSeatSearch(_gameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
         }
         void OnDestroy()
         {
@@ -264,7 +264,7 @@ namespace Game42
         void OnQuickSeatInfoUpdated(int eventId, object data)
         {
 
-            ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LMMonoSingleton<LobbyManager>.GetInstance().bkf();
+            ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo();
             if (body != null)
             {
                 UpdateSpeedLimitOptions();
@@ -295,11 +295,11 @@ namespace Game42
         void OnSpeedLimitClick(int idx)
         {
             Debug.LogError("onClick:" + idx);
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             UIQuickSeatPage.sSpeedLimitIndex = idx;
             RefreshSpeedLimitButtons();
         }
-        internal static void beow(string gameId)
+        internal static void ShowPage_1(string gameId)
         {
             if (_ptr != null)
             {
@@ -308,8 +308,8 @@ namespace Game42
             }
             else
             {
-                var go = mt.bau(mt.wh,
-                    mx.a.Gaple.ToString());
+                var go = UIManager.ShowGameWindow(UIManager.UIGame42QuickSeatPage,
+                    GameConst.GameName.Gaple.ToString());
                 if (go != null)
                 {
                     _ptr = go.GetComponent<UIGame42QuickSeatPage>();

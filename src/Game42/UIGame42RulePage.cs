@@ -59,7 +59,7 @@ namespace Game42
 
         void OnCloseRule()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.UICLOSE));
             GoToClose();
         }
 
@@ -116,7 +116,7 @@ namespace Game42
 		/// </summary>
 		internal static void PUSH()
 		{
-            GameObject go = mt.bau(mt.UIGame42RulePage, mx.a.Gaple.ToString());
+            GameObject go = UIManager.ShowGameWindow(UIManager.UIGame42RulePage, GameConst.GameName.Gaple.ToString());
             if (go == null)
                 return;
             UIGame42RulePage myClass = go.GetComponent<UIGame42RulePage>();
@@ -194,7 +194,7 @@ namespace Game42
 			_moveSeq.OnComplete(delegate {
 				Debug.Log("pop");
 				_myPointer = null;
-				mt.baq(mt.UIGame42RulePage);
+				UIManager.HideWindow(UIManager.UIGame42RulePage);
 			});
 		}
 	}

@@ -197,7 +197,7 @@ namespace Game42
         /// </summary>
         void HandleRegulation()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             if (mIsBuyNow)
             {
 				if ( LMMonoSingleton<LoginManager>.GetInstance ().IsLoggedIn() && !LMMonoSingleton<LoginManager>.GetInstance().CheckBankRule())
@@ -206,7 +206,7 @@ namespace Game42
                     // a Windows player.
                     if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                     {
-                        GameObject bankpage = mt.bav(mt.bad(), false);
+                        GameObject bankpage = UIManager.ShowWindow(UIManager.GetBankPageName(), false);
                         if (bankpage != null)
                         {
                             // IsBankRequireRule selects between the two bank page components,
@@ -239,7 +239,7 @@ namespace Game42
                 {
                     string tip = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalConstKey.KEY_SEAT_HAVE_PLAYER);
                     GameManager.ShowMessage(tip, GameManager.enType_MessageType.enType_Tip, string.Empty);
-                    mt.baq(mt.PageUI42TakeCoinPage);
+                    UIManager.HideWindow(UIManager.PageUI42TakeCoinPage);
                     return;
                 }
                 if(mOpenType == OPENTYPE_SITDOWN)
@@ -251,7 +251,7 @@ namespace Game42
                     sendData.body.roomid = mRoomId;
                     sendData.body.takeInJetton = mTakeMoney;
                     string str = JsonUtility.ToJson(sendData);
-                    ng.Send(sendData.cmd, str);
+                    NetClient.Send(sendData.cmd, str);
                 }
                 else if(mOpenType == OPENTYPE_ENTER_ROOM)
                 {//进入房间
@@ -263,14 +263,14 @@ namespace Game42
                 }
                 // Closes after sending for every open type. An unknown open type still closes
                 // without sending.
-                mt.baq(mt.PageUI42TakeCoinPage);
+                UIManager.HideWindow(UIManager.PageUI42TakeCoinPage);
             }
         }
 
         void HandleClose()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
-            mt.baq(mt.PageUI42TakeCoinPage);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.UICLOSE));
+            UIManager.HideWindow(UIManager.PageUI42TakeCoinPage);
         }
 
         void OnDrage()
@@ -285,7 +285,7 @@ namespace Game42
         {
             if (_ptr == null)
             {
-                GameObject takeCoinPage = mt.bau(mt.PageUI42TakeCoinPage, mx.a.Gaple.ToString());
+                GameObject takeCoinPage = UIManager.ShowGameWindow(UIManager.PageUI42TakeCoinPage, GameConst.GameName.Gaple.ToString());
                 if (takeCoinPage != null)
                 {
                     _ptr = takeCoinPage.GetComponent<UIGame42TakeCoinPage>();
@@ -304,8 +304,8 @@ namespace Game42
             // Does nothing when no page is cached, so repeated calls play no extra sound.
             if (_ptr != null)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(br.UICLOSE));
-                mt.baq(mt.PageUI42TakeCoinPage);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundName(Game42SoundKey.UICLOSE));
+                UIManager.HideWindow(UIManager.PageUI42TakeCoinPage);
                 _ptr = null;
             }
         }
@@ -321,7 +321,7 @@ namespace Game42
 
         void HandleShowInputBtn()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LobbySoundKey.xz);
             mInputNumPage.ClearNowNum();
             mInputNumPage.gameObject.SetActive(true);
         }
@@ -367,13 +367,13 @@ namespace Game42
                 mTakeMoney = minMoney;
             }
             // The balance is shown net of chips already bought in.
-            mAllMoneyText.text = mv.bdq(allMoney - buyInMoney);
+            mAllMoneyText.text = TextUtility.FormatNumber(allMoney - buyInMoney);
             mAddSubFrameCount = Time.frameCount;
             // With no room between the limits, the slider fraction would divide by zero or be
             // negative, so the page closes instead.
             if (mMaxMoney <= mMinMoney)
             {
-                mt.baq(mt.PageUI42TakeCoinPage);
+                UIManager.HideWindow(UIManager.PageUI42TakeCoinPage);
             }
             else
             {
@@ -389,13 +389,13 @@ namespace Game42
                     sendData.gameid = gameId;
                     sendData.sitNum = chairId;
                     string str = JsonUtility.ToJson(sendData);
-                    ng.Send(sendData.cmd, str);
+                    NetClient.Send(sendData.cmd, str);
                 }
             }
         }
         void UpdateTakeMoneyNum()
         {
-            mTakeMoneyText.text = mv.bdq(mTakeMoney);
+            mTakeMoneyText.text = TextUtility.FormatNumber(mTakeMoney);
         }
         void UpdateByOrAddBtn()
         {

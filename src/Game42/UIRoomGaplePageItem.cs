@@ -62,7 +62,7 @@ namespace Game42
         /// </summary>
         protected virtual void HandlePlayClick()
         {
-            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CLICK));
             if (this.onRoomEnterClick != null)
             {
                 this.onRoomEnterClick(this._roomId);
@@ -76,7 +76,7 @@ namespace Game42
 
         protected virtual void OnPlayClicked()
         {
-            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CLICK));
             if (this.onRoomEnterClick != null)
             {
                 this.onRoomEnterClick(this._roomId);
@@ -182,7 +182,7 @@ namespace Game42
             for (int i = 0; i < count; i++)
             {
                 this.m_SeatHeadAry[i].transform.parent.gameObject.SetActive(true);
-                this.m_SeatHeadAry[i].sprite = mt.bax(room.playerIcon[i]);
+                this.m_SeatHeadAry[i].sprite = UIManager.GetHeadIcon(room.playerIcon[i]);
                 // An icon that resolves to no sprite hides the whole seat, not just the image.
                 if (this.m_SeatHeadAry[i].sprite == null)
                 {
@@ -247,7 +247,7 @@ namespace Game42
                 if (seat < seatCount)
                 {
                     head.transform.parent.gameObject.SetActive(true);
-                    head.sprite = mt.bax(room.playerIcon[seat]);
+                    head.sprite = UIManager.GetHeadIcon(room.playerIcon[seat]);
                     if (head.sprite == null)
                     {
                         head.transform.parent.gameObject.SetActive(false);

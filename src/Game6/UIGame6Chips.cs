@@ -126,7 +126,7 @@ namespace Game6
             }
             else if (isAddComma)
             {
-                text = mv.bdq(value);
+                text = TextUtility.FormatNumber(value);
             }
             else
             {
@@ -216,7 +216,7 @@ namespace Game6
             this.mJappyTween[2] = this.ControlTextFlashing(blindText.transform.GetChild(0).GetComponent<Text>(), true, -1f);
             this.mJappyTween[3] = null;
             this.mJappyTween[4] = null;
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_JIPPY_LOOP));
             bool isShowPair = false;
             // The loop runs TWEEN_JAPPY_COUNT + 1 times. Every pass but the last is one full lap
             // that stops just before startType comes round again; the last pass stops on jappyType
@@ -283,18 +283,18 @@ namespace Game6
                 Text winText = blindText.transform.GetChild(0).GetComponent<Text>();
                 winText.color = Color.red;
                 this.LetNumberJump(jappyCount, winText, true, false, null, 0f, -1f);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
                 }
             }
-            UIGame6Root.ctf().cuf();
+            UIGame6Root.GetInstance().SendJackpotEnd();
         }
 
         public void SetTFBetValue(string bet)
         {
-            this.mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().buh(c.KET_GAME6_TEXT_BET);
+            this.mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KET_GAME6_TEXT_BET);
             this.mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(bet) ? "error" : (bet + "X");
         }
 
@@ -357,7 +357,7 @@ namespace Game6
                     this.SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
                     return 0f;
                 }
-                LMMonoSingleton<SoundManager>.GetInstance().cbr(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_MOVETO_TABLE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayLoop(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CHIPS_MOVETO_TABLE));
                 UnityEngine.MonoBehaviour.print("all time is " + allTime);
                 if (this.mCountJumpTweenLst == null)
                 {
@@ -422,7 +422,7 @@ namespace Game6
                 }), 0f, allTime, allTime).SetDelay<DG.Tweening.Tweener>(delay).SetEase<DG.Tweening.Tweener>(Ease.Linear).OnComplete(new TweenCallback(delegate
                 {
                     this.SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
-                    LMMonoSingleton<SoundManager>.GetInstance().cbu();
+                    LMMonoSingleton<SoundManager>.GetInstance().StopLoop();
                 }));
                 this.mCountJumpTweenLst.Add(item);
             }
@@ -499,7 +499,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(ful))
             {
-                this.mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().buh(c.KEY_GAME6_TEXT_FUL) + " " + ful;
+                this.mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TEXT_FUL) + " " + ful;
             }
             else
             {
@@ -664,7 +664,7 @@ namespace Game6
                 // has to parse, with commas stripped, or this throws.
                 credit += long.Parse(this.mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
-            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().buh(c.KEY_GAME6_TEXT_CRDIT);
+            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TEXT_CRDIT);
             if (isShow)
             {
                 if (isJump)
@@ -696,7 +696,7 @@ namespace Game6
             long value = long.Parse(this.mJappyValueTexts[index].text.Replace(",", string.Empty));
             // The row counts down by winCount and is floored at zero.
             value = ((value - winCount) < 0L) ? 0L : (value - winCount);
-            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().buh(c.KEY_GAME6_TEXT_CRDIT);
+            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TEXT_CRDIT);
             this.mJappyValueTexts[index].color = Color.red;
             return this.OnlyWinTextJump(value, this.mJappyValueTexts[index], true, false, null, 0f, -1f);
         }
@@ -711,7 +711,7 @@ namespace Game6
             }
             else
             {
-                this.mCashText.text = "CASH: " + mv.bdq(cash);
+                this.mCashText.text = "CASH: " + TextUtility.FormatNumber(cash);
             }
         }
 
@@ -789,7 +789,7 @@ namespace Game6
         {
             long value = long.Parse(this.mChipsCountTexts[index].text.Replace(",", string.Empty));
             value = ((value - winCount) < 0L) ? 0L : (value - winCount);
-            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().buh(c.KEY_GAME6_TEXT_CRDIT);
+            this.mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TEXT_CRDIT);
             return this.OnlyWinTextJump(value, this.mChipsCountTexts[index], true, false, null, 0f, -1f);
         }
 
@@ -830,7 +830,7 @@ namespace Game6
             }
         }
 
-        public void SetChipsCount(la gameState, bool isJump, int[] betLists)
+        public void SetChipsCount(Game6State gameState, bool isJump, int[] betLists)
         {
             int totalBet = 0;
             int lastBet = 0;
@@ -847,29 +847,29 @@ namespace Game6
             totalBet *= 10;
             switch (gameState)
             {
-                case la.enGameState_sendCard_1:
-                case la.enGameState_waitBet_2:
+                case Game6State.enGameState_sendCard_1:
+                case Game6State.enGameState_waitBet_2:
                     this.SetChipsShow(betLists, this.mChipsValueTexts, true);
                     this.SetBonus(totalBet, isJump, 0f);
                     this.SetJappyValue(betLists.Length, enJoppyType.FourOfKind, isJump, lastBet);
                     break;
 
-                case la.enGameState_sendCard_2:
-                case la.enGameState_waitBet_3:
+                case Game6State.enGameState_sendCard_2:
+                case Game6State.enGameState_waitBet_3:
                     this.SetChipsShow(betLists, this.mChipsValueTexts, true);
                     this.SetBonus(totalBet, isJump, 0f);
                     this.SetJappyValue(betLists.Length, enJoppyType.FullHouse, isJump, lastBet);
                     break;
 
-                case la.enGameState_sendCard_3:
-                case la.enGameState_waitBet_4:
+                case Game6State.enGameState_sendCard_3:
+                case Game6State.enGameState_waitBet_4:
                     this.SetChipsShow(betLists, this.mChipsValueTexts, true);
                     this.SetBonus(totalBet, isJump, 0f);
                     this.SetJappyValue(betLists.Length, enJoppyType.FullHouse, isJump, lastBet);
                     break;
 
-                case la.enGameState_sendCard_4:
-                case la.enGameState_waitCompareCard:
+                case Game6State.enGameState_sendCard_4:
+                case Game6State.enGameState_waitCompareCard:
                     this.SetChipsShow(betLists, this.mChipsValueTexts, true);
                     this.SetBonus(totalBet, isJump, 0f);
                     this.SetJappyValue(betLists.Length, enJoppyType.FullHouse, isJump, lastBet);
@@ -895,7 +895,7 @@ namespace Game6
             this.mJappyPointText.color = new Color(this.mJappyPointText.color.r, this.mJappyPointText.color.g, this.mJappyPointText.color.b, 0f);
             if (isResetChips)
             {
-                this.SetChipsCount(la.enGameState_noStart, false, null);
+                this.SetChipsCount(Game6State.enGameState_noStart, false, null);
             }
             this.ResetColor();
         }
@@ -960,13 +960,13 @@ namespace Game6
 
         public void SetJappyValue(int betCount, enJoppyType cardType, bool isJump, int lastBet)
         {
-            int[] values = new int[UIGame6Root.ctf().csu().Length];
+            int[] values = new int[UIGame6Root.GetInstance().GetJappyBasePayout().Length];
             // Each jackpot row is a base value times lastBet times the number of bets. A betCount
             // of -1 means multiplier 1.
             int multiple = (betCount == -1) ? 1 : (lastBet * betCount);
             for (int i = 0; i < values.Length; i++)
             {
-                values[i] = UIGame6Root.ctf().csu()[i] * multiple;
+                values[i] = UIGame6Root.GetInstance().GetJappyBasePayout()[i] * multiple;
             }
             if (isJump)
             {
@@ -980,16 +980,16 @@ namespace Game6
 
         private void SetJappyText(int[] values)
         {
-            this.mJappyValueTexts[0].text = mv.bdq(values[10]);
-            this.mJappyValueTexts[1].text = mv.bdq(values[9]);
-            this.mJappyValueTexts[2].text = mv.bdq(values[8]);
-            this.mJappyValueTexts[3].text = mv.bdq(values[7]);
-            this.mJappyValueTexts[4].text = mv.bdq(values[6]);
-            this.mJappyValueTexts[5].text = mv.bdq(values[5]);
-            this.mJappyValueTexts[6].text = mv.bdq(values[4]);
-            this.mJappyValueTexts[7].text = mv.bdq(values[3]);
-            this.mJappyValueTexts[8].text = mv.bdq(values[2]);
-            this.mJappyValueTexts[9].text = mv.bdq(values[1]);
+            this.mJappyValueTexts[0].text = TextUtility.FormatNumber(values[10]);
+            this.mJappyValueTexts[1].text = TextUtility.FormatNumber(values[9]);
+            this.mJappyValueTexts[2].text = TextUtility.FormatNumber(values[8]);
+            this.mJappyValueTexts[3].text = TextUtility.FormatNumber(values[7]);
+            this.mJappyValueTexts[4].text = TextUtility.FormatNumber(values[6]);
+            this.mJappyValueTexts[5].text = TextUtility.FormatNumber(values[5]);
+            this.mJappyValueTexts[6].text = TextUtility.FormatNumber(values[4]);
+            this.mJappyValueTexts[7].text = TextUtility.FormatNumber(values[3]);
+            this.mJappyValueTexts[8].text = TextUtility.FormatNumber(values[2]);
+            this.mJappyValueTexts[9].text = TextUtility.FormatNumber(values[1]);
             for (int i = 0; i < this.mJappyValueTexts.Length; i++)
             {
                 if ((i % 2) == 0)

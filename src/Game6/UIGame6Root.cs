@@ -21,7 +21,7 @@ namespace Poker7Proto
     {
         public PlayerStatus nowPlayer;
         public int[] bBet;
-        public la gameStatus;
+        public Game6State gameStatus;
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ namespace Poker7Proto
 /// <summary>
 /// States of a Seven Poker round.
 /// </summary>
-public enum la
+public enum Game6State
 {
     enGameState_noStart,
     enGameState_sendCard_1,
@@ -94,15 +94,15 @@ namespace Game6
         void Awake()
         {
             _instance = this;
-            ng.SetHandler((int)Cmd.CMD_Sent.CMD_GAME6_STATUS, OnGameStatus);
+            NetClient.SetHandler((int)Cmd.CMD_Sent.CMD_GAME6_STATUS, OnGameStatus);
         }
 
-        public static UIGame6Root ctf()
+        public static UIGame6Root GetInstance()
         {
             return _instance;
         }
 
-        public int[] csu()
+        public int[] GetJappyBasePayout()
         {
             return UIGame6Config.JAPPY_BASE_PAYOUT;
         }
@@ -114,46 +114,46 @@ namespace Game6
         }
 
         /// <summary>The jackpot roulette has finished.</summary>
-        public void cuf()
+        public void SendJackpotEnd()
         {
             Send("jackpot_end", 0);
         }
 
         /// <summary>Bets count chips; false when the credit does not hold them.</summary>
-        public bool cty(int count)
+        public bool SendBet(int count)
         {
             return HasChips(count) && Send("bet", count);
         }
 
         /// <summary>Folds, paying count chips; false when the credit does not hold them.</summary>
-        public bool ctz(int count)
+        public bool SendFold(int count)
         {
             return HasChips(count) && Send("fold", count);
         }
 
-        public void cui(string text)
+        public void ShowTips(string text)
         {
-            mt.bav(mt.zv(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
+            UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>().OpenTipsPage(text);
         }
 
         /// <summary>Coins: 1 converts coins into credit, 2 pays the credit out.</summary>
-        public void cuc(int type)
+        public void SendCoin(int type)
         {
             Send("coin", type);
         }
 
-        public void cud()
+        public void SendFull()
         {
             Send("full", 0);
         }
 
-        public void cua()
+        public void SendSave()
         {
             Send("save", 0);
         }
 
         /// <summary>Asks for the status again; the reply refreshes the panel.</summary>
-        public void cub()
+        public void SendRefresh()
         {
             Send("refresh", 0);
         }
@@ -168,7 +168,7 @@ namespace Game6
             Poker7Proto.CS_GAME6_OP body = new Poker7Proto.CS_GAME6_OP();
             body.op = op;
             body.count = count;
-            return ng.Send((int)Cmd.CMD_Sent.CMD_GAME6_OP, body);
+            return NetClient.Send((int)Cmd.CMD_Sent.CMD_GAME6_OP, body);
         }
     }
 }

@@ -119,13 +119,13 @@ namespace Game6
         #region 下注回调
         private void HandleBetEvent()
         {
-            if (UIGame6Root.ctf().cty(5))
+            if (UIGame6Root.GetInstance().SendBet(5))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_BET));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_GAME_BET));
             }
             else
             {
-                UIGame6Root.ctf().cui(LMMonoSingleton<LocManager>.GetInstance().buh(Core.Data.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(Core.Data.KEY_GAME6_INFO_NOCHIPS));
             }
         }
         #endregion
@@ -133,13 +133,13 @@ namespace Game6
         #region 弃牌回调
         private void HandleFlodEvent()
         {
-            if (UIGame6Root.ctf().ctz(1))
+            if (UIGame6Root.GetInstance().SendFold(1))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_FOLD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_GAME_FOLD));
             }
             else
             {
-                UIGame6Root.ctf().cui(LMMonoSingleton<LocManager>.GetInstance().buh(Core.Data.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(Core.Data.KEY_GAME6_INFO_NOCHIPS));
             }
         }
         #endregion
@@ -147,24 +147,24 @@ namespace Game6
         #region 兑换筹码回调
         private void HandleConvertEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_REDEEM));
-            UIGame6Root.ctf().cuc(1);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CHIPS_REDEEM));
+            UIGame6Root.GetInstance().SendCoin(1);
         }
         #endregion
 
         #region 开Full回调
         private void HandleFullHouseOpenEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
-            UIGame6Root.ctf().cud();
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CLICK));
+            UIGame6Root.GetInstance().SendFull();
         }
         #endregion
 
         #region 存储回调
         private void HandleSaveEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
-            UIGame6Root.ctf().cua();
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CLICK));
+            UIGame6Root.GetInstance().SendSave();
         }
         #endregion
         #endregion
@@ -272,13 +272,13 @@ namespace Game6
                 mCashText.gameObject.SetActive(!(UIGame6Root.OpState.Watcher == gameState));
             }
 
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().buh(Core.Data.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(Core.Data.KEY_GAME6_BUTTON_BET);
         }
 
         #region 显示保存按钮
         public void ShowSaveButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().buh(Core.Data.KEY_GAME6_BUTTON_SAVE);
+            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(Core.Data.KEY_GAME6_BUTTON_SAVE);
             // Fold is disabled while the bet button acts as save.
             ShowBetFoldButton(false, false, true, false);
             // Must run after ShowBetFoldButton, which wires the bet handler; this call replaces it
@@ -339,8 +339,8 @@ namespace Game6
         #region 兑换区出币回调
         private void HandleCoinOutEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
-            UIGame6Root.ctf().cuc(2);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(Game6SoundKey.SevenPoker_CLICK));
+            UIGame6Root.GetInstance().SendCoin(2);
         }
         #endregion
 
@@ -385,7 +385,7 @@ namespace Game6
         #region 显示下注和弃牌按钮
         public void ShowBFButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().buh(Core.Data.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(Core.Data.KEY_GAME6_BUTTON_BET);
             // Keeps the current fold state rather than forcing fold on.
             ShowBetFoldButton(false, true, true, IsShowFold);
             // Restores the bet handler in case ShowSaveButton swapped it for save.
@@ -410,8 +410,8 @@ namespace Game6
             mCrditAsCoinButton.onClick.AddListener(HandleConvertEvent);
             mCoinOutButton.onClick.AddListener(HandleCoinOutEvent);
             mLogoAsBetButton.onClick.AddListener(HandleBetEvent);
-            // The delegate is bound to the instance returned by ctf() when Start runs.
-            mCashRefreshButton.onClick.AddListener(UIGame6Root.ctf().cub);
+            // The delegate is bound to the instance returned by GetInstance() when Start runs.
+            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().SendRefresh);
         }
 
         #region 停止所有动画

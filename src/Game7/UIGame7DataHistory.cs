@@ -82,8 +82,8 @@ namespace Game7
 				item.GetComponentsInChildren<Text>()[0].text = his.game;
 				item.GetComponentsInChildren<Text>()[1].text = his.periode;
 				item.GetComponentsInChildren<Text>()[2].text = his.type;
-				item.GetComponentsInChildren<Text>()[3].text = mv.bdq(his.amount);
-				item.GetComponentsInChildren<Text>()[4].text = mv.bdq(his.balance);
+				item.GetComponentsInChildren<Text>()[3].text = TextUtility.FormatNumber(his.amount);
+				item.GetComponentsInChildren<Text>()[4].text = TextUtility.FormatNumber(his.balance);
 				UIHelper.FitFontSize(item.GetComponentsInChildren<Text>()[3], 18);
 				UIHelper.FitFontSize(item.GetComponentsInChildren<Text>()[4], 18);
 				item.name = his.roomId.ToString();

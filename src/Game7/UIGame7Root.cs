@@ -46,7 +46,7 @@ namespace Game7
         /// <summary>The game scene while the client is in a game, else the lobby.</summary>
         public ScenceStatus GetCurScenceStatus()
         {
-            return ms.curState == "CStateGame" ? ScenceStatus.GameScene : ScenceStatus.LobbyScene;
+            return StateMachine.curState == "CStateGame" ? ScenceStatus.GameScene : ScenceStatus.LobbyScene;
         }
 
         /// <summary>Asks the server for one history record's detail.</summary>
@@ -56,7 +56,7 @@ namespace Game7
             body.periode = periode;
             body.type = type;
             body.roomId = roomId;
-            ng.Send((int)Cmd.CMD_Sent.CMD_GAME7_HISTORY_DETAIL, body);
+            NetClient.Send((int)Cmd.CMD_Sent.CMD_GAME7_HISTORY_DETAIL, body);
         }
 
         /// <summary>Underlines a text (a line as wide as the text under it).</summary>
@@ -82,7 +82,7 @@ namespace Game7
             long[] values = (long[])data;
             for (int i = 0; i < mValueTexts.Length; i++)
             {
-                mValueTexts[i].text = i < values.Length ? mv.bdq(values[i]) : string.Empty;
+                mValueTexts[i].text = i < values.Length ? TextUtility.FormatNumber(values[i]) : string.Empty;
             }
         }
     }

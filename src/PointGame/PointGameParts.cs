@@ -6,7 +6,7 @@ namespace PointGame
     /// <summary>
     /// Texts of the point game.
     /// </summary>
-    public enum l
+    public enum PointGameTextKey
     {
         KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH = 701,
     }
@@ -23,7 +23,7 @@ namespace PointGame
         [SerializeField] Sprite[] mStyleSprites;
 
         /// <summary>Lays the panel out for a table of 5 or 7 seats; a seat out of play waits.</summary>
-        public void pem(int roomCount, bool isPlaying)
+        public void SetLayout(int roomCount, bool isPlaying)
         {
             mLayout5.SetActive(roomCount == 5);
             mLayout7.SetActive(roomCount == 7);
@@ -31,7 +31,7 @@ namespace PointGame
         }
 
         /// <summary>The operation buttons show on the own seat only, in the given style.</summary>
-        public void pgg(bool isSelf, int style)
+        public void SetOperateStyle(bool isSelf, int style)
         {
             mStyleImage.gameObject.SetActive(isSelf);
             mStyleImage.sprite = mStyleSprites[style];
@@ -50,24 +50,24 @@ namespace PointGame
         /// <summary>The seat index the player clicked to sit on.</summary>
         public int mCurSitNum;
 
-        public static RootForPointGame php()
+        public static RootForPointGame GetPointRoot()
         {
             return GetInstance() as RootForPointGame;
         }
 
         /// <summary>The table size, 5 or 7 seats, from the room entered.</summary>
-        public int phn()
+        public int GetSeatCount()
         {
             ClientProto.SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().GetEnterRoomData();
             return room != null && room.members != null && room.members.Length > 5 ? 7 : 5;
         }
 
-        public Transform pht(int seat)
+        public Transform GetFiveSeat(int seat)
         {
             return mFiveSeats[seat];
         }
 
-        public Transform phu(int seat)
+        public Transform GetSevenSeat(int seat)
         {
             return mSevenSeats[seat];
         }
@@ -77,7 +77,7 @@ namespace PointGame
 /// <summary>
 /// Point-game (domino) sounds; a clip is named after its key.
 /// </summary>
-public enum bq
+public enum PointGameSoundKey
 {
     DOMINO_CLICK,
 }

@@ -235,7 +235,7 @@ namespace PointGame
             // A roomCount of -1 means the table size is read from the game root. Only sizes 5 and
             // 7 have layouts, and any other size only logs an error and leaves the position
             // unchanged.
-            this.mCurRoomCount = roomCount == -1 ? RootForPointGame.php().phn() : roomCount;
+            this.mCurRoomCount = roomCount == -1 ? RootForPointGame.GetPointRoot().GetSeatCount() : roomCount;
             this.mCurPosition = position;
             switch (this.mCurRoomCount)
             {
@@ -251,7 +251,7 @@ namespace PointGame
                         // position -1 puts the seat at its own prefab anchor. Any other value
                         // moves it onto the root's seat slot with that index, which must exist for
                         // a 5-player table.
-                        this.transform.position = position == -1 ? this.playerFivePosition.position : RootForPointGame.php().pht(position).transform.position;
+                        this.transform.position = position == -1 ? this.playerFivePosition.position : RootForPointGame.GetPointRoot().GetFiveSeat(position).transform.position;
                     }
                     break;
                 case 7:
@@ -262,7 +262,7 @@ namespace PointGame
                     else
                     {
                         // Same as the 5-player case, but using the 7-player slot list.
-                        this.transform.position = position == -1 ? this.playerSevenPosition.position : RootForPointGame.php().phu(position).transform.position;
+                        this.transform.position = position == -1 ? this.playerSevenPosition.position : RootForPointGame.GetPointRoot().GetSevenSeat(position).transform.position;
                     }
                     break;
                 default:
@@ -275,11 +275,11 @@ namespace PointGame
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pem(this.mCurRoomCount, this.mIsPlaying);
+                    this.mUIGame4PlayerPokerGame.SetLayout(this.mCurRoomCount, this.mIsPlaying);
                 }
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.pem(this.mCurRoomCount, this.mIsPlaying);
+                    this.mUIGame4PlayerPokerWatch.SetLayout(this.mCurRoomCount, this.mIsPlaying);
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace PointGame
         public void UpdatePosition(int seatIndex = -1, int count = -1)
         {
             // Duplicate of SetPosition; keep both in step, since callers may use either name.
-            this.mCurRoomCount = count == -1 ? RootForPointGame.php().phn() : count;
+            this.mCurRoomCount = count == -1 ? RootForPointGame.GetPointRoot().GetSeatCount() : count;
             this.mCurPosition = seatIndex;
             switch (this.mCurRoomCount)
             {
@@ -298,7 +298,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = seatIndex == -1 ? this.playerFivePosition.position : RootForPointGame.php().pht(seatIndex).transform.position;
+                        this.transform.position = seatIndex == -1 ? this.playerFivePosition.position : RootForPointGame.GetPointRoot().GetFiveSeat(seatIndex).transform.position;
                     }
                     break;
                 case 7:
@@ -308,7 +308,7 @@ namespace PointGame
                     }
                     else
                     {
-                        this.transform.position = seatIndex == -1 ? this.playerSevenPosition.position : RootForPointGame.php().phu(seatIndex).transform.position;
+                        this.transform.position = seatIndex == -1 ? this.playerSevenPosition.position : RootForPointGame.GetPointRoot().GetSevenSeat(seatIndex).transform.position;
                     }
                     break;
                 default:
@@ -319,11 +319,11 @@ namespace PointGame
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.pem(this.mCurRoomCount, this.mIsPlaying);
+                    this.mUIGame4PlayerPokerGame.SetLayout(this.mCurRoomCount, this.mIsPlaying);
                 }
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.pem(this.mCurRoomCount, this.mIsPlaying);
+                    this.mUIGame4PlayerPokerWatch.SetLayout(this.mCurRoomCount, this.mIsPlaying);
                 }
             }
         }
@@ -1389,11 +1389,11 @@ namespace PointGame
             // self seat, so it always passes false.
             if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerGame.pgg(this.IsSelfSeat, style);
+                this.mUIGame4PlayerPokerGame.SetOperateStyle(this.IsSelfSeat, style);
             }
             else if (this.mUIGame4PlayerPokerWatch != null && this.mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerWatch.pgg(false, style);
+                this.mUIGame4PlayerPokerWatch.SetOperateStyle(false, style);
             }
         }
 
@@ -1402,11 +1402,11 @@ namespace PointGame
         {
             if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerGame.pgg(this.IsSelfSeat, a);
+                this.mUIGame4PlayerPokerGame.SetOperateStyle(this.IsSelfSeat, a);
             }
             else if (this.mUIGame4PlayerPokerWatch != null && this.mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerWatch.pgg(false, a);
+                this.mUIGame4PlayerPokerWatch.SetOperateStyle(false, a);
             }
         }
 
@@ -1705,7 +1705,7 @@ namespace PointGame
                 // Both branches enable the button, so the coin-versus-double-pil comparison does
                 // not change the result here. The real money gate is minGold in
                 // OnSitdownButtonClick.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().GetLetBet() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.GetPointRoot().GetLetBet() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1723,7 +1723,7 @@ namespace PointGame
                 this.mSitdownRootObj.gameObject.SetActive(true);
                 // As in ShowSitdownButton, both branches enable the button whatever the coin
                 // comparison gives.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.php().GetLetBet() * 2))
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < (RootForPointGame.GetPointRoot().GetLetBet() * 2))
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -1876,7 +1876,7 @@ namespace PointGame
 
         private void OnInviteClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PointGameSoundKey.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 
@@ -1885,7 +1885,7 @@ namespace PointGame
         /// </summary>
         private void OnInviteButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PointGameSoundKey.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 
@@ -1905,14 +1905,14 @@ namespace PointGame
             // minGold only sees the not-enough-money tip and nothing else happens.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < roomInfo.minGold)
             {
-                RootForPointGame.php().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetPointRoot().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().GetText(PointGame.PointGameTextKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PointGameSoundKey.DOMINO_CLICK));
             long coin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
 
-            UnityEngine.GameObject pageObj = mt.bav(mt.baa(), false);
+            UnityEngine.GameObject pageObj = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false);
 
             if (pageObj != null)
             {
@@ -1929,9 +1929,9 @@ namespace PointGame
             // on space, take the second token and strip the brackets, giving 3. A name with no
             // space throws IndexOutOfRange here. If parsing fails, TryParse still writes 0 into
             // mCurSitNum, because an out argument is always assigned.
-            if (int.TryParse(this.gameObject.name.Split(new char[1] { ' ' })[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.php().mCurSitNum))
+            if (int.TryParse(this.gameObject.name.Split(new char[1] { ' ' })[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetPointRoot().mCurSitNum))
             {
-                UnityEngine.MonoBehaviour.print("cur Click is " + RootForPointGame.php().mCurSitNum);
+                UnityEngine.MonoBehaviour.print("cur Click is " + RootForPointGame.GetPointRoot().mCurSitNum);
             }
         }
 
@@ -1941,13 +1941,13 @@ namespace PointGame
             ClientProto.FixRoomTexasInfo fixInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
             if (LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin < fixInfo.minGold)
             {
-                RootForPointGame.php().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().bug(PointGame.l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetPointRoot().OpenTipPage(LMMonoSingleton<LocManager>.GetInstance().GetText(PointGame.PointGameTextKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             UnityEngine.Debug.Log("坐下:" + this.mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayAudioSource(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PointGameSoundKey.DOMINO_CLICK));
             long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetOwnerAccount().coin;
-            UnityEngine.GameObject takeCoinObj = mt.bav(mt.baa(), false);
+            UnityEngine.GameObject takeCoinObj = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
@@ -1959,9 +1959,9 @@ namespace PointGame
             // Same parsing as in OnSitdownButtonClick: "PlayerInfo_0 (3)" gives "(3)", which gives
             // 3. It needs a space in the object name, or the [1] index throws.
             string seatName = this.gameObject.name.Split(new char[1] { ' ' })[1];
-            if (int.TryParse(seatName.Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.php().mCurSitNum))
+            if (int.TryParse(seatName.Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetPointRoot().mCurSitNum))
             {
-                UnityEngine.MonoBehaviour.print("cur Click is " + RootForPointGame.php().mCurSitNum);
+                UnityEngine.MonoBehaviour.print("cur Click is " + RootForPointGame.GetPointRoot().mCurSitNum);
             }
         }
     }

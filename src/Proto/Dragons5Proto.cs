@@ -85,7 +85,7 @@ public class Dragons5Proto
         public string sessionKey;
         public string sessionName;
         public bool bIsMyPlay;
-        public jm playerState;
+        public Game17PlayerState playerState;
         public string gameInfo;
         public int bet;
         public long jetton;
@@ -186,7 +186,7 @@ public class Dragons5Proto
 /// <summary>
 /// Phases of the five-dragon slot.
 /// </summary>
-public enum jl
+public enum Game17State
 {
     enGameState_Init,
     enGameState_In_CommonGame,
@@ -199,7 +199,7 @@ public enum jl
 /// <summary>
 /// A player's state at the five-dragon slot; 0 is no state.
 /// </summary>
-public enum jm
+public enum Game17PlayerState
 {
     None = 0,
     enPlayerState_Init = 1,
@@ -214,13 +214,13 @@ public enum jm
 /// <summary>
 /// The slot's timing and amounts.
 /// </summary>
-public static class on
+public static class Game17Config
 {
     /// <summary>Seconds a reply may take, and between jackpot pool queries.</summary>
-    public const float caa = 3f;
+    public const float REPLY_TIMEOUT = 3f;
 
     /// <summary>A scaled amount as a whole number for display.</summary>
-    public static long itn(float value)
+    public static long ToDisplayAmount(float value)
     {
         return (long)Math.Round(value);
     }

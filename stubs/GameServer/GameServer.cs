@@ -217,7 +217,7 @@ namespace GameServerStandIn
                     {
                         nowPlayer = new Poker7Proto.PlayerStatus { totalJetton = credit, betLists = new int[0], allPacketJetton = credit },
                         bBet = new int[0],
-                        gameStatus = la.enGameState_noStart,
+                        gameStatus = Game6State.enGameState_noStart,
                     };
                 case (int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO:
                     string game = JsonUtility.FromJson<CS_CMD_QUICKSEAT_INFO>(json).gameid;

@@ -53,7 +53,7 @@ namespace GameServerStandIn
                 sessionKey = SessionKey(session.account),
                 sessionName = session.account.name,
                 bIsMyPlay = true,
-                playerState = jm.enPlayerState_Sit,
+                playerState = Game17PlayerState.enPlayerState_Sit,
                 gameInfo = string.Empty,
                 bet = SlotBet,
                 jetton = session.account.coin,

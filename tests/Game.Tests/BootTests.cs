@@ -23,8 +23,8 @@ public class BootTests
         using (var server = Scene.StartLoggedIn())
         {
             server.CloseClients();
-            Assert.True(EngineHost.RunUntil(() => mt.CurWindowState() == mt.UI_Net_Closed, 5f));
-            Assert.True(ng.cannotConnect);
+            Assert.True(EngineHost.RunUntil(() => UIManager.CurWindowState() == UIManager.UI_Net_Closed, 5f));
+            Assert.True(NetClient.cannotConnect);
         }
     }
 
@@ -34,9 +34,9 @@ public class BootTests
         Scene.Clear();
         Scene.Build<Boot>();
         EngineHost.RunSeconds(1f);
-        Assert.Equal("CStateLogin", ms.curState);
-        Assert.Null(mt.CurWindowState());
-        Assert.False(ng.cannotConnect);
+        Assert.Equal("CStateLogin", StateMachine.curState);
+        Assert.Null(UIManager.CurWindowState());
+        Assert.False(NetClient.cannotConnect);
     }
 
     [Fact]
@@ -47,7 +47,7 @@ public class BootTests
             FirebaseMessaging.RaiseToken("token-7");
             FirebaseMessaging.RaiseMessage("sender", "Daily bonus is ready");
             Assert.Equal("token-7", Boot.Install().deviceToken);
-            GameObject page = mt.bav(mt.UI_NotificationTopTips, false);
+            GameObject page = UIManager.ShowWindow(UIManager.UI_NotificationTopTips, false);
             Assert.Equal("Daily bonus is ready", page.GetComponentInChildren<Text>().text);
             Assert.Contains("/topics/alluser", FirebaseMessaging.Topics);
             Assert.Contains("/topics/comstandingameclient", FirebaseMessaging.Topics);
@@ -63,8 +63,8 @@ public class BootTests
         {
             Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
             Scene.Build<Boot>();
-            Assert.True(EngineHost.RunUntil(() => mt.CurWindowState() == mt.UI_Announce, 5f));
-            Assert.Equal("Maintenance at noon", mt.bav(mt.UI_Announce, false).GetComponentInChildren<Text>().text);
+            Assert.True(EngineHost.RunUntil(() => UIManager.CurWindowState() == UIManager.UI_Announce, 5f));
+            Assert.Equal("Maintenance at noon", UIManager.ShowWindow(UIManager.UI_Announce, false).GetComponentInChildren<Text>().text);
         }
     }
 

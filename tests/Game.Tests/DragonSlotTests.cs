@@ -19,7 +19,7 @@ public class DragonSlotTests
         var root = Scene.Build<UIGame17Root>();
         EngineHost.RunFrames(1);
         LobbyManager.GetInstance().SendRoomEnter("17", "dragon1", 0);
-        Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateGame", 5f));
+        Assert.True(EngineHost.RunUntil(() => StateMachine.curState == "CStateGame", 5f));
         return root;
     }
 
@@ -42,13 +42,13 @@ public class DragonSlotTests
             Assert.True(EngineHost.RunUntil(() => TextOf(root, "m_GameTextScp/mWinText") == "50", 5f));
             Assert.Equal("1,020", TextOf(root, "m_PlayerInfoScp/mBalanceText"));
             Assert.Equal("symbol_2", Find(root, "m_ScrollWhirlScp/mSymbols1").GetComponent<Image>().sprite.name);
-            Assert.Equal(UIGame17ScrollWhirlScp.a.Settlement, Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().jdq());
+            Assert.Equal(UIGame17ScrollWhirlScp.ScrollState.Settlement, Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().GetState());
         }
     }
 
     static bool Settled(UIGame17Root root)
     {
-        return Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().jdq() == UIGame17ScrollWhirlScp.a.Settlement;
+        return Find(root, "m_ScrollWhirlScp").GetComponent<UIGame17ScrollWhirlScp>().GetState() == UIGame17ScrollWhirlScp.ScrollState.Settlement;
     }
 
     [Fact]
@@ -107,10 +107,10 @@ public class DragonSlotTests
             System.Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
             Scene.Build<Boot>();
             EngineHost.RunFrames(1);
-            Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
+            Assert.True(EngineHost.RunUntil(() => StateMachine.curState == "CStateHome", 10f));
             var root = Enter(server);
             Click(root, "m_SpinButton/mButton");
-            Assert.Equal("Not enough coins", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            Assert.Equal("Not enough coins", TextOf(UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>(), "mContentText"));
             EngineHost.RunSeconds(0.5f);
             Assert.Empty(Sent(server, SUB_GAME_START));
         }
@@ -154,19 +154,19 @@ public class DragonSlotTests
             var root = Enter(server);
             EngineHost.PressKey(KeyCode.Escape);
             EngineHost.RunFrames(1);
-            Assert.Equal(mt.zr(), mt.CurWindowState());
-            var box = mt.bav(mt.zr(), false).GetComponent<UIMessageBoxPage>();
+            Assert.Equal(UIManager.GetMessageBoxWindow(), UIManager.CurWindowState());
+            var box = UIManager.ShowWindow(UIManager.GetMessageBoxWindow(), false).GetComponent<UIMessageBoxPage>();
             Assert.Equal(("Notice", "Leave the game?"), (TextOf(box, "mTitleText"), TextOf(box, "mContentText")));
             Click(box, "mCancelButton");
             EngineHost.RunFrames(1);
             Assert.True(box == null);
-            Assert.Equal("CStateGame", ms.curState);
+            Assert.Equal("CStateGame", StateMachine.curState);
 
             EngineHost.PressKey(KeyCode.Escape);
             EngineHost.RunFrames(1);
-            Click(mt.bav(mt.zr(), false).GetComponent<UIMessageBoxPage>(), "mOkButton");
+            Click(UIManager.ShowWindow(UIManager.GetMessageBoxWindow(), false).GetComponent<UIMessageBoxPage>(), "mOkButton");
             EngineHost.RunFrames(2);
-            Assert.Equal("CStateHome", ms.curState);
+            Assert.Equal("CStateHome", StateMachine.curState);
             Assert.True(EngineHost.RunUntil(() => server.Received.Any(r => r.cmd == (int)Cmd.CMD_Sent.CMD_LEAVE_GAME), 5f));
         }
     }

@@ -15,24 +15,24 @@ public class GapleTableTests
     public void GapleLabelShowsItsKeyAndFollowsTheLanguage()
     {
         Scene.Clear();
-        LocManager.GetInstance().SetLanguage(u.KEY_EN);
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_EN);
         var go = new GameObject("label");
         var text = go.AddComponent<Text>();
         var label = go.AddComponent<UGUIGame42LocText>();
         label.SetId(5);
         Assert.Equal("Table, speed\nFast    Normal", text.text);
-        LocManager.GetInstance().SetLanguage(u.KEY_TH);
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_TH);
         Assert.Equal("โต๊ะ, ความเร็ว\nเร็ว    ปกติ", text.text);
-        LocManager.GetInstance().SetLanguage(u.KEY_IN);
-        label.ApplyType((o)2);
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_IN);
+        label.ApplyType((Game42TextKey)2);
         Assert.Equal("Duduk cepat", text.text);
         label.SetId(99);
         Assert.Equal(string.Empty, text.text);
-        Assert.Null(Game42LocManager.GetInstance().GetText((o)99));
-        Assert.Equal("Gaple", Game42LocManager.GetInstance().GetText((o)1));
-        Assert.Equal("gaple_close", Game42LocManager.GetInstance().GetSoundName(br.UICLOSE));
-        Assert.Equal("xx", Game42LocManager.GetInstance().FindSoundName((br)40));
-        LocManager.GetInstance().SetLanguage(u.KEY_EN);
+        Assert.Null(Game42LocManager.GetInstance().GetText((Game42TextKey)99));
+        Assert.Equal("Gaple", Game42LocManager.GetInstance().GetText((Game42TextKey)1));
+        Assert.Equal("gaple_close", Game42LocManager.GetInstance().GetSoundName(Game42SoundKey.UICLOSE));
+        Assert.Equal("xx", Game42LocManager.GetInstance().FindSoundName((Game42SoundKey)40));
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_EN);
     }
 
     [Fact]
@@ -110,7 +110,7 @@ public class GapleTableTests
         Scene.Build<UIGame42Root>();
         UIGame42ProfilePage.Open(2, "Rina", 5000, 90000, true);
         var page = UIGame42ProfilePage._ptr;
-        Assert.Equal(mt.wl, mt.CurWindowState());
+        Assert.Equal(UIManager.UIGame42ProfilePage, UIManager.CurWindowState());
         Assert.Equal("head_2", Find(page, "m_HeadImgH").GetComponent<Image>().sprite.name);
         Assert.Equal(("Rina", "5,000", "90,000"), (TextOf(page, "m_PlayerNameTxtV"), TextOf(page, "m_CurChipsTxtH"), TextOf(page, "m_TotalChipsTxtV")));
         Assert.Equal(-120f, ((RectTransform)Find(page, "m_CurChipsRootV")).anchoredPosition.x);
@@ -122,7 +122,7 @@ public class GapleTableTests
         Assert.Equal("gaple_close", LastSound());
         EngineHost.RunSeconds(0.6f);
         Assert.True(page == null);
-        Assert.Null(mt.CurWindowState());
+        Assert.Null(UIManager.CurWindowState());
 
         UIGame42ProfilePage.Open(2, "Rina", 5000, 90000, true);
         page = UIGame42ProfilePage._ptr;
@@ -145,9 +145,9 @@ public class GapleTableTests
             UIQuickSeatPage.sTableLimitIndex = 0;
             UIQuickSeatPage.sPlayerLimitIndex = 0;
             UIQuickSeatPage.sSpeedLimitIndex = 1;
-            UIGame42QuickSeatPage.hbz("42");
-            var page = mt.bav(mt.wh, false).GetComponent<UIGame42QuickSeatPage>();
-            Assert.True(EngineHost.RunUntil(() => LobbyManager.GetInstance().bkf() != null, 5f));
+            UIGame42QuickSeatPage.ShowPage("42");
+            var page = UIManager.ShowWindow(UIManager.UIGame42QuickSeatPage, false).GetComponent<UIGame42QuickSeatPage>();
+            Assert.True(EngineHost.RunUntil(() => LobbyManager.GetInstance().GetQuickSeatInfo() != null, 5f));
             Assert.Equal(2, UIQuickSeatPage.sPlayerLimitIndex);
             Assert.Equal(1, UIQuickSeatPage.sSpeedLimitIndex);
             Button[] ones = page.GetComponentsInChildren<Button>(true).Where(b => b.name == "1").ToArray();
@@ -160,11 +160,11 @@ public class GapleTableTests
             Assert.Equal(0, UIQuickSeatPage.sPlayerLimitIndex);
             Assert.Equal(0, UIQuickSeatPage.sSpeedLimitIndex);
 
-            UIGame42QuickSeatPage.hbz("42");
+            UIGame42QuickSeatPage.ShowPage("42");
             Click(page, "m_SearchBtnH");
             Assert.False(Find(page, "m_SearchBtnV").GetComponent<Button>().enabled);
             Assert.True(EngineHost.RunUntil(() => server.Received.Any(r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH), 5f));
-            LobbyManager.GetInstance().bki("42");
+            LobbyManager.GetInstance().QueryQuickSeatInfo("42");
             Assert.True(EngineHost.RunUntil(() => server.Received.Last().cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_INFO, 5f));
             Assert.Single(server.Received, r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH);
             var search = JsonUtility.FromJson<CS_CMD_QUICKSEAT_SEARCH>(server.Received.Last(r => r.cmd == (int)Cmd.CMD_Sent.CMD_QUICKSEAT_SEARCH).json);
@@ -183,7 +183,7 @@ public class GapleTableTests
     {
         Scene.Clear();
         UIGame42RulePage.PUSH();
-        var page = mt.bav(mt.UIGame42RulePage, false).GetComponent<UIGame42RulePage>();
+        var page = UIManager.ShowWindow(UIManager.UIGame42RulePage, false).GetComponent<UIGame42RulePage>();
         EngineHost.RunSeconds(0.8f);
         Assert.Equal(0f, ((RectTransform)Find(page, "m_RootV")).anchoredPosition.y, 3);
         var viewH = Find(page, "m_ViewForDragon").GetComponent<Game17.ViewForDragons>();
@@ -210,7 +210,7 @@ public class GapleTableTests
         using (var server = Scene.StartLoggedIn())
         {
             UIGame42TakeCoinPage.OpenPage(10000, 1000, 20000, "42", "gaple1", UIGame42TakeCoinPage.OPENTYPE_SITDOWN, 3);
-            var page = mt.bav(mt.PageUI42TakeCoinPage, false).GetComponent<UIGame42TakeCoinPage>();
+            var page = UIManager.ShowWindow(UIManager.PageUI42TakeCoinPage, false).GetComponent<UIGame42TakeCoinPage>();
             EngineHost.RunFrames(1);
             Assert.Equal("10,000", TextOf(page, "mTakeMoneyText"));
             Assert.Equal("Min/Max: 1K/20K", TextOf(page, "mMinMaxText"));

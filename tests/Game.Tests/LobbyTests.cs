@@ -27,7 +27,7 @@ public class LobbyTests
                 new JackPotGroup { jackPotType = 4, nextSaveIndex = 0, itemList = new[] { Item("E", 15) } },
             };
             server.Jackpots["5"] = new[] { new JackPotGroup { jackPotType = 1, nextSaveIndex = 1, itemList = new[] { Item("F", 16) } } };
-            GameObject go = mt.bav(mt.LEAVE_PANEL_UIJACKPOT, false);
+            GameObject go = UIManager.ShowWindow(UIManager.LEAVE_PANEL_UIJACKPOT, false);
             var page = go.GetComponent<UIJackpotPage>();
             page.Show();
             Assert.True(page.transform.Find("mWaitCircle").gameObject.activeSelf);

@@ -35,12 +35,12 @@ public class PageTests
     {
         Scene.Clear();
         var wait = Scene.Build<UIWaitTipsPage>();
-        GameObject network = mt.bav(mt.UINetworkPage, false);
+        GameObject network = UIManager.ShowWindow(UIManager.UINetworkPage, false);
         EngineHost.RunSeconds(2.9f);
         Assert.True(network != null);
         EngineHost.RunSeconds(0.2f);
         Assert.True(network == null);
-        Assert.Null(mt.CurWindowState());
+        Assert.Null(UIManager.CurWindowState());
         EngineHost.RunSeconds(4.8f);
         Assert.True(wait != null);
         EngineHost.RunSeconds(0.2f);
@@ -83,17 +83,17 @@ public class PageTests
     {
         Scene.Clear();
         var label = Label<UGUILocText>();
-        label.SetLocIDByType(a.KEY_ROOMLIST_TAP_MEDIUM);
+        label.SetLocIDByType(CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
         Assert.Equal("Medium", label.GetComponent<Text>().text);
         var game10 = Label<UGUIGame10LocText>();
         game10.SetLocId(4);
         Assert.Equal("Large", game10.GetComponent<Text>().text);
 
-        LocManager.GetInstance().SetLanguage(u.KEY_TH);
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_TH);
         label.gameObject.SetActive(false);
         label.gameObject.SetActive(true);
         Assert.Equal("กลาง", label.GetComponent<Text>().text);
-        LocManager.GetInstance().SetLanguage(u.KEY_IN);
+        LocManager.GetInstance().SetLanguage(LanguageType.KEY_IN);
         game10.RefreshText();
         Assert.Equal("Besar", game10.GetComponent<Text>().text);
     }
@@ -103,7 +103,7 @@ public class PageTests
     {
         Scene.Clear();
         var label = Label<UGUILocText>();
-        label.locType = a.KEY_ROOMLIST_TAP_VIP;
+        label.locType = CommonTextKey.KEY_ROOMLIST_TAP_VIP;
         label.locID = 2;
         label.RefreshText();
         Assert.Equal("Small", label.GetComponent<Text>().text);
@@ -130,13 +130,13 @@ public class PageTests
             Assert.Equal("2,500", Child<Text>(banner, "mChipsText").text);
 
             Child<Button>(banner, "mHeadButton").onClick.Invoke();
-            Assert.Equal(mt.UIProfilePage, mt.CurWindowState());
-            Assert.Equal(account.name, mt.bav(mt.UIProfilePage, false).transform.Find("mNameText").GetComponent<Text>().text);
+            Assert.Equal(UIManager.UIProfilePage, UIManager.CurWindowState());
+            Assert.Equal(account.name, UIManager.ShowWindow(UIManager.UIProfilePage, false).transform.Find("mNameText").GetComponent<Text>().text);
             Assert.Equal("sound_profile_open", SoundManager.GetInstance().GetComponent<AudioSource>().Played.Last());
 
             UIHelper.OpenBankPage(true);
-            Assert.Equal(mt.bad(), mt.CurWindowState());
-            Assert.Equal("2,500", mt.bav(mt.bad(), false).transform.Find("mCoinText").GetComponent<Text>().text);
+            Assert.Equal(UIManager.GetBankPageName(), UIManager.CurWindowState());
+            Assert.Equal("2,500", UIManager.ShowWindow(UIManager.GetBankPageName(), false).transform.Find("mCoinText").GetComponent<Text>().text);
         }
     }
 
@@ -160,6 +160,6 @@ public class PageTests
         Assert.Equal("1,500", text.text);
 
         Assert.Equal(new[] { "Beginner", "Small", "Medium", "Large", "VIP" },
-            new[] { @is.enRoomType_Smallest, @is.enRoomType_Small, @is.enRoomType_Medium, @is.enRoomType_Large, @is.enRoomType_VIP }.Select(UIHelper.GetRoomTypeName));
+            new[] { enRoomType.enRoomType_Smallest, enRoomType.enRoomType_Small, enRoomType.enRoomType_Medium, enRoomType.enRoomType_Large, enRoomType.enRoomType_VIP }.Select(UIHelper.GetRoomTypeName));
     }
 }

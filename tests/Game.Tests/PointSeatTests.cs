@@ -96,17 +96,17 @@ public class PointSeatTests
             seat.SetPlayer(null, 4, "room1");
             Assert.True(Shown(seat, "mSitdownRootObj"));
             Find(seat, "mSitdownButton").GetComponent<Button>().onClick.Invoke();
-            var page = mt.bav(mt.baa(), false).GetComponent<UITakeCoinPage>();
+            var page = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false).GetComponent<UITakeCoinPage>();
             Assert.Equal("Min/Max: 100/5K", TextOf(page, "mMinMaxText"));
-            Assert.Equal(4, RootForPointGame.php().mCurSitNum);
+            Assert.Equal(4, RootForPointGame.GetPointRoot().mCurSitNum);
             Assert.Equal("DOMINO_CLICK", SoundManager.GetInstance().GetComponent<AudioSource>().Played.Last());
-            mt.ClosePage(page.gameObject);
+            UIManager.ClosePage(page.gameObject);
             EngineHost.RunFrames(1);
 
             LoginManager.GetInstance().GetOwnerAccount().coin = 99;
             Find(seat, "mSitdownButton").GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(mt.zv(), mt.CurWindowState());
-            Assert.Equal("Not enough coins for this table", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            Assert.Equal(UIManager.GetTipsWindow(), UIManager.CurWindowState());
+            Assert.Equal("Not enough coins for this table", TextOf(UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>(), "mContentText"));
 
             var empty = Seat(EnPlayerMode.enPlayerMode_Game, 2);
             empty.SetPlayer(null, 2, "room1");

@@ -40,7 +40,7 @@ static class Scene
         Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
         Build<Boot>();
         EngineHost.RunFrames(1);
-        Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
+        Assert.True(EngineHost.RunUntil(() => StateMachine.curState == "CStateHome", 10f));
         return server;
     }
 }

@@ -14,7 +14,7 @@ public class SevenPokerTests
 
     static SC_SUBS_GAME_STATUS Status(long credit, params int[] bets)
     {
-        return new SC_SUBS_GAME_STATUS { nowPlayer = new PlayerStatus { totalJetton = credit, betLists = bets, allPacketJetton = 2000 }, bBet = new[] { 100, 50 }, gameStatus = la.enGameState_waitBet_3 };
+        return new SC_SUBS_GAME_STATUS { nowPlayer = new PlayerStatus { totalJetton = credit, betLists = bets, allPacketJetton = 2000 }, bBet = new[] { 100, 50 }, gameStatus = Game6State.enGameState_waitBet_3 };
     }
 
     static UIGame6Chips Table(GameServerStandIn.GameServer server, long credit, params int[] bets)
@@ -74,7 +74,7 @@ public class SevenPokerTests
         chips.Init();
         Assert.Equal("250", TextOf(chips, "mJackPotRoot/Row0/Value"));
         Assert.Equal("1", TextOf(chips, "mJackPotRoot/Row9/Value"));
-        chips.SetChipsCount(la.enGameState_waitBet_2, false, new[] { 3, 4 });
+        chips.SetChipsCount(Game6State.enGameState_waitBet_2, false, new[] { 3, 4 });
         Assert.Equal(UIGame6Config.JAPPY_BASE_PAYOUT.Reverse().Take(10).Select(v => (v * 8).ToString("N0", System.Globalization.CultureInfo.InvariantCulture)),
             Enumerable.Range(0, 10).Select(i => TextOf(chips, "mJackPotRoot/Row" + i + "/Value")));
         chips.SetFulShow(12);
@@ -112,7 +112,7 @@ public class SevenPokerTests
             Assert.True(EngineHost.RunUntil(() => TextOf(chips, "mTFCrditText/Value") == "3", 5f));
             bar.ShowBFButton();
             Click(bar, "mBetButton");
-            Assert.Equal("Not enough chips", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            Assert.Equal("Not enough chips", TextOf(UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>(), "mContentText"));
             EngineHost.RunSeconds(0.5f);
             Assert.Equal(7, Ops(server).Length);
         }

@@ -117,7 +117,7 @@ public class TakeCoinTests
             Click(page, "mBuyBtn");
             EngineHost.RunFrames(1);
             Assert.True(page == null);
-            Assert.Equal("This seat is taken", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            Assert.Equal("This seat is taken", TextOf(UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>(), "mContentText"));
             Assert.DoesNotContain(server.Received, r => r.cmd == 29);
         }
     }
@@ -139,13 +139,13 @@ public class TakeCoinTests
             System.Environment.SetEnvironmentVariable("SERVER_LIST_URL", server.ServerListUrl);
             Scene.Build<Boot>();
             EngineHost.RunFrames(1);
-            Assert.True(EngineHost.RunUntil(() => ms.curState == "CStateHome", 10f));
+            Assert.True(EngineHost.RunUntil(() => StateMachine.curState == "CStateHome", 10f));
             var page = Page();
             page.OpenTakeCoinPage(1000, 100, 5000, "4", "room1", UITakeCoinPage.OPENTYPE_SITDOWN, 1, false);
             page.OnSetTakeMoney(4000);
             Assert.Equal("Buy", TextOf(page, "mBuyBtnText"));
             Click(page, "mBuyBtn");
-            Assert.Equal(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, mt.CurWindowState());
+            Assert.Equal(COpenPage.NORMAL_PAGE_BANKPAGE_PREFAB_PATH, UIManager.CurWindowState());
             Assert.True(page != null);
         }
     }

@@ -43,7 +43,7 @@ public class TexasSeatTests
             own.SetData(new RoomMember { id = account.id, name = account.name, jetton = 600, chair = 0 }, 0, "room1");
             Click(own, "mUIGame4PlayerPokerGame/mHeadButton");
             var profile = RoyalFlushPokerRenretec.GetMyProFilePage().transform;
-            Assert.Equal(mv.bdq(account.coin), profile.Find("mChipsText").GetComponent<Text>().text);
+            Assert.Equal(TextUtility.FormatNumber(account.coin), profile.Find("mChipsText").GetComponent<Text>().text);
             Click(view, "mHeadButton");
             Assert.Equal(("Dewi", "8,000"), (profile.Find("mNameText").GetComponent<Text>().text, profile.Find("mChipsText").GetComponent<Text>().text));
 
@@ -121,24 +121,24 @@ public class TexasSeatTests
             Assert.True(Shown(seat, "mSitdownRootObj"));
             Assert.True(Shown(seat, "mSitdownRootObj/jiantou"));
             Find(seat, "mSitdownButton").GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(mt.baa(), mt.CurWindowState());
-            var page = mt.bav(mt.baa(), false).GetComponent<UITakeCoinPage>();
+            Assert.Equal(UIManager.GetTakeCoinWindow(), UIManager.CurWindowState());
+            var page = UIManager.ShowWindow(UIManager.GetTakeCoinWindow(), false).GetComponent<UITakeCoinPage>();
             Assert.Equal("Min/Max: 100/5K", TextOf(page, "mMinMaxText"));
             Assert.Equal("5,000", TextOf(page, "mTakeMoneyText"));
             Assert.True(EngineHost.RunUntil(() => server.Received.Exists(r => r.cmd == (int)Cmd.CMD_Sent.OPEN_INPUT_MONEY && r.json.Contains("\"sitNum\":3")), 5f));
-            mt.ClosePage(page.gameObject);
+            UIManager.ClosePage(page.gameObject);
             EngineHost.RunFrames(1);
 
             LoginManager.GetInstance().GetOwnerAccount().coin = 100;
             Find(seat, "mSitdownButton").GetComponent<Button>().onClick.Invoke();
-            Assert.Null(mt.CurWindowState());
+            Assert.Null(UIManager.CurWindowState());
 
             LoginManager.GetInstance().GetOwnerAccount().coin = 99;
             seat.ShowSitdownRootObj();
             Assert.False(Shown(seat, "mSitdownRootObj/jiantou"));
             Find(seat, "mSitdownButton").GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(mt.zv(), mt.CurWindowState());
-            Assert.Equal("Not enough coins to sit down", TextOf(mt.bav(mt.zv(), false).GetComponent<UITipsPage>(), "mContentText"));
+            Assert.Equal(UIManager.GetTipsWindow(), UIManager.CurWindowState());
+            Assert.Equal("Not enough coins to sit down", TextOf(UIManager.ShowWindow(UIManager.GetTipsWindow(), false).GetComponent<UITipsPage>(), "mContentText"));
         }
     }
 }

@@ -109,7 +109,7 @@ public class WidgetTests
         Assert.True(horizontal.activeSelf);
         Assert.False(vertical.activeSelf);
 
-        whirl.bewa(false);
+        whirl.SetOrientation_1(false);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         Assert.False(Screen.autorotateToLandscapeLeft);
         Assert.Equal(2, PlayerPrefs.GetInt("Screen"));
@@ -120,7 +120,7 @@ public class WidgetTests
         Assert.True(restored.transform.Find("m_VerticalGo").gameObject.activeSelf);
         Assert.False(restored.transform.Find("m_HorizontalGo").gameObject.activeSelf);
 
-        whirl.hhe(true);
+        whirl.SetOrientation(true);
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
         Assert.Equal(1, PlayerPrefs.GetInt("Screen"));
     }
@@ -130,33 +130,33 @@ public class WidgetTests
     {
         Scene.Clear();
         var label = new GameObject("label").AddComponent<Text>();
-        WriteAllCoinData.bewf(label, 25000);
+        WriteAllCoinData.SetOddsText(label, 25000);
         Assert.Equal("2.5x", label.text);
         Assert.Equal(TextAnchor.MiddleCenter, label.alignment);
-        WriteAllCoinData.hhi(label, 12345);
+        WriteAllCoinData.SetDecimalText_1(label, 12345);
         Assert.Equal("1.235", label.text);
-        WriteAllCoinData.hhk(label, 1234567);
+        WriteAllCoinData.SetAmountText_3(label, 1234567);
         Assert.Equal("1,234,567", label.text);
 
         var data = Scene.Build<WriteAllCoinData>();
         var cost = new GameObject("cost").AddComponent<Text>();
         var win = new GameObject("win").AddComponent<Text>();
-        data.hhg(label, cost, win, 1000, 250, 90000);
+        data.SetAmountTexts(label, cost, win, 1000, 250, 90000);
         Assert.Equal(new[] { "1,000", "250", "90,000" }, new[] { label.text, cost.text, win.text });
 
-        Assert.Equal("4D/3D/2D", WriteAllCoinData.hhp(0));
-        Assert.Equal("COLOK JITU", WriteAllCoinData.bewn(3));
-        Assert.Equal("QUICK BET", WriteAllCoinData.hhp(14));
-        Assert.Equal("4D/3D/2D", WriteAllCoinData.hhp(99));
-        Assert.Equal("KOREA", WriteAllCoinData.bewo((int)LotteryServerType.ELottery_Korea));
-        Assert.Equal("INDOLOTERE 17.30", WriteAllCoinData.hhq((int)LotteryServerType.ELottery_Indo2));
-        Assert.Equal(string.Empty, WriteAllCoinData.bewo(0));
+        Assert.Equal("4D/3D/2D", WriteAllCoinData.GetForecastType(0));
+        Assert.Equal("COLOK JITU", WriteAllCoinData.GetForecastType_1(3));
+        Assert.Equal("QUICK BET", WriteAllCoinData.GetForecastType(14));
+        Assert.Equal("4D/3D/2D", WriteAllCoinData.GetForecastType(99));
+        Assert.Equal("KOREA", WriteAllCoinData.GetLotteryType((int)LotteryServerType.ELottery_Korea));
+        Assert.Equal("INDOLOTERE 17.30", WriteAllCoinData.GetLotteryType_1((int)LotteryServerType.ELottery_Indo2));
+        Assert.Equal(string.Empty, WriteAllCoinData.GetLotteryType(0));
     }
 
     [Fact]
     public void LotteryRowsReportBottomAndRanges()
     {
-        var title = new LotteryItemData(200, new UIGame40HisBetList.b { bls = 2 });
+        var title = new LotteryItemData(200, new UIGame40HisBetList.HisBetInfo { parentType = 2 });
         Assert.Equal(-316f, title.GetBottom());
         Assert.Equal(-316f, title.GetHistoryBottom());
         Assert.Equal(2, title.parentType);
@@ -167,12 +167,12 @@ public class WidgetTests
         Assert.True(title.IsTopInside(-100, -300));
         Assert.False(title.TopInRange(-200, -300));
 
-        var money = new LotteryItemData(0, new oneBet(), LotteryItemPool.a.Money);
+        var money = new LotteryItemData(0, new oneBet(), LotteryItemPool.ItemType.Money);
         Assert.Equal(-1, money.parentType);
-        Assert.Equal(2, new LotteryItemData(0, new oneBet(), LotteryItemPool.a.Title).parentType);
-        var history = new LotteryItemData(100, new oneBetHistory_Lottery(), 3, LotteryItemPool.a.Title);
+        Assert.Equal(2, new LotteryItemData(0, new oneBet(), LotteryItemPool.ItemType.Title).parentType);
+        var history = new LotteryItemData(100, new oneBetHistory_Lottery(), 3, LotteryItemPool.ItemType.Title);
         Assert.Equal(-200f, history.GetEnd());
-        var details = new LotteryItemData(100, new UILotteryDetailsPage.b { bls = 0 });
+        var details = new LotteryItemData(100, new UILotteryDetailsPage.DetailsInfo { parentType = 0 });
         Assert.Equal(-216f, details.GetEnd());
         Assert.Equal(-200f, details.GetDetailsBottom());
     }

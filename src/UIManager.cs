@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Result of a message box.
 /// </summary>
-public enum nn
+public enum MessageBoxResult
 {
     OK,
     Cancel,
@@ -13,7 +13,7 @@ public enum nn
 /// <summary>
 /// Kinds of message box.
 /// </summary>
-public enum nm
+public enum enMessageBoxType
 {
     enMessageBoxType_OK,
     enMessageBoxType_OK_CACNEL,
@@ -23,7 +23,7 @@ public enum nm
 /// The window manager. A window is the prefab of its id under Resources; it is opened once, kept
 /// by its id until it is closed, and the last one opened is the current window.
 /// </summary>
-public static class mt
+public static class UIManager
 {
     public const string UI_Net_Closed = "UINetClosedPage";
     public const string UI_NotificationTopTips = "NotificationTopTipsPage";
@@ -35,35 +35,35 @@ public static class mt
     public const string UIGame42RulePage = "UIGame42RulePage";
 
     /// <summary>The Gaple profile page.</summary>
-    public static string wl = "UIGame42ProfilePage";
+    public static string UIGame42ProfilePage = "UIGame42ProfilePage";
 
     /// <summary>The Gaple quick-seat page.</summary>
-    public static string wh = "UIGame42QuickSeatPage";
+    public static string UIGame42QuickSeatPage = "UIGame42QuickSeatPage";
 
     /// <summary>The take-coin page.</summary>
-    public static string baa()
+    public static string GetTakeCoinWindow()
     {
         return "UITakeCoinPage";
     }
 
     /// <summary>The message box.</summary>
-    public static string zr()
+    public static string GetMessageBoxWindow()
     {
         return "UIMessageBoxPage";
     }
 
     /// <summary>Sends a game's sub-message (subCmd with its JSON body) for a session.</summary>
-    public static bool baz(Cmd.CMD_Sent cmd, string sessionKey, int subCmd, string json)
+    public static bool SendGameMessage(Cmd.CMD_Sent cmd, string sessionKey, int subCmd, string json)
     {
         Dragons5Proto.CS_GAME_MESSAGE message = new Dragons5Proto.CS_GAME_MESSAGE();
         message.sessionKey = sessionKey;
         message.subCmd = subCmd;
         message.body = json;
-        return ng.Send((int)cmd, message);
+        return NetClient.Send((int)cmd, message);
     }
 
     /// <summary>The tips page.</summary>
-    public static string zv()
+    public static string GetTipsWindow()
     {
         return "UITipsPage";
     }
@@ -72,7 +72,7 @@ public static class mt
 
     /// <summary>Shows the window of that id, opening it first if it is not open. Windows load at
     /// once, whether or not the caller asks for loading in the background.</summary>
-    public static GameObject bav(string id, bool async)
+    public static GameObject ShowWindow(string id, bool async)
     {
         return Open(id, id);
     }
@@ -93,12 +93,12 @@ public static class mt
     }
 
     /// <summary>Shows the window of that id from a game's folder of Resources.</summary>
-    public static GameObject bau(string id, string gameFolder)
+    public static GameObject ShowGameWindow(string id, string gameFolder)
     {
         return Open(id, gameFolder + "/" + id);
     }
 
-    public static void baq(string id)
+    public static void HideWindow(string id)
     {
         foreach (KeyValuePair<string, GameObject> w in _windows.FindAll(w => w.Key == id))
         {
@@ -116,19 +116,19 @@ public static class mt
     }
 
     /// <summary>The bank page in its vertical layout.</summary>
-    public static string bad()
+    public static string GetBankPageName()
     {
         return "UIBankPageForVertical";
     }
 
     /// <summary>The bank page of the live build.</summary>
-    public static string bac()
+    public static string GetLiveBankPageName()
     {
         return "UIBankGartaroPage";
     }
 
     /// <summary>The avatar of that index.</summary>
-    public static Sprite bax(int index)
+    public static Sprite GetHeadIcon(int index)
     {
         return Resources.Load<Sprite>("HeadIcon/head_" + index);
     }
@@ -136,7 +136,7 @@ public static class mt
     /// <summary>Leaves a lobby panel: closes it and returns to the lobby menu beneath.</summary>
     public static void goBackMenu(string panel)
     {
-        baq(panel);
+        HideWindow(panel);
     }
 
     public static string CurWindowState()

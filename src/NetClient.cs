@@ -14,7 +14,7 @@ using UnityEngine;
 /// threads; Update hands their results to the main thread: the Connected/ConnectedFailed events and
 /// the handler set for each command id.
 /// </summary>
-public static class ng
+public static class NetClient
 {
     public static event Action<bool> Connected;
     public static event Action<string> ConnectedFailed;
@@ -131,13 +131,13 @@ public static class ng
     }
 
     /// <summary>Connects to the same server again at that time (realtimeSinceStartup).</summary>
-    public static void bzd(float time)
+    public static void ReconnectAt(float time)
     {
         _reconnectAt = time;
     }
 
-    /// <summary>Drops the connection; bzd's time brings it back.</summary>
-    public static void bzu()
+    /// <summary>Drops the connection; ReconnectAt's time brings it back.</summary>
+    public static void Disconnect()
     {
         Close();
     }

@@ -3,10 +3,10 @@ using System.Globalization;
 /// <summary>
 /// Number texts.
 /// </summary>
-public static class mv
+public static class TextUtility
 {
     /// <summary>An amount with thousands separators, e.g. 1234567 gives "1,234,567".</summary>
-    public static string bdq(long value)
+    public static string FormatNumber(long value)
     {
         return value.ToString("N0", CultureInfo.InvariantCulture);
     }
@@ -15,7 +15,7 @@ public static class mv
 /// <summary>
 /// Room tiers.
 /// </summary>
-public enum @is
+public enum enRoomType
 {
     enRoomType_Smallest,
     enRoomType_Small,

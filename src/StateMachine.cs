@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The client's state machine: the current state by name ("CStateLogin", "CStateHome", "CStateGame").
-/// A change asked for with yl takes effect at the next Update unless it is asked for at once.
+/// A change asked for with ChangeState takes effect at the next Update unless it is asked for at once.
 /// </summary>
-public static class ms
+public static class StateMachine
 {
     private static string _nextState;
 
@@ -26,7 +26,7 @@ public static class ms
         }
     }
 
-    public static void yl(string state, bool now)
+    public static void ChangeState(string state, bool now)
     {
         _nextState = state;
         if (now)

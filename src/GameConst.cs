@@ -1,15 +1,15 @@
 /// <summary>
 /// Game ids.
 /// </summary>
-public static class mx
+public static class GameConst
 {
-    public enum a
+    public enum GameName
     {
         Gaple,
     }
 
     /// <summary>A log line tagged with its level, e.g. "[4] text".</summary>
-    public static string beb(int level, string text)
+    public static string LogLine(int level, string text)
     {
         return "[" + level + "] " + text;
     }
