@@ -75,23 +75,23 @@ internal static class UIHelper
         switch (roomType)
         {
             case enRoomType.enRoomType_Smallest:
-                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
 
             case enRoomType.enRoomType_Small:
-                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
 
             case enRoomType.enRoomType_Medium:
-                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
 
             case enRoomType.enRoomType_Large:
-                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
 
             case enRoomType.enRoomType_VIP:
-                result = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_VIP);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -246,23 +246,23 @@ internal static class UIHelper
         switch (roomType)
         {
             case enRoomType.enRoomType_Smallest:
-                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
 
             case enRoomType.enRoomType_Small:
-                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
 
             case enRoomType.enRoomType_Medium:
-                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
 
             case enRoomType.enRoomType_Large:
-                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
 
             case enRoomType.enRoomType_VIP:
-                name = LMMonoSingleton<LocManager>.GetInstance().GetText(global::CommonTextKey.KEY_ROOMLIST_TAP_VIP);
+                name = LMMonoSingleton<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 

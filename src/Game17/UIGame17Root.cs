@@ -131,9 +131,8 @@ namespace Game17
 
             CS_SUBS_SET_AUTO_TIMES cS_Balance_AUTO = new CS_SUBS_SET_AUTO_TIMES();
 
-            var yy = UnityEngine.JsonUtility.ToJson(cS_Balance_AUTO);
-            int cmd = 12;
-            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            var json = UnityEngine.JsonUtility.ToJson(cS_Balance_AUTO);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_SET_AUTO_TIMES, json);
 
             IncreaseSequence();
         }
@@ -439,9 +438,8 @@ namespace Game17
             if (_bIsMyPlayNow)
             {
                 CS_SUBS_GAMBLE_SELECT cS_GAMBLE_CARD = new CS_SUBS_GAMBLE_SELECT();
-                var yy = UnityEngine.JsonUtility.ToJson(cS_GAMBLE_CARD);
-                int mainCmd = 14;
-                UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), mainCmd, yy);
+                var json = UnityEngine.JsonUtility.ToJson(cS_GAMBLE_CARD);
+                UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_GAMBLE_SELECT, json);
             }
         }
 
@@ -473,9 +471,8 @@ namespace Game17
                 posX = posX,
                 posY = 0
             };
-            var yy = UnityEngine.JsonUtility.ToJson(cS_TURNOVER_DRAGON);
-            int cmd = 5;
-            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            var json = UnityEngine.JsonUtility.ToJson(cS_TURNOVER_DRAGON);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_TURNOVER_DRAGON, json);
             IncreaseSequence();
             return true;
         }
@@ -774,9 +771,8 @@ namespace Game17
                 iBet = Convert.ToInt32(_iBetCount * 10f),
                 bIsAuto = _bIsAuto
             };
-            var yy = UnityEngine.JsonUtility.ToJson(cS_GAME_START);
-            int cmd = 1;
-            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), cmd, yy);
+            var json = UnityEngine.JsonUtility.ToJson(cS_GAME_START);
+            UIManager.SendGameMessage(Cmd.CMD_Sent.CMD_GAME_MESSAGE, GetSessionKey(), SUB_GAME_START, json);
             IncreaseSequence();
 
             if (!_bIsAuto)
@@ -863,8 +859,8 @@ namespace Game17
                 UIMessageBoxPage UI_MessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (UI_MessageBoxPage != null)
                 {
-                    UI_MessageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(global::CommonTextKey.KEY_NOTICE_TITLE),
-                        LocManager.GetInstance().GetText(global::CommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), PerformTuichu);
+                    UI_MessageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(CommonTextKey.KEY_NOTICE_TITLE),
+                        LocManager.GetInstance().GetText(CommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), PerformTuichu);
 
                 }
             }
