@@ -54,8 +54,8 @@ public class UGUILocText : MonoBehaviour {
 		locID = n;
 		UpdateText( );
 	}
-	public void SetLocIDByType( CommonTextKey na ) {
-		locID = (int)na;
+	public void SetLocIDByType( CommonTextKey key ) {
+		locID = (int)key;
 		UpdateText( );
 	}
 	void Reload( ) {

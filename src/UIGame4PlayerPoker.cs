@@ -637,18 +637,18 @@ public class UIGame4PlayerPoker : MonoBehaviour
 		}
 	}
 
-	public void ShowCardWinner(CmpPlayer sl, int[] winCards)
+	public void ShowCardWinner(CmpPlayer player, int[] winCards)
 	{
 		// Pass 1 whitens hole cards found in cardList and grays the rest. Pass 2 turns on the
 		// "SelectPoker" highlight for hole cards found in winCards. holeCards must have at least
 		// as many entries as mUnOpenPokerArray, or indexing throws.
-		int[] mHnadCards = sl.cardList;
+		int[] mHnadCards = player.cardList;
 		for (int k = 0; k < this.mUnOpenPokerArray.Length; k++)
 		{
 			int m = -1;
 			for (int l = 0; l < mHnadCards.Length; l++)
 			{
-				if (mHnadCards[l] == sl.holeCards[k])
+				if (mHnadCards[l] == player.holeCards[k])
 				{
 					m = k;
 					break;
@@ -668,7 +668,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 			int isWin = -1;
 			for (int i = 0; i < winCards.Length; i++)
 			{
-				if (winCards[i] == sl.holeCards[j])
+				if (winCards[i] == player.holeCards[j])
 				{
 					isWin = j;
 					break;

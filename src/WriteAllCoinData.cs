@@ -290,14 +290,14 @@ public class WriteAllCoinData : MonoBehaviour
         label.alignment = TextAnchor.MiddleCenter;
     }
 
-    public static void SetAmountText(Text Hardwood, long longValue)
+    public static void SetAmountText(Text label, long longValue)
     {
-        Hardwood.text = TextUtility.FormatNumber(longValue);
+        label.text = TextUtility.FormatNumber(longValue);
     }
 
-    public static void SetAmountText_1(Text Hardwood, long longValue)
+    public static void SetAmountText_1(Text label, long longValue)
     {
-        Hardwood.text = TextUtility.FormatNumber(longValue);
+        label.text = TextUtility.FormatNumber(longValue);
     }
 
     public static void bewj()
@@ -316,14 +316,14 @@ public class WriteAllCoinData : MonoBehaviour
     {
     }
 
-    public static void SetAmountText_2(Text Hardwood, long longValue)
+    public static void SetAmountText_2(Text label, long longValue)
     {
-        Hardwood.text = TextUtility.FormatNumber(longValue);
+        label.text = TextUtility.FormatNumber(longValue);
     }
 
-    public static void SetAmountText_3(Text Hardwood, long longValue)
+    public static void SetAmountText_3(Text label, long longValue)
     {
-        Hardwood.text = TextUtility.FormatNumber(longValue);
+        label.text = TextUtility.FormatNumber(longValue);
     }
 
     /// <summary>

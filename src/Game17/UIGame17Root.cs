@@ -1100,26 +1100,26 @@ namespace Game17
         /// <summary>
         /// Running sequences are stopped before the phase switch so the dragon choice starts clean.
         /// </summary>
-        void ProcessSmallGameSelectDragon(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON qpr)
+        void ProcessSmallGameSelectDragon(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon)
         {
             StopAllActionsWhenSwitch();
             ProcessGameState(Game17State.enGameState_In_Select_Dragons);
 
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.Show(qpr.SelectWildName, ProcessFreeGameSelectDragon);
+                m_SelectDragonPage.Show(selectDragon.SelectWildName, ProcessFreeGameSelectDragon);
             }
 
-            m_GameTextScp.SetPayLines(qpr.PayLineNum);
-            m_GameTextScp.SetSelectTimes(qpr.rmaindSelectDragonTimes);
-            m_GameTextScp.SetBet(qpr.iBet / 10f, _iLineCount);
-            ProcessJackpotPoolChange(qpr.GrandScore, qpr.MajorScore, qpr.MinorScore, qpr.MiniScore, false);
-            m_GameTextScp.SetFreeTimes(qpr.curFreeTimes, qpr.curTotalFreeTimes);
+            m_GameTextScp.SetPayLines(selectDragon.PayLineNum);
+            m_GameTextScp.SetSelectTimes(selectDragon.rmaindSelectDragonTimes);
+            m_GameTextScp.SetBet(selectDragon.iBet / 10f, _iLineCount);
+            ProcessJackpotPoolChange(selectDragon.GrandScore, selectDragon.MajorScore, selectDragon.MinorScore, selectDragon.MiniScore, false);
+            m_GameTextScp.SetFreeTimes(selectDragon.curFreeTimes, selectDragon.curTotalFreeTimes);
             // The total win is scaled by GetAmountScale() for display, as with the gamble amount.
             m_GameTextScp.SetWin(Game17Config.ToDisplayAmount(_lFreeGameTotalWin / GetAmountScale()));
-            SetSelectWildName(qpr.SelectWildName);
-            _iFreeGameAllowTimes = qpr.rmaindSelectDragonTimes;
-            _bOpenGamble = qpr.bOpenGamble;
+            SetSelectWildName(selectDragon.SelectWildName);
+            _iFreeGameAllowTimes = selectDragon.rmaindSelectDragonTimes;
+            _bOpenGamble = selectDragon.bOpenGamble;
         }
 
         /// <summary>

@@ -1192,15 +1192,15 @@ namespace Game42
         /// 把牌的面显示出来
         /// </summary>
         /// <param name="openCount"></param>
-        /// <param name="spe"></param>
-        internal void SetCurrentOneUpLook(int openCount, Sprite spe)
+        /// <param name="sprite"></param>
+        internal void SetCurrentOneUpLook(int openCount, Sprite sprite)
         {
             // The index is also used on m_CardDragAry, so the drag array must be at least as long
             // as the open array.
             if (0 <= openCount && openCount < m_CardOpenAry.Length)
             {
                 m_CardOpenAry[openCount].gameObject.SetActive(true);
-                m_CardOpenAry[openCount].sprite = spe;
+                m_CardOpenAry[openCount].sprite = sprite;
                 m_CardOpenAry[openCount].SetNativeSize();
                 m_CardDragAry[openCount].Deactivate();
             }
@@ -1445,12 +1445,12 @@ namespace Game42
             }
         }
 
-        internal void DisplayCardOpenOne(int openCount, Sprite spe)
+        internal void DisplayCardOpenOne(int openCount, Sprite sprite)
         {
             if (0 <= openCount && openCount < m_CardOpenAry.Length)
             {
                 m_CardOpenAry[openCount].gameObject.SetActive(true);
-                m_CardOpenAry[openCount].sprite = spe;
+                m_CardOpenAry[openCount].sprite = sprite;
                 m_CardOpenAry[openCount].SetNativeSize();
                 m_CardDragAry[openCount].Deactivate();
             }

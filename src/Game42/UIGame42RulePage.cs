@@ -63,15 +63,15 @@ namespace Game42
             GoToClose();
         }
 
-        void OnChangeView(UIWhirlScp.Direction vm)
+        void OnChangeView(UIWhirlScp.Direction direction)
         {
-            if (vm == UIWhirlScp.Direction.Horizontal)
+            if (direction == UIWhirlScp.Direction.Horizontal)
             {
                 // Carries the portrait page index over to the landscape view, so turning the
                 // screen keeps the reader on the same rule page.
                 m_ViewForDragon.GoToStartPost(m_ViewForDragonV.GetPage());
             }
-            else if (vm == UIWhirlScp.Direction.Vertical)
+            else if (direction == UIWhirlScp.Direction.Vertical)
             {
                 m_ViewForDragonV.GoToStartPost(m_ViewForDragon.GetPage());
             }

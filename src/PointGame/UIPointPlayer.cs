@@ -1028,7 +1028,7 @@ namespace PointGame
         }
 
         /// <summary> -下注 </summary>
-        public void AddBet(TexaspokerProto.enTPBetState a, long b, bool c = false)
+        public void AddBet(TexaspokerProto.enTPBetState betType, long chip, bool isAllIn = false)
         {
             bool isSelf = true;
             if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
@@ -1041,22 +1041,22 @@ namespace PointGame
             }
             // Accumulates exactly like Bet. ResetTurnChip or ClearData is what returns the total
             // to zero between rounds.
-            this.mTurnAllChip += b;
-            this.mBetState = (int)a;
+            this.mTurnAllChip += chip;
+            this.mBetState = (int)betType;
             if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.ShowBetState(a, this.mTurnAllChip);
+                    this.mUIGame4PlayerPokerGame.ShowBetState(betType, this.mTurnAllChip);
                 }
             }
             else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.ShowBetState(a, this.mTurnAllChip);
+                this.mUIGame4PlayerPokerWatch.ShowBetState(betType, this.mTurnAllChip);
             }
         }
 
-        public void FlyChip(ChipActionType a, bool b = false)
+        public void FlyChip(ChipActionType chipType, bool force = false)
         {
         }
 
@@ -1065,13 +1065,13 @@ namespace PointGame
         }
 
         /// <summary> -清理筹码 </summary>
-        public void ClearChip(ChipActionType a)
+        public void ClearChip(ChipActionType chipType)
         {
             // Chips only fly when something was bet this round. A total of zero skips the
             // animation.
             if (this.mTurnAllChip != 0)
             {
-                this.FlyChip(a, true);
+                this.FlyChip(chipType, true);
             }
         }
 
@@ -1083,7 +1083,7 @@ namespace PointGame
             }
         }
 
-        public void UpdateChips(long a, long b, long c)
+        public void UpdateChips(long first, long second, long third)
         {
         }
 
@@ -1228,33 +1228,33 @@ namespace PointGame
             }
         }
 
-        public void PlayPotResult(TexaspokerProto.PotCmpRes a)
+        public void PlayPotResult(TexaspokerProto.PotCmpRes result)
         {
             if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.ShowPotResult(a);
+                    this.mUIGame4PlayerPokerGame.ShowPotResult(result);
                 }
             }
             else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.ShowPotResult(a);
+                this.mUIGame4PlayerPokerWatch.ShowPotResult(result);
             }
         }
 
-        public void ShowCompare(TexaspokerProto.CmpPlayer a, int[] b)
+        public void ShowCompare(TexaspokerProto.CmpPlayer player, int[] cards)
         {
             if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.ShowCardWinner(a, b);
+                    this.mUIGame4PlayerPokerGame.ShowCardWinner(player, cards);
                 }
             }
             else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.ShowCardWinner(a, b);
+                this.mUIGame4PlayerPokerWatch.ShowCardWinner(player, cards);
             }
         }
 
@@ -1278,9 +1278,9 @@ namespace PointGame
             this.mTalk.ShowBubbleUpTalk(show, text, sprites);
         }
 
-        public void ShowTalk(bool a, string b, UnityEngine.Sprite[] c)
+        public void ShowTalk(bool show, string text, UnityEngine.Sprite[] sprites)
         {
-            this.mTalk.ShowBubbleUpTalk(a, b, c);
+            this.mTalk.ShowBubbleUpTalk(show, text, sprites);
         }
 
         private IEnumerator WaitOneSecond()
@@ -1398,33 +1398,33 @@ namespace PointGame
         }
 
         /// <summary> -计算玩家在初始化的时候按钮样式 </summary>
-        internal void RefreshButtonStyle(int a)
+        internal void RefreshButtonStyle(int style)
         {
             if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerGame.SetOperateStyle(this.IsSelfSeat, a);
+                this.mUIGame4PlayerPokerGame.SetOperateStyle(this.IsSelfSeat, style);
             }
             else if (this.mUIGame4PlayerPokerWatch != null && this.mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                this.mUIGame4PlayerPokerWatch.SetOperateStyle(false, a);
+                this.mUIGame4PlayerPokerWatch.SetOperateStyle(false, style);
             }
         }
 
         /// <summary>
         /// 牌手牌特效
         /// </summary>
-        public void ShowHandEffect(long a, bool b = false)
+        public void ShowHandEffect(long cardType, bool showEffect = false)
         {
             if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.ShowOutcardBg(a, this.mIsPlaying);
+                    this.mUIGame4PlayerPokerGame.ShowOutcardBg(cardType, this.mIsPlaying);
                 }
             }
             else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.ShowOutcardBg(a, this.mIsPlaying);
+                this.mUIGame4PlayerPokerWatch.ShowOutcardBg(cardType, this.mIsPlaying);
             }
         }
 
@@ -1638,27 +1638,27 @@ namespace PointGame
             }
         }
 
-        public void UpdateScore(long a)
+        public void UpdateScore(long score)
         {
             if (this.mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.SetChips(a, true);
+                    this.mUIGame4PlayerPokerGame.SetChips(score, true);
                 }
             }
             else if ((this.mMode == EnPlayerMode.enPlayerMode_Watch) && (this.mUIGame4PlayerPokerWatch != null))
             {
-                this.mUIGame4PlayerPokerWatch.SetChips(a, true);
+                this.mUIGame4PlayerPokerWatch.SetChips(score, true);
             }
         }
 
-        public void ShowTip(string a, float b = -1f)
+        public void ShowTip(string message, float duration = -1f)
         {
             // Tips are shown only in game mode, and only when the two panels are separate objects.
             if ((this.mUIGame4PlayerPokerGame != this.mUIGame4PlayerPokerWatch) && (this.mMode == EnPlayerMode.enPlayerMode_Game))
             {
-                this.mUIGame4PlayerPokerGame.ShowCardTypeAndFee(a, b);
+                this.mUIGame4PlayerPokerGame.ShowCardTypeAndFee(message, duration);
             }
         }
 
@@ -1679,16 +1679,16 @@ namespace PointGame
             base.gameObject.SetActive(active);
         }
 
-        public void InitMode(EnPlayerMode a, bool b)
+        public void InitMode(EnPlayerMode mode, bool active)
         {
             this.ClearData();
-            this.mMode = a;
-            base.gameObject.SetActive(b);
+            this.mMode = mode;
+            base.gameObject.SetActive(active);
         }
 
-        public void SetPlaying(bool a)
+        public void SetPlaying(bool playing)
         {
-            this.mIsPlaying = a;
+            this.mIsPlaying = playing;
         }
 
         public void SetIsPlaying(bool playing)
@@ -1735,9 +1735,9 @@ namespace PointGame
         }
 
         /// <summary> -控制台更改玩家邀请按钮显示隐藏 </summary>
-        public void SwitchSitdown(bool a)
+        public void SwitchSitdown(bool showSitdown)
         {
-            if (a)
+            if (showSitdown)
             {
                 // The swap happens only when the opposite root is currently showing. If neither is
                 // visible, the call does nothing.
@@ -1830,7 +1830,7 @@ namespace PointGame
             }
         }
 
-        public void ShowHistoryMember(TexaspokerProto.hisMemberInfo a, bool b, bool c = true)
+        public void ShowHistoryMember(TexaspokerProto.hisMemberInfo memberInfo, bool isSelf, bool showCards = true)
         {
             if (this.mUIGame4PlayerPokerWatch != null)
             {
@@ -1840,7 +1840,7 @@ namespace PointGame
             {
                 this.mUIGame4PlayerPokerGame.gameObject.SetActive(true);
             }
-            if (a.bIsSet)
+            if (memberInfo.bIsSet)
             {
                 if (this.mPokerRootObj != null)
                 {
@@ -1854,7 +1854,7 @@ namespace PointGame
                 {
                     this.mSitdownRootObj.gameObject.SetActive(false);
                 }
-                this.mUIGame4PlayerPokerGame.InitPlayerInfo(a, b);
+                this.mUIGame4PlayerPokerGame.InitPlayerInfo(memberInfo, isSelf);
             }
             else
             {
