@@ -197,7 +197,7 @@ internal static class UIHelper
     /// </summary>
     internal static float ToSeconds(int milliseconds)
     {
-        return (float)milliseconds / 1000f;
+        return milliseconds / 1000f;
     }
 
     internal static float MillisecondsToSeconds(int milliseconds)

@@ -346,8 +346,8 @@ namespace Game6
                     {
                         step = (diff >= 1000L) ? (1000L + step) : 0L;
                     }
-                    allTime += ((float) step) / 100f;
-                    tempList.Add(((float) step) / 100f);
+                    allTime += step / 100f;
+                    tempList.Add(step / 100f);
                     diff -= step;
                 }
                 // A zero difference produces no segments, so the text is set directly and no tween
@@ -386,11 +386,11 @@ namespace Game6
                             {
                                 // Segment index i is weighted by 10^i and then by 100, undoing the
                                 // division by 100 applied when the segment was stored.
-                                nowCurCount += (long) ((remaining * Mathf.Pow(10f, (float) index)) * 100f);
+                                nowCurCount += (long) ((remaining * Mathf.Pow(10f, index)) * 100f);
                             }
                             else
                             {
-                                nowCurCount += (long) ((tempList[index] * Mathf.Pow(10f, (float) index)) * 100f);
+                                nowCurCount += (long) ((tempList[index] * Mathf.Pow(10f, index)) * 100f);
                             }
                             remaining -= tempList[index];
                             index++;
@@ -952,7 +952,7 @@ namespace Game6
             // mask at alpha 0 or 1 to match.
             tempTween = DOTween.ToAlpha(new DG.Tweening.Core.DOGetter<Color>(() => targetImg.color), new DG.Tweening.Core.DOSetter<Color>(newColor => targetImg.color = newColor), 1f, UIGame6Config.TWEEN_FLASHING_TIME_IMG).SetLoops<DG.Tweening.Tweener>(isHide ? 2 : 3, LoopType.Yoyo).OnKill(new TweenCallback(delegate
             {
-                targetImg.color = new Color(targetImg.color.r, targetImg.color.g, targetImg.color.b, (float) (isHide ? 0 : 1));
+                targetImg.color = new Color(targetImg.color.r, targetImg.color.g, targetImg.color.b, isHide ? 0 : 1);
                 this.mImgFlashingTweenLst.Remove(tempTween);
                 tempTween = null;
             }));

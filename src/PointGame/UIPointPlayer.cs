@@ -996,20 +996,6 @@ namespace PointGame
 
         public void Bet(TexaspokerProto.enTPBetState betType, long chip, bool isAllIn = false)
         {
-            // This flag ends up false when either card panel is active. It is computed here but
-            // not read later in this method.
-            bool _isPlay = true;
-            //游戏和观战任何一个展示了。表示不是玩家自己
-            if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
-            {
-                _isPlay = false;
-            }
-
-            if (this.mUIGame4PlayerPokerWatch != null && this.mUIGame4PlayerPokerWatch.gameObject.activeSelf)
-            {
-                _isPlay = false;
-            }
-
             // The bet adds to the running total for the round. The panel is given the new total,
             // not the single bet: for example, 100 followed by a 50 bet displays 150.
             this.mTurnAllChip += chip;
@@ -1030,15 +1016,6 @@ namespace PointGame
         /// <summary> -下注 </summary>
         public void AddBet(TexaspokerProto.enTPBetState betType, long chip, bool isAllIn = false)
         {
-            bool isSelf = true;
-            if (this.mUIGame4PlayerPokerGame != null && this.mUIGame4PlayerPokerGame.gameObject.activeSelf)
-            {
-                isSelf = false;
-            }
-            if (this.mUIGame4PlayerPokerWatch != null && this.mUIGame4PlayerPokerWatch.gameObject.activeSelf)
-            {
-                isSelf = false;
-            }
             // Accumulates exactly like Bet. ResetTurnChip or ClearData is what returns the total
             // to zero between rounds.
             this.mTurnAllChip += chip;
