@@ -616,7 +616,7 @@ public class UIGame4Player : MonoBehaviour
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();
             if (page != null)
             {
-                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
+                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID, true, 0);
             }
         }
     }
@@ -823,7 +823,7 @@ public class UIGame4Player : MonoBehaviour
             UITakeCoinPage page = obj.GetComponent<UITakeCoinPage>();
             if (page != null)
             {
-                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, 1, mChairID, true, 0);
+                page.OpenTakeCoinPage(totalcoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, data.gameid, mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID, true, 0);
             }
         }
     }

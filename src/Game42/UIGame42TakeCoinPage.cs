@@ -245,7 +245,7 @@ namespace Game42
                 if(mOpenType == OPENTYPE_SITDOWN)
                 {//坐下
                     CS_CMD_ROOM_SITDOWN sendData = new CS_CMD_ROOM_SITDOWN();
-                    sendData.cmd = 29;
+                    sendData.cmd = (short)Cmd.CMD_Sent.CMD_ROOM_SITDOWN;
                     sendData.body = new CS_CMD_ROOM_SITDOWN_body();
                     sendData.body.chair = mChairId;
                     sendData.body.roomid = mRoomId;
@@ -385,7 +385,7 @@ namespace Game42
                 if (needSend)
                 {
                     CS_OPEN_INPUT_MONEY sendData = new CS_OPEN_INPUT_MONEY();
-                    sendData.cmd = 87;
+                    sendData.cmd = (short)Cmd.CMD_Sent.OPEN_INPUT_MONEY;
                     sendData.gameid = gameId;
                     sendData.sitNum = chairId;
                     string str = JsonUtility.ToJson(sendData);

@@ -1899,7 +1899,7 @@ namespace PointGame
                     // The buy-in page gets the current coin balance, the room's min and max gold,
                     // the game id, the room id and this seat's chair id. The other literal
                     // arguments are passed as they are.
-                    page.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
+                    page.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, this.mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, this.mChairID, true, 0L);
                 }
             }
             // Seat number parsing expects the object name to look like "PlayerInfo_0 (3)": split
@@ -1930,7 +1930,7 @@ namespace PointGame
                 UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
                 if (takeCoinPage != null)
                 {
-                    takeCoinPage.OpenTakeCoinPage(myCoin, fixInfo.minGold, fixInfo.maxGold, enterBody.gameid, this.mRoomID, 1, this.mChairID, true, 0L);
+                    takeCoinPage.OpenTakeCoinPage(myCoin, fixInfo.minGold, fixInfo.maxGold, enterBody.gameid, this.mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, this.mChairID, true, 0L);
                 }
             }
             // Same parsing as in OnSitdownButtonClick: "PlayerInfo_0 (3)" gives "(3)", which gives
