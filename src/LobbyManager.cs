@@ -87,7 +87,8 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    /// <summary>The quick-seat info of the game set by SetQuickSeatGameId; null until its reply arrives.</summary>
+    /// <summary>The quick-seat info of the game set by SetQuickSeatGameId; null until its reply
+    /// arrives.</summary>
     public SC_CMD_QUICKSEAT_INFO_body GetQuickSeatInfo()
     {
         return _quickSeat;

@@ -99,8 +99,8 @@ internal static class UIHelper
     }
 
     /// <summary>
-    /// formatted selects the TextUtility.FormatNumber form, otherwise plain digits. The font is then refit from
-    /// fontSize, so the final size depends on the text length.
+    /// formatted selects the TextUtility.FormatNumber form, otherwise plain digits. The font is
+    /// then refit from fontSize, so the final size depends on the text length.
     /// </summary>
     internal static Text SetNumber(Text text, long value, bool formatted, int fontSize = 26)
     {

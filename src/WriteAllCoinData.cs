@@ -25,8 +25,8 @@ public class WriteAllCoinData : MonoBehaviour
         label.text = (value / 10000f).ToString("f3");
     }
     /// <summary>
-    /// Each amount goes through the same TextUtility.FormatNumber formatting, so all three labels share one number
-    /// style.
+    /// Each amount goes through the same TextUtility.FormatNumber formatting, so all three labels
+    /// share one number style.
     /// </summary>
     public void SetAmountTexts(Text p_strDeposit, Text p_strCost, Text p_strWin, long depositAmount, long costAmount, long winAmount)
     {
@@ -130,8 +130,8 @@ public class WriteAllCoinData : MonoBehaviour
     }
     
     /// <summary>
-    /// Same room-type table as GetForecastType; both must be edited together or the labels will differ between
-    /// screens.
+    /// Same room-type table as GetForecastType; both must be edited together or the labels will
+    /// differ between screens.
     /// </summary>
     public static string GetForecastType_1(int p_iTypeRoomID)
     {

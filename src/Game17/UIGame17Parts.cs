@@ -256,7 +256,7 @@ namespace Game17
     }
 
     /// <summary>
-    /// The player's balance: the server's value is kept, and shown on ShowBalance in the win's units.
+    /// The player's balance: the server's value is kept, and shown by ShowBalance in the win's units.
     /// </summary>
     internal class UIGame17PlayerInfoScp : MonoBehaviour
     {

@@ -664,7 +664,8 @@ namespace Game17
                 }
             }
 
-            // The jackpot pool check runs at most once per Game17Config.REPLY_TIMEOUT seconds of scaled game time.
+            // The jackpot pool check runs at most once per Game17Config.REPLY_TIMEOUT seconds of
+            // scaled game time.
             if (_fUpdateJackpotPoolTime < Time.time)
             {
                 ProcessSpinForCheckJackpotResetPool();
@@ -704,8 +705,9 @@ namespace Game17
             {
                 m_GambleScp.SetHistory(gamble_scene.cardColorHistory);
                 m_GambleScp.ShowCard(gamble_scene.haveShowCard);
-                // The gamble amount is scaled down by GetAmountScale() before display; an amount of 5000 with
-                // GetAmountScale() at 100 gives 50, then 200 and 100 for the two derived fields below.
+                // The gamble amount is scaled down by GetAmountScale() before display; an amount of
+                // 5000 with GetAmountScale() at 100 gives 50, then 200 and 100 for the two derived
+                // fields below.
                 var l_Count = Game17Config.ToDisplayAmount(gamble_scene.GambleAmount / GetAmountScale());
                 m_GambleScp.SetAmount(l_Count);
                 m_GambleScp.SetSuitPayout(l_Count * 4);
@@ -749,11 +751,12 @@ namespace Game17
                 return false;
             }
 
-            // Cost is bet × lines × GetAmountScale(); a bet of 2.5 on 30 lines with GetAmountScale() at 100 needs 7500.
+            // Cost is bet × lines × GetAmountScale(); a bet of 2.5 on 30 lines with
+            // GetAmountScale() at 100 needs 7500.
             if (!m_PlayerInfoScp.HasJetton(Convert.ToInt64(_iBetCount * _iLineCount * GetAmountScale())))
             {
-                // A shortfall during auto play goes through StopAutoForCoinShortage; a manual spin shows the coin
-                // shortage tip instead.
+                // A shortfall during auto play goes through StopAutoForCoinShortage; a manual spin
+                // shows the coin shortage tip instead.
                 if (_bIsAuto)
                 {
                     StopAutoForCoinShortage();

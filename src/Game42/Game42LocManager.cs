@@ -96,8 +96,8 @@ namespace Game42
         }
 
         /// <summary>
-        /// Each LoadTable call loads one table and the following GetRows call returns its rows. The load must
-        /// come before the read, and each pair must stay together.
+        /// Each LoadTable call loads one table and the following GetRows call returns its rows. The
+        /// load must come before the read, and each pair must stay together.
         /// </summary>
         internal void LoadTables()
         {

@@ -43,7 +43,8 @@ namespace LMGame
 }
 
 /// <summary>
-/// Loads the data tables: LoadTable loads a table from Resources, the following GetRows returns its rows.
+/// Loads the data tables: LoadTable loads a table from Resources, the following GetRows returns its
+/// rows.
 /// </summary>
 public class GameRes : LMMonoSingleton<GameRes>
 {
